@@ -1,0 +1,214 @@
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+public static class BESEGtool
+{
+	[System.NonSerialized]
+	public static bool debug = false;
+	[System.NonSerialized]
+	public static bool SetQueue = false;
+	[System.NonSerialized]
+	public static float SetQueueValue = 0f;
+	
+	/// <summary>
+	/// While the queue flag is set, every object created by addChild gets an NGUIEffect initialised
+	/// with this value, until CloseQueue is called.
+	/// </summary>
+	public static void OpenQueue( int value )
+	{
+		SetQueueValue = value;
+		SetQueue = true;
+	}
+	
+	public static void CloseQueue()
+	{
+		SetQueue = false;
+	}
+	
+	public static AnimationEvent NewEvent( string Funname, float startTime, int ID )
+	{
+		AnimationEvent ae = new AnimationEvent();
+		ae.functionName = Funname;
+		ae.time = startTime;
+		ae.intParameter = ID;
+		return ae;
+	}
+	
+	public static GameObject addChild( GameObject obj )
+	{
+		return addChild(obj, null);
+	}
+	
+	/// <summary>
+	/// Returns null and logs a warning when the prefab is missing; callers that touch the result's
+	/// transform then fail.
+	/// </summary>
+	public static GameObject addChild( GameObject obj, Transform father )
+	{
+		GameObject ob = null;
+		if ( obj )
+		{
+			ob = ( GameObject ) UnityEngine.Object.Instantiate( obj);
+			if ( SetQueue )
+			{
+				NGUIEffect aa = null;
+				aa = ( NGUIEffect ) ob.AddComponent( typeof( NGUIEffect ) );
+				aa.Ini( (int)( SetQueueValue ) );
+			}
+			if ( father )
+			{
+				// Parenting resets local position, rotation and scale, so callers that need a
+				// world position must set it afterwards.
+				RT( ob.transform, father );
+			}
+		}
+		else
+		{
+			UnityEngine.Debug.LogWarning( "GTAddChild(),找不到预制" );
+		}
+		return ob;
+	}
+	
+	/// <summary>
+	/// Parents TR1 under TR2 and resets its local transform to identity.
+	/// </summary>
+	public static void RT( Transform TR1, Transform TR2 )
+	{
+		( ( Component ) TR1 ).transform.parent = TR2;
+		( ( Component ) TR1 ).transform.localPosition = Vector3.zero;
+		( ( Component ) TR1 ).transform.localEulerAngles = Vector3.zero;
+		( ( Component ) TR1 ).transform.localScale = Vector3.one;
+	}
+	
+	public static GameObject coPlayEffectItween( Transform model , iTween.EaseType EffectType,
+		Vector3 startPos, Vector3 endPos, GameObject EffectObj, float time, Transform EffectFollow, bool lookat
+	){
+		GameObject EffectRoot = null;
+		EffectRoot = addChild( EffectObj, EffectFollow );
+		// Set after parenting, because RT has just placed the object at the parent's origin.
+		EffectRoot.transform.position = startPos;
+		iTween.MoveTo( EffectRoot, iTween.Hash( "position", endPos, "time", time, "orienttopath", lookat, "easetype", EffectType ) );
+		// Destroys the object when the move time ends, so the effect never outlives its tween.
+		UnityEngine.Object.Destroy( EffectRoot, time );
+		return EffectRoot;
+	}
+	
+	public static GameObject PlayRangePath( Transform model , iTween.EaseType EffectType,
+		Vector3 startPos, Vector3 endPos, GameObject EffectObj, float time, Transform EffectFollow, Vector3 offestPos, bool rand,
+		bool lookat
+	){
+		GameObject EffectRoot = null;
+		Vector3[] path = null;
+		EffectRoot = addChild( EffectObj, EffectFollow );
+		EffectRoot.transform.position = startPos;
+		path = GetRandPath( startPos, endPos, offestPos, rand );
+		iTween.MoveTo( EffectRoot, iTween.Hash( "path", path, "time", time, "orienttopath", lookat, "easetype", EffectType ) );
+		UnityEngine.Object.Destroy( EffectRoot, time );
+		return EffectRoot;
+	}
+	
+	/// <summary>
+	/// Builds a three-point path: start, a middle point and end. The middle point is the midpoint
+	/// raised by offestPos.y; x and z are shifted by offestPos exactly, or by a random amount
+	/// within plus or minus offestPos when ran is true. Example: start (0,0,0), end (4,0,0), offset
+	/// (1,2,0), ran false gives the middle point (3,2,0).
+	/// </summary>
+	public static Vector3[] GetRandPath( Vector3 start, Vector3 end, Vector3 offestPos, bool ran )
+	{
+		float x = default(float);
+		float y = default(float);
+		float z = default(float);
+		Vector3[] path = null;
+		path = new Vector3[ 3 ];
+		Vector3 pos = default( Vector3 );
+		path[ 0 ] = start;
+		pos = ( start + end ) / (float)( 2 );
+		pos.y = pos.y + offestPos.y;
+		if ( ran )
+		{
+			pos.x = pos.x + UnityEngine.Random.Range( -offestPos.x, offestPos.x );
+			pos.z = pos.z + UnityEngine.Random.Range( -offestPos.z, offestPos.z );
+		}
+		else
+		{
+			pos.x = pos.x + offestPos.x;
+			pos.z = pos.z + offestPos.z;
+		}
+		path[ 1 ] = pos;
+		path[ 2 ] = end;
+		return path;
+	}
+	
+	public static void PlayAni( GameObject obj, string aniname, float speed )
+	{
+		Animator ma = null;
+		ma = ( Animator ) obj.GetComponentInChildren( typeof( Animator ) );
+		// Does nothing when no Animator exists on the object or its children.
+		if ( ma )
+		{
+			ma.speed = speed;
+			ma.Play( aniname );
+		}
+	}
+	
+	public static void SetAniSpeed( GameObject obj, float speed )
+	{
+		Animator ma = null;
+		ma = ( Animator ) obj.GetComponentInChildren( typeof( Animator ) );
+		if ( ma )
+		{
+			ma.speed = speed;
+		}
+	}
+	
+	public static void ModelMove( GameObject moveObj, Vector3 endPos, float time, Vector3 offestPos, bool _bool )
+	{
+		Vector3[] path = null;
+		// Always uses the fixed offset, never a random one, and the linear ease type.
+		path = GetRandPath( moveObj.transform.position, endPos, offestPos, false );
+		iTween.MoveTo( moveObj, iTween.Hash( "path", path, "time", time, "easetype", iTween.EaseType.linear, "orienttopath",
+		_bool ) );
+	}
+	
+	public static void ModelMove( GameObject moveObj, Vector3 endPos, float time, Vector3 offestPos )
+	{
+		ModelMove(moveObj, endPos, time, offestPos, true);
+	}
+	
+	public static void SkillDebug( string str )
+	{
+		// Logs only when debug is set, prefixing the current time.
+		if ( debug )
+		{
+			string con = null;
+			con = RuntimeServices.op_Addition( RuntimeServices.op_Addition( System.DateTime.Now, ":" ), str );
+			UnityEngine.Debug.Log( con );
+		}
+	}
+	
+	public static void PlayMusic( AudioClip clip, float time, GameObject cam )
+	{
+		GameObject music = null;
+		AudioSource Source = null;
+		// Only the clip is used; time, cam and the locals are ignored.
+		Music.PlayAudioClip( clip );
+	}
+	
+	public static void AddHpLabel( Transform target )
+	{
+		GameObject bf = null;
+		// Needs an object named "DropFather" in the scene; without it bf is null and the call
+		// fails.
+		bf = GameObject.Find( "DropFather" );
+		GameObject Effect = null;
+		GameObject loadeffect = null;
+		
+		UnityEngine.Debug.Log("aa");
+		
+		loadeffect = ( GameObject ) Resources.Load( RuntimeServices.op_Addition( GamePath.Path_2D_Battle, "lost_blood" ),
+		typeof( GameObject ) );
+		Effect = addChild( loadeffect, bf.transform );
+		Effect.transform.position = target.position;
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Battle role whose Hurning override does nothing.
+/// </summary>
+[System.Serializable]
+public class BattleFight : Role
+{
+	public BattleFight ()
+	{}
+	
+	
+	public override void Hurning ()
+	{
+		
+		
+	}
+	
+	
+	public override void Main ()
+	{
+	}
+}

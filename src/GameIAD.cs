@@ -1,0 +1,22 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// No behaviour yet; its methods are empty.
+/// </summary>
+[System.Serializable]
+public class GameIAD : MonoBehaviour
+{
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,118 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GameInput : GameComponent
+{
+	public Camera PickCamera;
+	public RaycastHit hit;
+	public LayerMask Mask;
+
+	/// <summary>
+	/// Handlers are added on every enable but removed only on destroy, so matching the two keeps
+	/// each handler bound once.
+	/// </summary>
+	public virtual void OnEnable()
+	{
+		// listen for finger touch events
+		FingerGestures.OnFingerDragBegin += OnFingerDragBeginHandler;
+		FingerGestures.OnFingerDragMove += OnFingerDragMove;
+		FingerGestures.OnFingerDragEnd += OnFingerDragEnd;
+		
+		FingerGestures.OnFingerDown += FingerGestures_OnFingerDown;
+		FingerGestures.OnFingerUp += FingerGestures_OnFingerUp;
+	}
+	
+	
+	public virtual void OnDestroy()
+	{
+		// unregister finger touch events
+		FingerGestures.OnFingerDragBegin -= OnFingerDragBeginHandler;
+		FingerGestures.OnFingerDragMove -= OnFingerDragMove;
+		FingerGestures.OnFingerDragEnd -= OnFingerDragEnd;
+		
+		FingerGestures.OnFingerDown -= FingerGestures_OnFingerDown;
+		FingerGestures.OnFingerUp -= FingerGestures_OnFingerUp;
+	}
+	
+	private void OnFingerDragBeginHandler( int fingerIndex , Vector2 fingerPos , Vector2 startPos )
+	{
+		OnFingerDragBegin(fingerIndex, fingerPos);
+	}
+	
+	/// <summary>
+	/// Shared by all handlers and overwritten on each event; it holds only the last picked object.
+	/// </summary>
+	GameObject obj;
+	
+	public virtual void FingerGestures_OnFingerDown( int fingerIndex , Vector2 fingerPos )
+	{
+		obj = PickObject(fingerPos);
+		if(obj)
+		    GetGM().OnFingerDowm( fingerIndex , fingerPos , obj );
+	}
+	
+	public virtual void FingerGestures_OnFingerUp( int fingerIndex , Vector2 fingerPos , float timeHeldDown )
+	{
+		obj = PickObject(fingerPos);
+		if(obj)
+		    GetGM().OnFingerUp( fingerIndex , fingerPos , timeHeldDown , obj );
+	}
+	
+	
+	public virtual void OnFingerDragBegin( int fingerIndex , Vector2 fingerPos )
+	{
+		obj = PickObject(fingerPos);
+		if(obj)
+		    GetGM().OnDragBegin( fingerIndex , fingerPos , obj );
+    }
+	
+	public virtual void OnFingerDragMove( int fingerIndex , Vector2 fingerPos , Vector2 delta )
+	{
+		obj = PickObject(fingerPos);
+		if(obj)
+	        GetGM().OnDragMove( fingerIndex , fingerPos , delta , obj );
+    }
+	
+	public virtual void OnFingerDragEnd( int fingerIndex , Vector2 fingerPos )
+	{
+		obj = PickObject(fingerPos);
+		if(obj)
+		    GetGM().OnDragEnd( fingerIndex , fingerPos , obj );
+    }
+	
+	public virtual void FingerGestures_OnRotationBegin(Vector2 fingerPos1, Vector2 fingerPos2)
+	{
+		
+	}
+	
+	public virtual void FingerGestures_OnRotationMove(Vector2 fingerPos1, Vector2 fingerPos2, float rotationAngleDelta)
+	{	
+	}
+	
+	public virtual void FingerGestures_OnRotationEnd(Vector2 fingerPos1, Vector2 fingerPos2, float totalRotationAngle)
+	{
+	}
+	
+	public virtual void SetLayerMask( LayerMask mask )
+	{
+		Mask = mask;
+	}
+	
+	public virtual void SetCamera( Camera cam )
+	{
+		PickCamera = cam;
+	}
+	
+	public virtual GameObject PickObject( Vector2 screenPos )
+	{
+		if(PickCamera == null)
+			PickCamera = Camera.main;
+		if(PickCamera)
+		{
+		    Ray ray = PickCamera.ScreenPointToRay(screenPos);
+		    if (Physics.Raycast(ray, out hit , 1000 , Mask.value))
+    		    return hit.collider.gameObject;
+		}
+        return null;
+	}
+}

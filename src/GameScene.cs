@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GameScene : GameComponent
+{
+	public HomeUIButton HUB_3D;
+	
+	public iTween.EaseType effectType = new iTween.EaseType();
+	// Use this for initialization
+	public virtual void Start()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	public virtual void Update()
+	{
+		
+	}
+}

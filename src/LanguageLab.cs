@@ -1,0 +1,38 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class LanguageLab : MonoBehaviour
+{
+    public string key;
+    public UILabel uilabel;
+    public UISprite uisprite;
+
+    
+    public virtual void Start()
+    {
+        uilabel = (UILabel) GetComponent(typeof(UILabel));
+        if ((bool) uilabel)
+            key = uilabel.text;
+        else
+        {
+            uisprite = (UISprite) GetComponent(typeof(UISprite));
+            if ((bool) uisprite)
+                key = uisprite.spriteName;
+        }
+        GameLanguage.SetString(this);
+    }
+
+    
+    public virtual void Set()
+    {
+        key = ((UILabel) GetComponent(typeof(UILabel))).text;
+        GameLanguage.SetString(this);
+    }
+
+    
+    public new virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+[Serializable]
+public class Panel_BG : Panel
+{
+    public UISprite dorpuisprite;
+
+    public UITweener itween;
+
+    public int nowid;
+
+    public Panel_BG()
+    {
+        nowid = 1;
+    }
+
+    
+    public virtual void Open()
+    {
+        dorpuisprite = HUB.GetHUB("Drop").myUISprite;
+        itween = (UITweener) dorpuisprite.GetComponent(typeof(UITweener));
+        itween.enabled = false;
+    }
+
+    
+    public virtual void PlayDrop()
+    {
+        if (!itween.enabled)
+            itween.enabled = true;
+        if (itween.tweenFactor == 1 || itween.tweenFactor == 0)
+        {
+            Music.PlayMusic("drop");
+            itween.tweenFactor = 0;
+            itween.PlayForward();
+            dorpuisprite.spriteName = RuntimeServices.op_Addition("ren", nowid);
+            nowid++;
+            if (nowid == 4)
+                nowid = 1;
+        }
+    }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Banners are shared across instances in a static map keyed by scene and object name, so each key
+/// creates at most one banner.
+/// </summary>
+public class Panel_IADEX : Panel
+{
+    [NonSerialized]
+    private static Dictionary<string, iAdBanner> _registerdBanners;
+
+    public TextAnchor anchor =TextAnchor.LowerCenter;
+    public GUILayoutOption w100;
+    public GUILayoutOption h200;
+
+    public Panel_IADEX()
+    {
+        w100 = GUILayout.MinWidth(100);
+        h200 = GUILayout.MinHeight(50);
+    }
+
+	public override void Open()
+	{
+		// Listeners are added on every Open, so reopening adds them again.
+		iAdBannerController.instance.StartInterstitialAd();
+
+
+        iAdBannerController.instance.addEventListener("interstitial_ad_did_load", OnInterstisialsLoaded);
+        iAdBannerController.instance.addEventListener("interstitial_ad_action_did_finish", OnInterstisialsFinish);
+		
+        ShowBanner();
+	}
+
+    public override void OnInterstisialsLoaded()
+    {
+        // 100 gold is granted each time an interstitial load event arrives.
+        GAMEDATA.AddGold(100);
+    }
+
+    public override void OnInterstisialsFinish()
+    {
+        Close();
+    }
+
+    public override void Close()
+    {
+        HideBanner();
+    }
+
+    public override void ShowBanner()
+    {
+        iAdBanner banner = null;
+
+        if (GetregisterdBanners().ContainsKey(GetsceneBannerId()))
+        {
+            banner = GetregisterdBanners()[GetsceneBannerId()];
+        }
+        else
+        {
+            banner = iAdBannerController.instance.CreateAdBanner(anchor);
+            GetregisterdBanners().Add(GetsceneBannerId(), banner);
+        }
+
+        // Only a loaded, hidden banner is shown; an unloaded one is left to its own load
+        // behaviour.
+        if (banner.IsLoaded && !banner.IsOnScreen)
+        {
+            banner.Show();
+        }
+    }
+
+    public override void HideBanner()
+    {
+        if (GetregisterdBanners().ContainsKey(GetsceneBannerId()))
+        {
+            var banner =  GetregisterdBanners()[GetsceneBannerId()];
+
+            if (banner.IsLoaded)
+            {
+                if (banner.IsOnScreen)
+                {
+                    banner.Hide();
+                }
+            }
+            else
+            {
+                // An unloaded banner is told not to appear once it loads.
+                banner.ShowOnLoad = false;
+            }
+        }
+    }
+
+    public static Dictionary<string, iAdBanner> GetregisterdBanners()
+    {
+        if(_registerdBanners==null)
+        {
+            _registerdBanners = new Dictionary<string, iAdBanner>();
+        }
+
+        return _registerdBanners;
+    }
+
+    public override string GetsceneBannerId()
+    {
+        // Key example: level "Main" and object "Ad" give "Main_Ad".
+        return Application.loadedLevelName + "_" + gameObject.name;
+    }
+
+
+
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Test : MonoBehaviour
+{
+	// Use this for initialization
+	public virtual void Start()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	public virtual void Update()
+	{
+		
+	}
+
+
+	public virtual void Main() {}
+}
