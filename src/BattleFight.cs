@@ -11,7 +11,7 @@ public class BattleFight : Role
 	{}
 	
 	
-	public override void Hurning ()
+	public virtual void Hurning ()
 	{
 		
 		

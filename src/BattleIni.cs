@@ -77,7 +77,7 @@ public class BattleIni : GameIni
 		StartCoroutine_Auto(IniModel());
 	}
 	
-	public virtual void IniEnd()
+	public override void IniEnd()
 	{
 		GetGM().Load_6();
 	}

@@ -49,13 +49,13 @@ public class BattleMoster : GameComponent {
 	/// Must run before any other call, because SetDie, SetFlyEnd and RandTypeID all dereference
 	/// manage.
 	/// </summary>
-	public override void Ini (BattleMosterManage _manage){
+	public virtual void Ini (BattleMosterManage _manage){
 		CiBangTextureAni = (TextureAni)gameObject.GetComponentInChildren (typeof(TextureAni));
 		manage = _manage;
 		SetIdle ();
 	}
 
-	public override void PlayAni(string name)
+	public virtual void PlayAni(string name)
 	{
 		if (GetBEMosterAni ()) {
 			GetBEMosterAni ().Stop ();
@@ -65,7 +65,7 @@ public class BattleMoster : GameComponent {
 		}
 	}
 
-	public override void StopR()
+	public virtual void StopR()
 	{
 		if (MaoZiModel)
 		MaoZiModel.transform.localEulerAngles = Vector3.zero;
@@ -76,13 +76,13 @@ public class BattleMoster : GameComponent {
 	/// The Animation is looked up again on every call, so it follows whichever model IniModel most
 	/// recently attached.
 	/// </summary>
-	public override Animation GetBEMosterAni()
+	public virtual Animation GetBEMosterAni()
 	{
 		BattleMosterAni = (Animation)BirdModel.transform.Find ("Ani").GetComponent (typeof(Animation));
 		return BattleMosterAni;
 	}
 
-	public override void ChengeTAG(string name)
+	public virtual void ChengeTAG(string name)
 	{
 		if (BirdModel)
 		BirdModel.tag = name;
@@ -96,11 +96,11 @@ public class BattleMoster : GameComponent {
 		state = _state;
 		Refresh ();
 	}
-	public override void SetIdle(){
+	public virtual void SetIdle(){
 		SetState (MosterState.Idle);
 	}
 
-	public override void SetSteal(){
+	public virtual void SetSteal(){
 		SetState (MosterState.Steal);
 	}
 
@@ -109,7 +109,7 @@ public class BattleMoster : GameComponent {
 	/// they select. Freeze halves speedbuff so that birds spawned during it match those already
 	/// slowed.
 	/// </summary>
-	public override void SetFly(float buffspeed,BirdIniData bIniData,bool State_Rage,bool State_ICE){
+	public virtual void SetFly(float buffspeed,BirdIniData bIniData,bool State_Rage,bool State_ICE){
 		if (State_ICE)
 			speedbuff = 0.5f;
 		else
@@ -193,7 +193,7 @@ public class BattleMoster : GameComponent {
 		return GetIdlePosX () * -1;
 	}
 
-	public override Vector3 GetEndPos(){
+	public virtual Vector3 GetEndPos(){
 		return new Vector3 (GetFlyEndPosX(), Pos_Y);
 	}
 
@@ -201,7 +201,7 @@ public class BattleMoster : GameComponent {
 	/// Thieves drop to y = -200, turn to face the other way through a negative x scale, and fly to
 	/// the fixed point (-337, -252) at their normal speed.
 	/// </summary>
-	public override void StealFire(){
+	public virtual void StealFire(){
 		ChengeTAG ("MosterStealFire");
 
 
@@ -233,7 +233,7 @@ public class BattleMoster : GameComponent {
 	/// The ammunition is taken at this point, before the exit flight starts. The bird leaves at
 	/// twice its speed, back to the right spawn edge.
 	/// </summary>
-	public override void StealFireIng(){
+	public virtual void StealFireIng(){
 		Vector3 targetPos = Vector3.zero;
 
 		manage.SetFireIng ();
@@ -249,7 +249,7 @@ public class BattleMoster : GameComponent {
 	/// <summary>
 	/// The x scale is set back to 1 before the manager moves the bird to the idle pool.
 	/// </summary>
-	public override void StealFireEnd(){
+	public virtual void StealFireEnd(){
 		int m = 1;
 		  Vector3 score = this.gameObject.transform.localScale;
 				
@@ -290,7 +290,7 @@ public class BattleMoster : GameComponent {
 	/// The model prefab must have a HomeUIButton with entries named "Effect" and "帽子". Otherwise
 	/// the sprite references below fail.
 	/// </summary>
-	public override void IniModel()
+	public virtual void IniModel()
 	{
 		Transform m = GTool.addChild (GamePath.Path_Dragon, (string)Data.GetSpriteName() , transform,0 , transform.parent);
 		
@@ -304,7 +304,7 @@ public class BattleMoster : GameComponent {
 		MaoZiModel = p.GetHUB ("帽子").myUISprite;
 	}
 
-	public override void AddLabel()
+	public virtual void AddLabel()
 	{
 		UILabel Label = null;
 		
@@ -327,7 +327,7 @@ public class BattleMoster : GameComponent {
 		type = GameValue.GetBirdIni (manage.State_Rage);
 	}
 
-	public override void Update(){
+	public virtual void Update(){
 
 	}
 
@@ -364,7 +364,7 @@ public class BattleMoster : GameComponent {
 	/// <summary>
 	/// After a hat knockback, the bird goes back to flying 20% faster than its base speed.
 	/// </summary>
-	public override void BackToMove(){
+	public virtual void BackToMove(){
 		this.gameObject.transform.localEulerAngles = Vector3.zero;
 		
 		SetState (MosterState.Fly);
@@ -413,11 +413,11 @@ public class BattleMoster : GameComponent {
 		
 	}
 
-	public override int GetScore(){
+	public virtual int GetScore(){
 		return Data.GetScore ();
 	}
 
-	public override void DropDanYaoXiang()
+	public virtual void DropDanYaoXiang()
 	{
 		GameObject danyaoxiangModel = null;
 		
@@ -457,13 +457,13 @@ public class BattleMoster : GameComponent {
 	/// The speed passed here is 2, not 1. Freeze set the speed to 0.5, so doubling it restores the
 	/// normal pace.
 	/// </summary>
-	public override void SetMosterMoveRefesh(){
+	public virtual void SetMosterMoveRefesh(){
 		speedbuff = 1;
 
 		iTween.SetNewSpeed(this.gameObject,2);
 	}
 
-	public override void SetMosterMoveSlow(){
+	public virtual void SetMosterMoveSlow(){
 		speedbuff = 0.5f;
 		
 		iTween.SetNewSpeed (this.gameObject, 0.5f);
@@ -473,7 +473,7 @@ public class BattleMoster : GameComponent {
 	/// AccLife decrements before the compare, so a bird with Life 1 dies on the first hit. A higher
 	/// Life first loses the hat and knocks the bird back.
 	/// </summary>
-	public override void Hit(){
+	public virtual void Hit(){
 		if (Data.AccLife () == 0) {
 
 			if (Data.GetEffectID () == 1)
@@ -498,7 +498,7 @@ public class BattleMoster : GameComponent {
 		}
 	}
 	
-	public override int GetAddFireValue(){
+	public virtual int GetAddFireValue(){
 		return Data.GetAddFireValue ();
 	}
 
@@ -506,14 +506,14 @@ public class BattleMoster : GameComponent {
 	/// Dead birds and birds that carry any effect never steal. Only effect 0 birds that get through
 	/// take ammunition.
 	/// </summary>
-	public override bool CheckCanAccFire(){
+	public virtual bool CheckCanAccFire(){
 		return (state == MosterState.Die || Data.GetEffectID () != 0) ? false : true;
 		}
 	
 	/// <summary>
 	/// Life 1 means the hat is gone, so the next hit is the killing hit.
 	/// </summary>
-	public override JSONNode GetHitMusic(){
+	public virtual JSONNode GetHitMusic(){
 		 return (Data.GetLife()==1)?Data.GetHitMusic ():Data.GetHitMaoZiMusic ();
 	}
 }

@@ -39,7 +39,7 @@ public class BattleMosterManage : GameComponent {
 	/// <summary>
 	/// Effect 1 grants ammo, 2 freezes, 3 starts rage, and 4 ends the game.
 	/// </summary>
-	public override void SetEffectStaet(birdData Data , BattleMoster bf){
+	public virtual void SetEffectStaet(birdData Data , BattleMoster bf){
 			
 		BF = bf;
 
@@ -60,7 +60,7 @@ public class BattleMosterManage : GameComponent {
 				}
 		}
 
-	public override void AddFire(int value){
+	public virtual void AddFire(int value){
 		(GetBattleUI ()).AddFireBird (value);
 	}
 
@@ -68,7 +68,7 @@ public class BattleMosterManage : GameComponent {
 	/// Over one second, RageValue eases down to 0.15. While rage lasts, GetNewTimeCD uses it as the
 	/// spawn interval, so birds come faster and faster.
 	/// </summary>
-	public override void SetState_Rage(){
+	public virtual void SetState_Rage(){
 		GetBattleUI().RageEffectStart();
 		GameValue.isRageing = true;
 		State_Rage = true;
@@ -77,11 +77,11 @@ public class BattleMosterManage : GameComponent {
 		iTween.ValueTo (gameObject, iTween.Hash ("from", RageValue, "to", 0.15f, "time", 1,"easetype",iTween.EaseType.linear, "onupdate", "RageValueRefresh"));
 	}
 
-	public override void RageValueRefresh(float value){
+	public virtual void RageValueRefresh(float value){
 		RageValue = value;
 	}
 
-	public override void EffectRage_End(){
+	public virtual void EffectRage_End(){
 		if (State_Rage) {
 			GetBattleUI ().RageEffectEnd ();
 			GameValue.isRageing = false;
@@ -92,7 +92,7 @@ public class BattleMosterManage : GameComponent {
 	/// <summary>
 	/// SetMosterMoveRefesh always runs, even when freeze was not active.
 	/// </summary>
-	public override void EffectICE_End(){
+	public virtual void EffectICE_End(){
 		if (State_ICE)
 						GetBattleUI ().ICEEffectEnd ();
 		State_ICE = false;
@@ -100,7 +100,7 @@ public class BattleMosterManage : GameComponent {
 		SetMosterMoveRefesh ();
 	}
 	
-	public override void SetState_ICE(){
+	public virtual void SetState_ICE(){
 		State_ICE = true;
 
 
@@ -111,19 +111,19 @@ public class BattleMosterManage : GameComponent {
 		GetBattleUI().ICEEffectStart();
 	}
 
-	public override void SetMosterMoveRefesh(){
+	public virtual void SetMosterMoveRefesh(){
 		for (int i = 0; i < FlyMosterList.Count; i ++) {
 			FlyMosterList[i].SetMosterMoveRefesh();
 		}
 	}
 
-	public override void SetMosterMoveSlow(){
+	public virtual void SetMosterMoveSlow(){
 		for (int i = 0; i < FlyMosterList.Count; i ++) {
 			FlyMosterList[i].SetMosterMoveSlow();
 		}
 	}
 
-	public override void MosterPause(){
+	public virtual void MosterPause(){
 		int count = FlyMosterList.Count;
 
 		for (int i=0; i<count; i++) {
@@ -135,29 +135,29 @@ public class BattleMosterManage : GameComponent {
 		
 	}
 	
-	public override void ResumeItween(){
+	public virtual void ResumeItween(){
 		int count = FlyMosterList.Count;
 		for (int i=0; i<count; i++) {
 			iTween.Resume (FlyMosterList[i].gameObject);
 		}
 	}
 	
-	public override void ResumePause(){
+	public virtual void ResumePause(){
 	ResumeItween ();
 		
 		Resume ();
 		
 	}
 	
-	public override void Pause(){
+	public virtual void Pause(){
 		FlyTime.Pause ();
 	}
 	
-	public override void Resume(){
+	public virtual void Resume(){
 		FlyTime.EndPause ();
 	}
 
-	public override void ICETimeRefresh(float value){
+	public virtual void ICETimeRefresh(float value){
 		GameValue.TimeScale (value);
 		return ;
 	}
@@ -165,7 +165,7 @@ public class BattleMosterManage : GameComponent {
 	/// <summary>
 	/// Rage and freeze expire against Time.time.
 	/// </summary>
-	public override void Update(){
+	public virtual void Update(){
 		
 		if (State_Rage) {
 			if(Time.time-TimeRageSave> GameValue.GetTimeRage ()){
@@ -197,9 +197,9 @@ public class BattleMosterManage : GameComponent {
 		
 		RefreshTime = GameValue.GetFirstRefreshSpeed ();
 		
-		FlyTime.SetData (RefreshTime, coFly);
+		FlyTime.SetData (RefreshTime, new CompilerGenerated.ch(coFly));
 		
-		FlyTime.callBackCheck = GetGamePlaying;
+		FlyTime.callBackCheck = new CompilerGenerated.cb(GetGamePlaying);
 		
 		IdleMosterList = new List<BattleMoster> ();
 		
@@ -208,7 +208,7 @@ public class BattleMosterManage : GameComponent {
 		}
 	}
 	
-	public override void Btn_MainMenu(){
+	public virtual void Btn_MainMenu(){
 		
 		Resume ();
 		
@@ -225,7 +225,7 @@ public class BattleMosterManage : GameComponent {
 	/// <summary>
 	/// Thieves are sent to idle but stay in StealFireList.
 	/// </summary>
-	public override void GameEnd(){
+	public virtual void GameEnd(){
 
 		int count;
 		count = FlyMosterList.Count;
@@ -249,14 +249,14 @@ public class BattleMosterManage : GameComponent {
 		EffectRage_End ();
 				}
 
-	public override void GameStart(){
+	public virtual void GameStart(){
 		FlyTime.Num = 0;
 		FlyTime.RestCan ();
 		TimeSave = Time.time;
 		FlyTime.EndPause ();
 	}
 
-	public override bool GetGamePlaying(){
+	public virtual bool GetGamePlaying(){
 		return true;
 	}
 
@@ -272,7 +272,7 @@ public class BattleMosterManage : GameComponent {
 		FlyTime.Rest (GetNewTimeCD ());
 				}
 
-	public override float GetNewTimeCD(){
+	public virtual float GetNewTimeCD(){
 
 				float m3 = 0;
 
@@ -317,11 +317,11 @@ public class BattleMosterManage : GameComponent {
 		IdleMosterList.RemoveAt(id);
 	}
 	
-	public override void SetFireIng(){
+	public virtual void SetFireIng(){
 		(GetBattleUI ()).BirdFlyEnd (-1);
 	}
 	
-	public override void StealFireEnd(BattleMoster target){
+	public virtual void StealFireEnd(BattleMoster target){
 
 		target.SetIdle();
 
@@ -334,7 +334,7 @@ public class BattleMosterManage : GameComponent {
 	/// A bird that reaches the left edge becomes a thief only while the game is playing. In every
 	/// case it leaves the fly list.
 	/// </summary>
-	public override void SetFlyEnd(BattleMoster target){
+	public virtual void SetFlyEnd(BattleMoster target){
 	 
 		if (target.CheckCanAccFire() && (GetBattleUI ().GAMESTATE == GameState.Playing)) {
 			if(StealFireList==null)
@@ -353,18 +353,18 @@ public class BattleMosterManage : GameComponent {
 		FlyMosterList.Remove (target);
 	}
 	
-	public override BattleUI GetBattleUI(){
+	public virtual BattleUI GetBattleUI(){
 		return this.GetUI () as BattleUI;
 	}
 	/// <summary>
 	/// Speed rises linearly from the start time and is capped. With A = 0.01, Min = 1 and Max = 2,
 	/// it reaches 1.5 after 50 seconds and 2 after 100 seconds.
 	/// </summary>
-	public override float Game_Speed_A(){
+	public virtual float Game_Speed_A(){
 		return Mathf.Min ((Time.time - TimeSave)* GameValue.GetFirstMoveSpeed_A () + GameValue.GetFirstMoveSpeed_Min (), GameValue.GetFirstMoveSpeed_Max ());
 	}
 	
-	public override float GetBuffSpeed(){
+	public virtual float GetBuffSpeed(){
 		
 		return  Game_Speed_A ();
 	}

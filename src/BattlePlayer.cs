@@ -35,11 +35,11 @@ public class BattlePlayer : GameComponent
         miss,//miss状态
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         AniStartTime = Time.realtimeSinceStartup;
     }
-    public override void Update()
+    public virtual void Update()
     {
         // While a round is running, any finished clip falls back to idle, so the hero is never
         // left frozen on a last frame.
@@ -69,12 +69,12 @@ public class BattlePlayer : GameComponent
         }
     }
     public string firename;
-    public override string GetZiDanName()
+    public virtual string GetZiDanName()
     {
         firename = GAMEDATA.GetEquipGun().GetFireName();
         return firename;
     }
-    public override void SetHappyCommbo(int value)
+    public virtual void SetHappyCommbo(int value)
     {
         // Happy plays on every tenth combo (10, 20, 30...); a combo of zero never triggers it.
         if (value != 0 && value%10==0)
@@ -82,24 +82,24 @@ public class BattlePlayer : GameComponent
             PlayHappy();
         }
     }
-    public override void PlayHappy()
+    public virtual void PlayHappy()
     {
         // Happy is skipped if another reaction or happy is already playing when the 0.5 s delay
         // ends.
         string[] unstop = { "attack", "bad", "miss", "happy" };
         StartCoroutine(coPlayAni(0.5f, "happy", unstop));
     }
-    public override void SetIsHappy(bool @bool)
+    public virtual void SetIsHappy(bool @bool)
     {
         IsHappy = @bool;
     }
-    public override void PlayIdle()
+    public virtual void PlayIdle()
     {
         //动画状态改变
         string[] unstop = { "attack", "bad", "miss", "happy", "sleep_stand", "sleep" };
         coPlayAni("idle_1", unstop);
     }
-    public override void PlayAttack()
+    public virtual void PlayAttack()
     {
         // Attack interrupts reactions and idle, but not sleeping or waking up.
         string[] unstop = { "sleep_stand", "sleep" };
@@ -108,21 +108,21 @@ public class BattlePlayer : GameComponent
     /// <summary>
     /// The single-name form passes an empty string as the only blocking clip name.
     /// </summary>
-    public override void coPlayAni(string name)
+    public virtual void coPlayAni(string name)
     {
         coPlayAni(name, string.Empty);
     }
-    public override void coPlayAni(string name, string unstop, string unstop2)
+    public virtual void coPlayAni(string name, string unstop, string unstop2)
     {
         string[] param = { unstop, unstop2 };
         StartCoroutine(coPlayAni(0, name, param));
     }
-    public override void coPlayAni(string name, string unstop)
+    public virtual void coPlayAni(string name, string unstop)
     {
         string[] param = { unstop };
         StartCoroutine(coPlayAni(0, name, param));
     }
-    public override void coPlayAni(string name, string[] unstop)
+    public virtual void coPlayAni(string name, string[] unstop)
     {
         StartCoroutine(coPlayAni(0, name, unstop));
     }
@@ -130,7 +130,7 @@ public class BattlePlayer : GameComponent
         /// Waits yt seconds, then plays the clip only if none of the unstop clips is playing at
         /// that moment; otherwise the request is dropped, not queued.
         /// </summary>
-        public override IEnumerator coPlayAni(float yt, string name, string[] unstop)
+        public virtual IEnumerator coPlayAni(float yt, string name, string[] unstop)
     {
         yield return new WaitForSeconds(yt);
         bool playing = false;
@@ -146,11 +146,11 @@ public class BattlePlayer : GameComponent
         }
     }
     private float AniSpeed = 1;
-    public override void SetAniSpeed(float f)
+    public virtual void SetAniSpeed(float f)
     {
         AniSpeed = f;
     }
-    public override void PlayAniRealTime(string name)
+    public virtual void PlayAniRealTime(string name)
     {
         if (PlayAni)
         {
@@ -160,12 +160,12 @@ public class BattlePlayer : GameComponent
             PlayAni.Play(name);
         }
     }
-    public override void PlayMiss()
+    public virtual void PlayMiss()
     {
         string[] unstop = { "attack", "bad", "miss", "happy" };
         coPlayAni("miss", unstop);
     }
-    public override void PlayBad()
+    public virtual void PlayBad()
     {
         // Outside a round the bad reaction is ignored; inside one it also clears the happy flag.
         if (isFight)
@@ -175,20 +175,20 @@ public class BattlePlayer : GameComponent
             StartCoroutine(coPlayAni(0.5f, "bad", unstop));
         }
     }
-    public override void GameStart()
+    public virtual void GameStart()
     {
         isFight = true;
         StartCoroutine(PlaySleepToFight());
     }
-    public override void CoBoomEffect()
+    public virtual void CoBoomEffect()
     {
         PlayerMode.gameObject.SetActive(false);
     }
-    public override void CoBoomEffectEnd()
+    public virtual void CoBoomEffectEnd()
     {
         PlayerMode.gameObject.SetActive(true);
     }
-    public override void PlaySleepToStand()
+    public virtual void PlaySleepToStand()
     {
         coPlayAni("sleep_stand");
     }
@@ -196,7 +196,7 @@ public class BattlePlayer : GameComponent
     /// If asleep, waits the full wake-up clip plus 0.1 s before allowing fire, so the first shot
     /// cannot happen mid wake-up.
     /// </summary>
-    public override IEnumerator PlaySleepToFight()
+    public virtual IEnumerator PlaySleepToFight()
     {
         if (PlayAni.IsPlaying("sleep"))
         {
@@ -209,11 +209,11 @@ public class BattlePlayer : GameComponent
         // every shot.
         playerCaneFire = true;
     }
-    public override void ToGameMain()
+    public virtual void ToGameMain()
     {
         StartCoroutine(PlayStandToIdle());
     }
-    public override IEnumerator PlayStandToIdle()
+    public virtual IEnumerator PlayStandToIdle()
     {
             PlayAni.Play("stand_sleep");
         // Sleep starts only if nothing else began playing during the stand-to-sleep clip.
@@ -222,11 +222,11 @@ public class BattlePlayer : GameComponent
             PlayAni.Play("sleep");
     }
     public bool playerCaneFire = false;
-    public override bool PlayerGetGanFire()
+    public virtual bool PlayerGetGanFire()
     {
         return playerCaneFire;
     }
-    public override void GameEnd()
+    public virtual void GameEnd()
     {
         isFight = false;
         isPlayIng = false;
@@ -240,7 +240,7 @@ public class BattlePlayer : GameComponent
         IniPlayer();
     }
     public Transform heropos;
-    public override void SetGun()
+    public virtual void SetGun()
     {
         PlayerHub.GetHUB("枪").SetUISprite(GAMEDATA.GetEquipGun().GetSpriteName());
         FireMusicName = GAMEDATA.GetEquipGun().GetFireMusic();
@@ -248,13 +248,13 @@ public class BattlePlayer : GameComponent
         // Fire points are children named by gun id plus one, so gun 0 uses child "1".
         FireFirstTR = firepos.Find((GAMEDATA.GetEquipGunID() + 1).ToString());
     }
-    public override void EquipPlayer()
+    public virtual void EquipPlayer()
     {
         // Swapping the hero returns the old model to the pool before building the new one.
         GTool.Despawner(PlayerMode);
         IniPlayer();
     }
-    public override void IniPlayer()
+    public virtual void IniPlayer()
     {
         SetPlayer();
         PlayerMode = GTool.addChild(GamePath.Path_Hero, EquipPlayerName, heropos.FindChild("Pos"), 0, PoolGTool.GetPoolModelFather()).gameObject;
@@ -291,7 +291,7 @@ public class BattlePlayer : GameComponent
         SetGun();
     }
 
-    public override void SetPlayer()
+    public virtual void SetPlayer()
     {
         EquipPlayerName = GAMEDATA.GetEquipPlayer().GetPrefabName();
     }
@@ -299,7 +299,7 @@ public class BattlePlayer : GameComponent
     /// One shot: sound, attack pose, bullet from FireStatrpos to the end point, a muzzle effect and
     /// a shell sprite.
     /// </summary>
-    public override void Btn_Fire()
+    public virtual void Btn_Fire()
     {
         Music.PlayMusic(FireMusicName);
         PlayAttack();
@@ -340,23 +340,23 @@ public class BattlePlayer : GameComponent
         // Shell sprites follow the same numbering as fire points: "danke_" plus gun id plus one.
         AttackUiSprite.spriteName = "danke_" + (GAMEDATA.GetEquipGunID() + 1);
     }
-    public override string GetFireName()
+    public virtual string GetFireName()
     {
         return "Fire";
     }
-    public override BattleUI GetBattleUI()
+    public virtual BattleUI GetBattleUI()
     {
         return GetUI() as BattleUI;
     }
     /// <summary>
     /// Called when a shot finishes flying; only a shot that hit nothing counts as a miss.
     /// </summary>
-    public override void MoveEnd(bool isHit)
+    public virtual void MoveEnd(bool isHit)
     {
         if (!isHit)
             GetBattleUI().HitNoBird();
     }
-    public override void HitBird(GameObject obj)
+    public virtual void HitBird(GameObject obj)
     {
         GetBattleUI().HitBird(obj);
     }

@@ -18,11 +18,11 @@ public class BattleScene : GameScene
         // The 3D model is placed under the "界面Dowm" HUB of the UI.
         IniModel(GamePath.PathComponent + "3DScene", GetUI().GetHUB().GetHUB("界面Dowm").gameObject.transform, "HUB_3D");
     }
-    public override void Btn_BG_Release()
+    public virtual void Btn_BG_Release()
     {
 
     }
-    public override void Btn_BG()
+    public virtual void Btn_BG()
     {
 
     }

@@ -33,7 +33,7 @@ public class BattleUI : GameUI
         IniPlayer();
         GameValue.GetChuXiaoID();
     }
-    public override void IniPlayer()
+    public virtual void IniPlayer()
     {
         GAMEDATA.GetFightBirdList();
         Player = (GTool.addChildNull(this.transform, "Player", "BattlePlayer")) as BattlePlayer;
@@ -44,7 +44,7 @@ public class BattleUI : GameUI
         GetGM().setComponentGM(MosterManage);
         MosterManage.Ini();
     }
-    public override void BtnGameStart(bool @bool)
+    public virtual void BtnGameStart(bool @bool)
     {
         // Each new round resets the revive state and starts a fresh GameData record, which GAMEEND
         // later checks.
@@ -73,34 +73,34 @@ public class BattleUI : GameUI
         Panel_Up.HUB.GetHUB("子弹").myUILabel.text = FireNum.ToString();
         gamedata.SetFirestNum(FireMax);
     }
-    public override void GameBtnPause()
+    public virtual void GameBtnPause()
     {
         MosterManage.MosterPause();
         SetState(GameState.Pause);
     }
-    public override void GameBtnResume()
+    public virtual void GameBtnResume()
     {
         MosterManage.ResumePause();
         SetState(GameState.Playing);
     }
-    public override void GamePause()
+    public virtual void GamePause()
     {
         MosterManage.Pause();
         SetState(GameState.Pause);
     }
-    public override void GameResume()
+    public virtual void GameResume()
     {
         SetState(GameState.Playing);
         MosterManage.Resume();
     }
-    public override void GameEnd(int id)
+    public virtual void GameEnd(int id)
     {
         (Panel_Up as Panel_GamePlayerIng).GameEnd();
         // Pause blocks firing and misses while the death effect and revive panel show.
         SetState(GameState.Pause);
         StartCoroutine(coShowBoomEffect(id));
     }
-    public override IEnumerator coShowBoomEffect(int id)
+    public virtual IEnumerator coShowBoomEffect(int id)
     {
         if (GameValue.isRageing)
         {
@@ -122,25 +122,25 @@ public class BattleUI : GameUI
         fuhuo.SetOverPanel(id);
         MosterManage.Pause();
     }
-    public override void CoNoFireEffect()
+    public virtual void CoNoFireEffect()
     {
         (Panel_Up as Panel_GamePlayerIng).CoBoomEffect();
     }
-    public override void CoNoFireEffectEnd()
+    public virtual void CoNoFireEffectEnd()
     {
         (Panel_Up as Panel_GamePlayerIng).CoBoomEffectEnd();
     }
 
-    public override void CoBoomEffect()
+    public virtual void CoBoomEffect()
     {
         (Panel_Up as Panel_GamePlayerIng).CoBoomEffect();
     }
-    public override void CoBoomEffectEnd()
+    public virtual void CoBoomEffectEnd()
     {
         Player.CoBoomEffectEnd();
         (Panel_Up as Panel_GamePlayerIng).CoBoomEffectEnd();
     }//复活
-    public override void FuHuo()
+    public virtual void FuHuo()
     {
         IniPanel_Up("Panel_GamePlayerIng");
         (Panel_Up as Panel_GamePlayerIng).Btn_GameStart(false);
@@ -152,7 +152,7 @@ public class BattleUI : GameUI
         gamedata.SetBirdAddFire(FireMax - FireNum);
         AddFire(FireMax - FireNum);
     }
-    public override void GAMEEND()//游戏结束
+    public virtual void GAMEEND()//游戏结束
     {
         bool @bool = false;
         gamedata.SetFireShengxia(FireNum);
@@ -168,14 +168,14 @@ public class BattleUI : GameUI
         IniPanel_Pop("Panel_GameOver");
     }
 
-    public override void ToGameMain()
+    public virtual void ToGameMain()
     {
         GAMEDATA.RefreshBGM();
         MosterManage.ResumeItween();
         Player.ToGameMain();
         StartCoroutine(YieldToGameMain());
     }
-    public override IEnumerator YieldToGameMain()
+    public virtual IEnumerator YieldToGameMain()
     {
         // The player-data panel is hidden during the one-second switch back to the main panel.
         if (Panel_Up && Panel_Up as Panel_PlayerData)
@@ -185,26 +185,26 @@ public class BattleUI : GameUI
         if (Panel_Up && Panel_Up as Panel_PlayerData)
             (Panel_Up as Panel_PlayerData).SetActive(true);
     }
-    public override void ToBirdShop()
+    public virtual void ToBirdShop()
     {
         Player.ToGameMain();
         IniPanel_Pop("Panel_ShopBird");
     }
-    public override void ToGunShop()
+    public virtual void ToGunShop()
     {
         IniPanel_Pop("Panel_ShopPlayer");
         Player.PlaySleepToStand();
     }
-    public override void ToGameStart()
+    public virtual void ToGameStart()
     {
         BtnGameStart(false);
     }
-    public override void SetState(GameState state)
+    public virtual void SetState(GameState state)
     {
         //游戏状态
         GAMESTATE = state;
     }
-    public override void Btn_MainMenu()
+    public virtual void Btn_MainMenu()
     {
         GAMEDATA.RefreshBGM();
         SetState(GameState.Stop);
@@ -213,11 +213,11 @@ public class BattleUI : GameUI
         Panel_Up.Close();
         IniPanel_Middle("Panel_GameMain");
     }
-    public override void ShopToFire()
+    public virtual void ShopToFire()
     {
         Player.Btn_Fire();
     }
-    public override void Btn_BG()
+    public virtual void Btn_BG()
     {
 
         // A tap fires only while playing, not on the pause button, and only once the hero can
@@ -236,12 +236,12 @@ public class BattleUI : GameUI
             gamedata.SetFireUse();
         }
     }
-    public override void NewBird()
+    public virtual void NewBird()
     {
         gamedata.SetBirdNum();
     }
     //没有命中
-    public override void HitNoBird()
+    public virtual void HitNoBird()
     {
         if (GAMESTATE == GameState.Playing)
         {
@@ -254,7 +254,7 @@ public class BattleUI : GameUI
             (this.Panel_BG as Panel_BG).PlayDrop();
         }
     }
-    public override void HitBird(GameObject obj)
+    public virtual void HitBird(GameObject obj)
     {
         gamedata.SetBirdKill();
         // The combo rises before scoring, so the first hit from a starting combo of 0 gives
@@ -288,7 +288,7 @@ public class BattleUI : GameUI
 
         }
     }
-    public override void RageEffectEnd()
+    public virtual void RageEffectEnd()
     {
         if (Panel_Up as Panel_GamePlayerIng)
         {
@@ -296,7 +296,7 @@ public class BattleUI : GameUI
             (Panel_Up as Panel_GamePlayerIng).RageEnd();
         }
     }
-    public override void RageEffectStart()
+    public virtual void RageEffectStart()
     {
         if (Panel_Up as Panel_GamePlayerIng)
         {
@@ -304,17 +304,17 @@ public class BattleUI : GameUI
             (Panel_Up as Panel_GamePlayerIng).RageStart();
         }
     }
-    public override void ICEEffectStart()
+    public virtual void ICEEffectStart()
     {
         if (Panel_Up as Panel_GamePlayerIng)
             (Panel_Up as Panel_GamePlayerIng).ICEStart();
     }
-    public override void ICEEffectEnd()
+    public virtual void ICEEffectEnd()
     {
         if (Panel_Up as Panel_GamePlayerIng)
             (Panel_Up as Panel_GamePlayerIng).ICEEnd();
     }
-    public override void AddFireBird(int value)
+    public virtual void AddFireBird(int value)
     {
         // Bonus ammo is logged only when ammo is below the maximum.
         if (FireMax != FireNum)
@@ -322,7 +322,7 @@ public class BattleUI : GameUI
         AddFire(value);
     }
     //增加子弹数
-    public override void AddFire(int value)
+    public virtual void AddFire(int value)
     {
         FireNum = FireNum + value;
         if (Panel_Up && GAMESTATE == GameState.Playing)
@@ -343,7 +343,7 @@ public class BattleUI : GameUI
         }
     }
     //飞机飞行过程结束
-    public override void BirdFlyEnd(int accfire)
+    public virtual void BirdFlyEnd(int accfire)
     {
         // A target that flies off counts as a used shot, then gives back accfire ammo.
         gamedata.SetFireUse();
@@ -352,7 +352,7 @@ public class BattleUI : GameUI
         Music.PlayMusic("AccFire");
         (Panel_Up as Panel_GamePlayerIng).MissFire();
     }
-    public override void RefreshUI()
+    public virtual void RefreshUI()
     {
         if (Panel_Up)
         {
@@ -399,25 +399,25 @@ public class BattleUI : GameUI
 
     }
     public Transform PoolTR;
-    public override Transform GetPoolTR()
+    public virtual Transform GetPoolTR()
     {
         if (PoolTR == null)
             PoolTR = HUB.GetHUB("PoolTR").gameObject.transform;
         return PoolTR;
     }
-    public override void EquipGun()
+    public virtual void EquipGun()
     {
         Player.SetGun();
     }
-    public override void EquipPlayer()
+    public virtual void EquipPlayer()
     {
         Player.EquipPlayer();
     }
-    public override void GuideEnd()
+    public virtual void GuideEnd()
     {
         IniPanel_UpPop("Panel_LoginIn");
     }
-    public override void LoginInEnd()
+    public virtual void LoginInEnd()
     {
 
     }

@@ -25,7 +25,8 @@ public class ClassDataBird
         DataBirdS = new DataBird[m];
         for (int i = 0; i < m;i++ ) {
             DataBirdS[i] = new DataBird();
-            DataBirdS[i].Ini(type, i);        
+            DataBirdS[i].Ini(type, i);
+            DataBirdS[i].Check(json["类"][i]);
         }
     }
     public virtual JSON.JSONNode GetJsonType(int id) {

@@ -31,11 +31,11 @@ public class GameUI : GameComponent {
 		AnyPanelOpen = new CallBack();
 	}
 	
-	public override void AddAnyPanelOpen(Boo.Lang.ICallable fun) {
+	public virtual void AddAnyPanelOpen(Boo.Lang.ICallable fun) {
 		AnyPanelOpen.Add(fun);
 	}
 	
-	public override void AccAnyPanelOpen(Boo.Lang.ICallable fun) {
+	public virtual void AccAnyPanelOpen(Boo.Lang.ICallable fun) {
 		AnyPanelOpen.Acc(fun);
 	}
 	//初始化方法
@@ -46,57 +46,57 @@ public class GameUI : GameComponent {
 		Music.PlayBGM("BGM", 1);
 	}
 	//第二次初始化方法
-	public override void IniEnd() {
+	public virtual void IniEnd() {
 	}
 	
-	public override void SetLoadValue(float value) {
+	public virtual void SetLoadValue(float value) {
 		SetLoadValueLog(value, string.Empty);
 	}
 	
-	public override void SetLoadValue(float value, string log) {
+	public virtual void SetLoadValue(float value, string log) {
 		SetLoadValueLog(value, log);
 	}
 	
-	public override void SetLoadValueLog(float value, string log) {
+	public virtual void SetLoadValueLog(float value, string log) {
 		// Load progress goes to whatever panel is in the Pop slot, so IniPanelLoad must run before
 		// any SetLoadValue call.
 		Panel_Pop.SetValue(value, log);
 	}
 	
-	public override void IniPanelLoad() {
+	public virtual void IniPanelLoad() {
 		IniPanel_Pop("Panel_Load");
 	}
 	
-	public override Camera GetCamera_UI() {
+	public virtual Camera GetCamera_UI() {
 		// Throws if the "相机" key is missing from the HUB list, because GetHUB returns null.
 		return (Camera)this.HUB.GetHUB("相机").gameObject.GetComponent(typeof(Camera));
 	}
 	
-	public override Panel GetPanel_Dowm() {
+	public virtual Panel GetPanel_Dowm() {
 		return Panel_Dowm;
 	}
 	
-	public override Panel GetPanel_Middle() {
+	public virtual Panel GetPanel_Middle() {
 		return Panel_Middle;
 	}
 	
-	public override Panel GetPanel_Up() {
+	public virtual Panel GetPanel_Up() {
 		return Panel_Up;
 	}
 	
-	public override Panel GetPanel_Pop() {
+	public virtual Panel GetPanel_Pop() {
 		return Panel_Pop;
 	}
 	
-	public override Panel GetPanel_BG() {
+	public virtual Panel GetPanel_BG() {
 		return Panel_BG;
 	}
 	
-	public override Panel GetPanel_UpPop() {
+	public virtual Panel GetPanel_UpPop() {
 		return Panel_UpPop;
 	}
 	
-	public override void IniPanel(PanelType type, string name) {
+	public virtual void IniPanel(PanelType type, string name) {
 		switch (type) {
 			case PanelType.BG:
 				IniPanel_BG(name);
@@ -125,7 +125,7 @@ public class GameUI : GameComponent {
 	/// The target panel is skipped, so the caller's own panel stays visible. BG and Panel_2DUP3D
 	/// are never hidden here.
 	/// </summary>
-	public override void HidlPanelAll(Panel target) {
+	public virtual void HidlPanelAll(Panel target) {
 		PanelAction(Panel_Dowm, target, false);
 		PanelAction(Panel_Middle, target, false);
 		PanelAction(Panel_Up, target, false);
@@ -133,7 +133,7 @@ public class GameUI : GameComponent {
 		PanelAction(Panel_UpPop, target, false);
 	}
 	
-	public override void ShowPanelAll() {
+	public virtual void ShowPanelAll() {
 		PanelAction(Panel_Dowm, null, true);
 		PanelAction(Panel_Middle, null, true);
 		PanelAction(Panel_Up, null, true);
@@ -141,27 +141,27 @@ public class GameUI : GameComponent {
 		PanelAction(Panel_UpPop, null, true);
 	}
 	
-	public override void PanelAction(Panel panel, Panel target, bool active) {
+	public virtual void PanelAction(Panel panel, Panel target, bool active) {
 		// Unity's bool conversion makes a destroyed panel count as absent, so slots left pointing
 		// at closed panels are passed over.
 		if(panel && panel != target)
 			panel.gameObject.SetActive(active);
 	}
 	
-	public override void Hide_Pop() {
+	public virtual void Hide_Pop() {
 		ActivePop(Panel_Pop, false);
 	}
 	
-	public override void Show_Pop() {
+	public virtual void Show_Pop() {
 		ActivePop(Panel_Pop, true);
 	}
 	
-	public override void ActivePop(Panel panel, bool active) {
+	public virtual void ActivePop(Panel panel, bool active) {
 		if(panel)
 			panel.gameObject.SetActive(active);
 	}
 	
-	public override  Panel IniPanel_BG(string path) {
+	public virtual  Panel IniPanel_BG(string path) {
 		// Reopening the name that is already in the slot returns the existing panel without firing
 		// AnyPanelOpen. The old panel in the slot is not closed before the new one replaces it.
 		if (Panel_BG && Panel_BG.gameObject.name == path) {
@@ -171,7 +171,7 @@ public class GameUI : GameComponent {
 		return Panel_BG;
 	}
 	
-	public override  Panel IniPanel_Dowm(string path) {
+	public virtual  Panel IniPanel_Dowm(string path) {
 		if (Panel_Dowm && Panel_Dowm.gameObject.name == path) {
 			return Panel_Dowm;
 		}
@@ -180,7 +180,7 @@ public class GameUI : GameComponent {
 	}
 	
 	
-	public override  Panel IniPanel_Middle(string path) {
+	public virtual  Panel IniPanel_Middle(string path) {
 		if (Panel_Middle && Panel_Middle.gameObject.name == path) {
 			return Panel_Middle;
 		}
@@ -188,7 +188,7 @@ public class GameUI : GameComponent {
 		return Panel_Middle;
 	}
 	
-	public override  Panel IniPanel_Up(string path) {
+	public virtual  Panel IniPanel_Up(string path) {
 		if (Panel_Up && Panel_Up.gameObject.name == path) {
 			return Panel_Up;
 		}
@@ -196,7 +196,7 @@ public class GameUI : GameComponent {
 		return Panel_Up;
 	}
 	
-	public override  Panel IniPanel_Pop(string path) {
+	public virtual  Panel IniPanel_Pop(string path) {
 		if (Panel_Pop && Panel_Pop.gameObject.name == path) {
 			return Panel_Pop;
 		}
@@ -204,7 +204,7 @@ public class GameUI : GameComponent {
 		return Panel_Pop;
 	}
 	
-	public override Panel IniPanel_UpPop(string path) {
+	public virtual Panel IniPanel_UpPop(string path) {
 		if (Panel_UpPop && Panel_UpPop.gameObject.name == path) {
 			return Panel_UpPop;
 		}
@@ -212,27 +212,27 @@ public class GameUI : GameComponent {
 		return Panel_UpPop;
 	}
 	
-	public override Transform GetBGTransform () {
+	public virtual Transform GetBGTransform () {
 		return this.HUB.GetHUB("界面BG").gameObject.transform;
 	}
 	
-	public override Transform GetMiddleTransform () {
+	public virtual Transform GetMiddleTransform () {
 		return this.HUB.GetHUB("界面Middle").gameObject.transform;
 	}
 	
-	public override Transform GetPopTransform () {
+	public virtual Transform GetPopTransform () {
 		return this.HUB.GetHUB("界面Pop").gameObject.transform;
 	}
 	
-	public override Transform GetUpTransform () {
+	public virtual Transform GetUpTransform () {
 		return this.HUB.GetHUB("界面Up").gameObject.transform;
 	}
 	
-	public override  Transform GetDowmTransform () {
+	public virtual  Transform GetDowmTransform () {
 		return this.HUB.GetHUB("界面Dowm").gameObject.transform;
 	}
 	
-	public override Transform GetUpPopTransform () {
+	public virtual Transform GetUpPopTransform () {
 		return this.HUB.GetHUB("界面UpPop").gameObject.transform;
 	}
 
@@ -259,7 +259,7 @@ public class GameUI : GameComponent {
 	/// The BG layer is left open; pan is spared so a panel can clear the other layers without
 	/// closing itself.
 	/// </summary>
-	public override void CloseAllPanel_NoBG(Panel pan) {
+	public virtual void CloseAllPanel_NoBG(Panel pan) {
 		if(Panel_Dowm && Panel_Dowm != pan) Panel_Dowm.Close();
 		if(Panel_Middle && Panel_Middle != pan) Panel_Middle.Close();
 		if(Panel_Up && Panel_Up != pan) Panel_Up.Close();
@@ -268,27 +268,27 @@ public class GameUI : GameComponent {
 		if(Panel_UpPop && Panel_UpPop != pan) Panel_UpPop.Close();
 	}
 	
-	public override void ClosePanel_Dowm() {
+	public virtual void ClosePanel_Dowm() {
 		ClosePanel_One(Panel_Dowm);
 	}
 	
-	public override void ClosePanel_Up() {
+	public virtual void ClosePanel_Up() {
 		ClosePanel_One(Panel_Up);
 	}
 	
-	public override void ClosePanel_Pop() {
+	public virtual void ClosePanel_Pop() {
 		ClosePanel_One(Panel_Pop);
 	}
 	
-	public override void ClosePanel_Middle() {
+	public virtual void ClosePanel_Middle() {
 		ClosePanel_One(Panel_Middle);
 	} 
 	
-	public override void ClosePanel_BG() {
+	public virtual void ClosePanel_BG() {
 		ClosePanel_One(Panel_BG);
 	}
 	
-	public override void ClosePanel_UpPop() {
+	public virtual void ClosePanel_UpPop() {
 		ClosePanel_One(Panel_UpPop);
 	}
 	
@@ -296,13 +296,13 @@ public class GameUI : GameComponent {
 	/// <summary>
 	/// Close destroys the GameObject, and the field then reads as null through Unity's bool check.
 	/// </summary>
-	public override void ClosePanel_One(Panel Panel) {
+	public virtual void ClosePanel_One(Panel Panel) {
 		if (Panel) {
 			Panel.Close();
 		}	
 	}
 	
-	public override void ClosePanel(Panel pan) {
+	public virtual void ClosePanel(Panel pan) {
 		closePanel(pan, Panel_Dowm);
 		closePanel(pan, Panel_Up);
 		closePanel(pan, Panel_Pop);
@@ -316,25 +316,25 @@ public class GameUI : GameComponent {
 		if(pan == target) target = null;
 	}
 	
-	public override void OnFingerDowm(int fingerIndex, Vector2 fingerPos, GameObject obj) {
+	public virtual void OnFingerDowm(int fingerIndex, Vector2 fingerPos, GameObject obj) {
 		// All touch and drag input goes to the Dowm layer only, and throws if that slot was never
 		// filled.
 		GetPanel_Dowm().OnFingerDowm(fingerIndex, fingerPos, obj);
 	}
 	
-	public override void OnFingerUp(int fingerIndex, Vector2 fingerPos, float timeHeldDown, GameObject obj) {
+	public virtual void OnFingerUp(int fingerIndex, Vector2 fingerPos, float timeHeldDown, GameObject obj) {
 		GetPanel_Dowm().OnFingerUp(fingerIndex, fingerPos, timeHeldDown, obj);
 	}
 	
-	public override void OnDragBegin(int fingerIndex, Vector2 fingerPos, GameObject obj) {
+	public virtual void OnDragBegin(int fingerIndex, Vector2 fingerPos, GameObject obj) {
 		GetPanel_Dowm().OnDragBegin(fingerIndex, fingerPos, obj);
 	}
 
-	public override void OnDragMove(int fingerIndex, Vector2 fingerPos, Vector2 delta, GameObject obj) {
+	public virtual void OnDragMove(int fingerIndex, Vector2 fingerPos, Vector2 delta, GameObject obj) {
 		GetPanel_Dowm().OnDragMove(fingerIndex, fingerPos, delta, obj);
 	}
 	
-	public override void OnDragEnd(int fingerIndex, Vector2 fingerPos, GameObject obj) {
+	public virtual void OnDragEnd(int fingerIndex, Vector2 fingerPos, GameObject obj) {
 		GetPanel_Dowm().OnDragEnd(fingerIndex, fingerPos, obj);
 	}
 }

@@ -203,19 +203,19 @@ public static class GameValue {
 		return GameValue.ISOpenChengJiu;
 	}
 	
-	public static object GetIsAndiord_YIJIE ()
+	public static bool GetIsAndiord_YIJIE ()
 	{
-		return GAMESET.GetValue (@"游戏设置", @"安卓易接");
+		return Boo.Lang.Runtime.RuntimeServices.UnboxBoolean (GAMESET.GetValue (@"游戏设置", @"安卓易接"));
 	}
 	
-	public static object GetIsAndiord ()
+	public static bool GetIsAndiord ()
 	{
-		return GAMESET.GetValue (@"游戏设置", @"安卓");
+		return Boo.Lang.Runtime.RuntimeServices.UnboxBoolean (GAMESET.GetValue (@"游戏设置", @"安卓"));
 	}
 	
-	public static object GetIsIOS ()
+	public static bool GetIsIOS ()
 	{
-		return GAMESET.GetValue (@"游戏设置", @"苹果");
+		return Boo.Lang.Runtime.RuntimeServices.UnboxBoolean (GAMESET.GetValue (@"游戏设置", @"苹果"));
 	}
 	
 	public static int GetGoldScore ()

@@ -46,12 +46,12 @@ public class IAD : AdmobVNTIS
 
             if (iad == null)
             {
-                iad = GTool.addChild("Prefab/Other/IAD").GetComponent(typeof(IAD)) as IAD;
+                iad = GTool.addChild("Prefab/Other/IAD", null).GetComponent(typeof(IAD)) as IAD;
 
                 iad.GetIADID();
 
 
-                Application.DontDestroyOnLoad(iad);
+                DontDestroyOnLoad(iad);
             }
         }
         return iad;

@@ -25,10 +25,10 @@ public class IADFull : AdmobVNTIS_Interstitial
 
             if (iad == null)
             {
-                iad = GTool.addChild("Prefab/Other/IADFull").GetComponent(typeof(IADFull)) as IADFull;
+                iad = GTool.addChild("Prefab/Other/IADFull", null).GetComponent(typeof(IADFull)) as IADFull;
                 iad.GetIADID();
 
-                Application.DontDestroyOnLoad(iad);
+                DontDestroyOnLoad(iad);
             }
         }
         

@@ -21,6 +21,6 @@ public class JsonRead : MonoBehaviour {
         return node;
     }
 
-    public override void Main() {
+    public virtual void Main() {
     }
 }

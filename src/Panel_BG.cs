@@ -19,7 +19,7 @@ public class Panel_BG : Panel
     }
 
     
-    public virtual void Open()
+    public override void Open()
     {
         dorpuisprite = HUB.GetHUB("Drop").myUISprite;
         itween = (UITweener) dorpuisprite.GetComponent(typeof(UITweener));

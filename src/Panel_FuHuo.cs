@@ -28,7 +28,7 @@ public class Panel_FuHuo : Panel
     public int usetime;
 
     
-    public virtual void Open()
+    public override void Open()
     {
         if (RuntimeServices.ToBool(GameValue.GetIsAndiord_YIJIE()))
             YiJiePay.GetYiJiePay().SetPayCB(new cp(this.BayCB_YIJIE));
@@ -98,7 +98,7 @@ public class Panel_FuHuo : Panel
     }
 
     
-    public virtual void Close()
+    public override void Close()
     {
         if ((bool) heromodel)
             GTool.Despawner(heromodel);

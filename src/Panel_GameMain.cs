@@ -6,7 +6,7 @@ using UnityEngine;
 public class Panel_GameMain : Panel
 {
     
-    public virtual void Open()
+    public override void Open()
     {
         EventDelegate.Add(HUB.GetHUB("GameStart").myUIButton.onClick, new EventDelegate.Callback(this.Btn_GameStart));
         EventDelegate.Add(HUB.GetHUB("设置").myUIButton.onClick, new EventDelegate.Callback(this.Btn_Options));
@@ -32,7 +32,7 @@ public class Panel_GameMain : Panel
     }
 
     
-    public virtual void Close()
+    public override void Close()
     {
         base.Close();
     }

@@ -9,7 +9,7 @@ public class Panel_GameOptions : Panel
     public UIScrollBar Bar_BGM;
 
     
-    public virtual void Open()
+    public override void Open()
     {
         EventDelegate.Add(HUB.GetHUB("返回").myUIButton.onClick, new EventDelegate.Callback(this.Close));
         Bar_Music = HUB.GetHUB("音效").myBar;
@@ -25,7 +25,7 @@ public class Panel_GameOptions : Panel
     }
 
     
-    public new virtual void Close()
+    public override void Close()
     {
         Music.Play_BtnClick();
         GAMEDATA.SavePlayerData();

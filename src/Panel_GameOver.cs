@@ -33,7 +33,7 @@ public class Panel_GameOver : Panel
     }
 
     
-    public virtual void Open()
+    public override void Open()
     {
         float chuxiaoid = 99.8f;
         GetMyAnySdk().SetCanShowIAD(true);
@@ -427,7 +427,7 @@ public class Panel_GameOver : Panel
     }
 
     
-    public virtual void Close()
+    public override void Close()
     {
         GetMyAnySdk().SetCanShowIAD(false);
         base.Close();

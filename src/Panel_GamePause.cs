@@ -5,7 +5,7 @@ using UnityEngine;
 public class Panel_GamePause : Panel
 {
     
-    public virtual void Open()
+    public override void Open()
     {
         Music.Play_GamePause();
         EventDelegate.Add(HUB.GetHUB("主菜单").myUIButton.onClick, new EventDelegate.Callback(this.Btn_MainMenu));

@@ -63,7 +63,7 @@ public class Panel_GamePlayerIng : Panel
         Fire_TAlpha.PlayReverse();
     }
 
-    public override void Btn_GamePause()
+    public virtual void Btn_GamePause()
     {
         //open close other panel
         Music.Play_GamePause();
@@ -84,7 +84,7 @@ public class Panel_GamePlayerIng : Panel
         
     }
 
-    public override void Btn_GameStart(bool Bool)
+    public virtual void Btn_GameStart(bool Bool)
     {
 
         float yt = 0f;
@@ -96,13 +96,13 @@ public class Panel_GamePlayerIng : Panel
 
         StartCoroutine_Auto(coShowDanDao(yt, true));
     }
-    public override IEnumerator coShowDanDao(float yt, bool Bool)
+    public virtual IEnumerator coShowDanDao(float yt, bool Bool)
     {
         yield return new WaitForSeconds(yt);
         HUB.GetHUB("弹道").SetActive(Bool);
     }
 
-    public override void GameEnd()
+    public virtual void GameEnd()
     {
         // The check on this skips the coroutine when the panel object was already destroyed.
         if (this) StartCoroutine_Auto(coShowDanDao(0, false));
@@ -115,43 +115,43 @@ public class Panel_GamePlayerIng : Panel
 
     }
 
-    public override  BattleUI GetBUI()
+    public virtual  BattleUI GetBUI()
     {
         BattleUI tBUI = null;
         tBUI = GetUI() as BattleUI;
         return tBUI;
     }
-    public override void CoBoomEffect()
+    public virtual void CoBoomEffect()
     {
         HUB.GetHUB("AllUI").SetActive(false);
     }
-    public override void CoBoomEffectEnd()
+    public virtual void CoBoomEffectEnd()
     {
         HUB.GetHUB("AllUI").SetActive(true);
     }
 
-    public override void PlayMiss()
+    public virtual void PlayMiss()
     {
         if(GetCommboAni())GetCommboAni().Play("commbo_2");
     }
 
 
-    public override void PlayCombo()
+    public virtual void PlayCombo()
     {
         if (GetCommboAni()) GetCommboAni().Play("commbo");
     }
-    public override Animation GetCommboAni()
+    public virtual Animation GetCommboAni()
     {
         // Lazily cached on first use; returns null while HUB is null, which is why callers test
         // the result.
         if(HUB!=null&& commboani==null)commboani = (Animation)HUB.GetHUB("连击Ani").gameObject.GetComponent(typeof(Animation));
         return commboani;
     }
-    public override void NewHightScore()
+    public virtual void NewHightScore()
     {
         newhight.gameObject.SetActive(true);
     }
-    public override void MissFire()
+    public virtual void MissFire()
     {
 
         // A null bullet tweener skips both animations, even though danjiaAni is then not checked.
@@ -173,7 +173,7 @@ public class Panel_GamePlayerIng : Panel
     }
 
 
-    public override void Btn_Fire()
+    public virtual void Btn_Fire()
     {
         Fire_TScale.ResetToBeginning();
         Fire_TAlpha.ResetToBeginning();
@@ -183,21 +183,21 @@ public class Panel_GamePlayerIng : Panel
     }
 
 
-    public override void ICEStart()
+    public virtual void ICEStart()
     {
         ICEAni.PlayStart();
     }
 
-    public override void ICEEnd()
+    public virtual void ICEEnd()
     {
         ICEAni.PlayEnd();
     }
 
-    public override void RageStart ()
+    public virtual void RageStart ()
     {
         RaeAni.PlayStart();
     }
-    public override void RageEnd()
+    public virtual void RageEnd()
     {
         // Rage end passes a value from GameValue, unlike ICEEnd which passes none.
         RaeAni.PlayEnd(GameValue.GetYieldToRage());

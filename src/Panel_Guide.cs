@@ -61,7 +61,7 @@ public class Panel_Guide : Panel
         }
     }
 
-    public override void Btn_Next()
+    public virtual void Btn_Next()
     {
         SetPicActive(false);
         id++;
@@ -71,7 +71,7 @@ public class Panel_Guide : Panel
         SetP();
     }
 
-    public override void Btn_Back()
+    public virtual void Btn_Back()
     {
         // The current page is hidden before id moves, so only one page is visible at a time.
         SetPicActive(false);
@@ -81,12 +81,12 @@ public class Panel_Guide : Panel
         SetP();
     }
 
-    public override void SetPicActive(bool Bool)
+    public virtual void SetPicActive(bool Bool)
     {
         Pic[id].gameObject.SetActive(Bool);
     }
 
-    public override void SetP()
+    public virtual void SetP()
     {
         SetPicActive(true);
         if (id == 0)

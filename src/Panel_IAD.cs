@@ -26,12 +26,12 @@ public class Panel_IAD : Panel
 		iAdBannerController.instance.addEventListener( "interstitial_ad_action_did_finish", OnInterstisialsFinish );
 	}
 
-    public override void Start()
+    public virtual void Start()
     {
         IDAManage.Start();
     }
 
-    public override void Load()
+    public virtual void Load()
     {
         IDAManage.Load();
     }
@@ -41,7 +41,7 @@ public class Panel_IAD : Panel
         IDAManage.Show();
     }
 
-    public override  void OnGUI()
+    public virtual  void OnGUI()
 	{
 		GUILayout.BeginHorizontal();
 

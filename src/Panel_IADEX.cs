@@ -33,13 +33,13 @@ public class Panel_IADEX : Panel
         ShowBanner();
 	}
 
-    public override void OnInterstisialsLoaded()
+    public virtual void OnInterstisialsLoaded()
     {
         // 100 gold is granted each time an interstitial load event arrives.
         GAMEDATA.AddGold(100);
     }
 
-    public override void OnInterstisialsFinish()
+    public virtual void OnInterstisialsFinish()
     {
         Close();
     }
@@ -49,7 +49,7 @@ public class Panel_IADEX : Panel
         HideBanner();
     }
 
-    public override void ShowBanner()
+    public virtual void ShowBanner()
     {
         iAdBanner banner = null;
 
@@ -71,7 +71,7 @@ public class Panel_IADEX : Panel
         }
     }
 
-    public override void HideBanner()
+    public virtual void HideBanner()
     {
         if (GetregisterdBanners().ContainsKey(GetsceneBannerId()))
         {
@@ -102,7 +102,7 @@ public class Panel_IADEX : Panel
         return _registerdBanners;
     }
 
-    public override string GetsceneBannerId()
+    public virtual string GetsceneBannerId()
     {
         // Key example: level "Main" and object "Ad" give "Main_Ad".
         return Application.loadedLevelName + "_" + gameObject.name;

@@ -32,7 +32,7 @@ public class Panel_LIBAO : Panel
         
     }
 
-    public override void Btn_Gun()
+    public virtual void Btn_Gun()
     {
         // The pending queue is cleared before queueing the player data panel to open after the
         // popup closes.
@@ -42,7 +42,7 @@ public class Panel_LIBAO : Panel
         Close();
     }
 
-    public override void OnChangeLab()
+    public virtual void OnChangeLab()
     {
         // Compares the label text with the configured code exactly, case and spaces included.
         if (HUB.GetHUB("验证码").myUILabel.text == GameJson.GetJson_Shop()["兑换码"].ToString()) coInputYes(true);
@@ -50,13 +50,13 @@ public class Panel_LIBAO : Panel
     }
 
 
-    public override void coInputYes(bool Bool)
+    public virtual void coInputYes(bool Bool)
     {
         HUB.GetHUB("提交分享").SetActive(Bool);
         HUB.GetHUB("提交分享_错误").SetActive(!Bool);
     }
 
-    public override void Btn_FenXiang()
+    public virtual void Btn_FenXiang()
     {
         PhpManage.SetValueData("领取礼包");
 

@@ -24,7 +24,7 @@ public class Panel_Load : Panel {
         }
     }
 
-    public override void Update() {
+    public virtual void Update() {
         if (!unClose) {
             // From 90% on, the bar fills four times faster, going from 0.5 to 2 per second.
             if (!(nextvalue < 0.9f)) {
@@ -41,7 +41,7 @@ public class Panel_Load : Panel {
         }
     }
 
-    public override System.Collections.IEnumerator CoClose() {
+    public virtual System.Collections.IEnumerator CoClose() {
         // The flag is set before the delay, so Update stops advancing the bar and does not start
         // CoClose a second time.
         unClose = true;

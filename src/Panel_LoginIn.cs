@@ -26,24 +26,24 @@ public class Panel_LoginIn : Panel
         if(GameValue.GetIsAndiord())AndroidLoginIn();
     }
 
-    public override void AndroidLoginIn()
+    public virtual void AndroidLoginIn()
     {
         GetMyAnySdk().coLogin();
 
-        GetMyAnySdk().SetUserCB(UserCB);
-        GetMyAnySdk().SetPayCB(PayCB);
+        GetMyAnySdk().SetUserCB(new CompilerGenerated.cg(UserCB));
+        GetMyAnySdk().SetPayCB(new CompilerGenerated.cg(PayCB));
     }
 
 
 
-    public override void OnGUI()
+    public virtual void OnGUI()
     {
     }
 
 
 
 
-    public override void UserCB(string code, string log)
+    public virtual void UserCB(string code, string log)
     {
         // Code "2" marks logged in, "3" to "5" logged out; any code closes the panel.
         switch (code)
@@ -66,7 +66,7 @@ public class Panel_LoginIn : Panel
         Close();
     }
 
-    public override void PayCB(string code, string log)
+    public virtual void PayCB(string code, string log)
     {
         switch (code)
         {
@@ -98,7 +98,7 @@ public class Panel_LoginIn : Panel
 
 
 
-    public override void coPay(float value,int id)
+    public virtual void coPay(float value,int id)
     {
         // PayID must be set before Pay so PayCB can match the result to this purchase.
         PayID = id;

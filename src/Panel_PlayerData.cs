@@ -29,12 +29,12 @@ public class Panel_PlayerData : Panel
         base.Close();
     }
 
-    public override void SetActive(bool Bool)
+    public virtual void SetActive(bool Bool)
     {
         HUB.GetHUB("商店入口").SetActive(Bool);
     }
 
-    public override void SetShop()
+    public virtual void SetShop()
     {
         // On iOS the shop is enabled once items exist or in PC play; otherwise it is greyed and
         // rechecked when the store kit initialises.
@@ -61,30 +61,30 @@ public class Panel_PlayerData : Panel
         }
     }
 
-    public override void OnStoreKitInited()
+    public virtual void OnStoreKitInited()
     {
         SetShop();
     }
 
 
-    public override void Btn_GoldAdd()
+    public virtual void Btn_GoldAdd()
     {
         GAMEDATA.AddGold(100000);
     }
 
-    public override BattleUI GetBtnUI()
+    public virtual BattleUI GetBtnUI()
     {
         BattleUI tBUI = null;
         tBUI = GetUI() as BattleUI;
         return tBUI;
     }
 
-    public override void Refresh()
+    public virtual void Refresh()
     {
         HUB.GetHUB("金币").SetUILabel(GAMEDATA.GetGold());
     }
 
-    public override void Btn_Shop()
+    public virtual void Btn_Shop()
     {
         Music.Play_BtnClick();
         GetUI().ClosePanel_Middle();
@@ -94,7 +94,7 @@ public class Panel_PlayerData : Panel
         if (GetUI().Panel_Pop == null) GetUI().Panel_UpPop.CloseNextOpen(PanelType.Middle, "Panel_GameMain");
     }
 
-    public override bool GetPlayerData()
+    public virtual bool GetPlayerData()
     {
         return fenxiang;
     }

@@ -81,12 +81,12 @@ public class Panel_Shop : Panel
         this.SetDoubleActioon();
     }
 
-    public override void IniAndiord()
+    public virtual void IniAndiord()
     {
         ((Panel)this).GetMyAnySdk().SetPayCB(new CompilerGenerated.cg(this.PayCB));
     }
 
-    public override void IniIOS()
+    public virtual void IniIOS()
     {
         this.log.AddLog("准备初始化苹果：商品列表数量" + Shop.GetItemNum());
         if (Shop.GetItemNum() > 0 || GameValue.GetPlayInPC())
@@ -117,87 +117,87 @@ public class Panel_Shop : Panel
         base.Close();
     }
 
-    public override void onProductBought(CEvent e)
+    public virtual void onProductBought(CEvent e)
     {
         this.log.AddLog("调用了:onProductBought");
         this.AnyCB();
     }
 
-    public override void onTransactionFailed(CEvent e)
+    public virtual void onTransactionFailed(CEvent e)
     {
         this.log.AddLog("调用了:onTransactionFailed");
         this.AnyCB();
     }
 
-    public override void onRestoreTransactionFailed(CEvent e)
+    public virtual void onRestoreTransactionFailed(CEvent e)
     {
         this.log.AddLog("调用了:onRestoreTransactionFailed");
         this.AnyCB();
     }
 
-    public override void onVerificationResponce(CEvent e)
+    public virtual void onVerificationResponce(CEvent e)
     {
         this.log.AddLog("调用了:onVerificationResponce");
         this.AnyCB();
     }
 
-    public override void OnStoreKitInited(CEvent e)
+    public virtual void OnStoreKitInited(CEvent e)
     {
         this.log.AddLog("调用了:OnStoreKitInited");
         this.AnyCB();
     }
 
-    public override void OnStoreKitInitFailed(CEvent e)
+    public virtual void OnStoreKitInitFailed(CEvent e)
     {
         this.log.AddLog("调用了:OnStoreKitInitFailed");
         this.AnyCB();
     }
 
-    public override BattleUI GetBUI()
+    public virtual BattleUI GetBUI()
     {
         return ((Panel)this).GetUI() as BattleUI;
     }
 
-    public override void Btn_Buy1()
+    public virtual void Btn_Buy1()
     {
         this.Buy(0);
     }
 
-    public override void Btn_Buy2()
+    public virtual void Btn_Buy2()
     {
         this.Buy(1);
     }
 
-    public override void Btn_Buy3()
+    public virtual void Btn_Buy3()
     {
         this.Buy(2);
     }
 
-    public override void Btn_Buy4()
+    public virtual void Btn_Buy4()
     {
         this.Buy(3);
     }
 
-    public override void Btn_Buy5()
+    public virtual void Btn_Buy5()
     {
         this.Buy(4);
     }
 
-    public override void Btn_Buy6()
+    public virtual void Btn_Buy6()
     {
         this.Buy(5);
     }
 
-    public override void Btn_Buy7()
+    public virtual void Btn_Buy7()
     {
         this.Buy(6);
     }
 
-    public override void OnGUI()
+    public virtual void OnGUI()
     {
     }
 
-    public override void Buy(int id)
+    public virtual void Buy(int id)
     {
         Music.Play_BuyGold();
         PhpManage.SetValueData("购买金币" + (id + 1));
@@ -297,7 +297,7 @@ public class Panel_Shop : Panel
         }
     }
 
-    public override void BayCB_YIJIE(string Str)
+    public virtual void BayCB_YIJIE(string Str)
     {
         JSONNode jSONNode = null;
         jSONNode = JsonRead.JsonParse(Str);
@@ -307,18 +307,18 @@ public class Panel_Shop : Panel
             ((Panel_Shop)this).Btn_BuyCB(this.BayID);
     }
 
-    public override void coPay_YiJie(int id)
+    public virtual void coPay_YiJie(int id)
     {
         YiJiePay.GetYiJiePay().Pay(id);
     }
 
-    public override void AnyCB()
+    public virtual void AnyCB()
     {
         this.log.AddLog("隐藏遮罩");
         ((Panel)this).HUB.GetHUB("等待").SetActive(false);
     }
 
-    public override void Btn_BuyCB(int id)
+    public virtual void Btn_BuyCB(int id)
     {
         this.log.AddLog("购买成功ID:" + id);
         PhpManage.SetValueData("购买金币成功" + (id + 1));
@@ -377,7 +377,7 @@ public class Panel_Shop : Panel
         this.AnyCB();
     }
 
-    public override void PayCB(string code, string msg)
+    public virtual void PayCB(string code, string msg)
     {
         string text = code;
         if (text == "0")
@@ -387,13 +387,13 @@ public class Panel_Shop : Panel
         this.AnyCB();
     }
 
-    public override void coPay(float value, int id)
+    public virtual void coPay(float value, int id)
     {
         this.PayID = id;
         ((Panel)this).GetMyAnySdk().Pay(value, id);
     }
 
-    public override void SetDoubleActioon()
+    public virtual void SetDoubleActioon()
     {
         bool active = default(bool);
         active = !GAMEDATA.GetDobuldGold();
@@ -403,7 +403,7 @@ public class Panel_Shop : Panel
             ((Panel)this).HUB.GetHUB("double_coins").SetActive(false);
     }
 
-    public override void SetIAD()
+    public virtual void SetIAD()
     {
         bool active = default(bool);
         active = !GAMEDATA.GetRemoveAtIAD();
@@ -413,13 +413,13 @@ public class Panel_Shop : Panel
             ((Panel)this).HUB.GetHUB("no_ads").SetActive(false);
     }
 
-    public override void BUY_DoubleGold()
+    public virtual void BUY_DoubleGold()
     {
         GAMEDATA.SetDobuleGold();
         this.SetDoubleActioon();
     }
 
-    public override void BUY_RemoveIAD()
+    public virtual void BUY_RemoveIAD()
     {
         GAMEDATA.SetRemoveAtIAD();
         this.SetIAD();

@@ -32,7 +32,7 @@ public class Panel_ShopBird : Panel
         this.SetCombo();
     }
 
-    public override IEnumerator IniList()
+    public virtual IEnumerator IniList()
     {
         ClassDataBird[] array = null;
         array = GAMEDATA.GetPlayerData().AllDataBirdS;
@@ -109,12 +109,12 @@ public class Panel_ShopBird : Panel
         uIGrid.transform.gameObject.SetActive(true);
     }
 
-    public override void SetCombo()
+    public virtual void SetCombo()
     {
         ((Panel)this).HUB.GetHUB("Commbi").SetUILabel(GAMEDATA.GetAddCombo().ToString());
     }
 
-    public override void BtnItem(BtnItemData data)
+    public virtual void BtnItem(BtnItemData data)
     {
         Debug.Log((object)"aaaaaa");
         Music.Play_BtnClick();
@@ -139,14 +139,14 @@ public class Panel_ShopBird : Panel
         }
     }
 
-    public override IEnumerator coNoGold()
+    public virtual IEnumerator coNoGold()
     {
         ((Panel)this).HUB.GetHUB("购买金币不足").SetActive(true);
         yield return new WaitForSeconds((float)2);
         ((Panel)this).HUB.GetHUB("购买金币不足").SetActive(false);
     }
 
-    public override void BayCB_YIJIE(string Str)
+    public virtual void BayCB_YIJIE(string Str)
     {
         JSONNode jSONNode = null;
         jSONNode = JsonRead.JsonParse(Str);
@@ -155,7 +155,7 @@ public class Panel_ShopBird : Panel
             ((Panel_ShopBird)this).BuyYES();
     }
 
-    public override void BuyYES()
+    public virtual void BuyYES()
     {
         GAMEDATA.BuyBrid(this.SelectdataBird);
         HomeUIButton homeUIButton = null;
@@ -182,7 +182,7 @@ public class Panel_ShopBird : Panel
         base.Close();
     }
 
-    public override BattleUI GetBUI()
+    public virtual BattleUI GetBUI()
     {
         return ((Panel)this).GetUI() as BattleUI;
     }

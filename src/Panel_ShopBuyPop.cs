@@ -44,7 +44,7 @@ public class Panel_ShopBuyPop : Panel
         Shop.BuyCB = new CompilerGenerated.co(this.Btn_BuyCB);
     }
 
-    public override void SetData(DataBird _dataBird, ICallable _buyCB)
+    public virtual void SetData(DataBird _dataBird, ICallable _buyCB)
     {
         this.buyCB = _buyCB;
         this.dataBird = _dataBird;
@@ -69,7 +69,7 @@ public class Panel_ShopBuyPop : Panel
         this.SellObj.transform.Find("Buff").gameObject.SetActive(false);
     }
 
-    public override void SetData(int _gold, GameObject obj, ICallable _buyCB)
+    public virtual void SetData(int _gold, GameObject obj, ICallable _buyCB)
     {
         this.buyCB = _buyCB;
         this.gold = _gold;
@@ -83,12 +83,12 @@ public class Panel_ShopBuyPop : Panel
         base.Close();
     }
 
-    public override void Btn_No()
+    public virtual void Btn_No()
     {
         this.Close();
     }
 
-    public override void Btn_Yes()
+    public virtual void Btn_Yes()
     {
         Music.Play_BtnClick();
         if (GAMEDATA.GetGold() >= this.gold)
@@ -104,42 +104,42 @@ public class Panel_ShopBuyPop : Panel
         }
     }
 
-    public override BattleUI GetBUI()
+    public virtual BattleUI GetBUI()
     {
         return ((Panel)this).GetUI() as BattleUI;
     }
 
-    public override void onProductBought(CEvent e)
+    public virtual void onProductBought(CEvent e)
     {
         this.AnyCB();
     }
 
-    public override void onTransactionFailed(CEvent e)
+    public virtual void onTransactionFailed(CEvent e)
     {
         this.AnyCB();
     }
 
-    public override void onRestoreTransactionFailed(CEvent e)
+    public virtual void onRestoreTransactionFailed(CEvent e)
     {
         this.AnyCB();
     }
 
-    public override void onVerificationResponce(CEvent e)
+    public virtual void onVerificationResponce(CEvent e)
     {
         this.AnyCB();
     }
 
-    public override void OnStoreKitInited(CEvent e)
+    public virtual void OnStoreKitInited(CEvent e)
     {
         this.AnyCB();
     }
 
-    public override void OnStoreKitInitFailed(CEvent e)
+    public virtual void OnStoreKitInitFailed(CEvent e)
     {
         this.AnyCB();
     }
 
-    public override void BtnBuy()
+    public virtual void BtnBuy()
     {
         this.StartCennect = true;
         ((Panel)this).HUB.GetHUB("等待购买遮罩").SetActive(true);
@@ -149,7 +149,7 @@ public class Panel_ShopBuyPop : Panel
             Shop.buyItem(Shop.Gold_1);
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         if (this.uilabel != null && this.StartCennect && !(Time.time - this.timesave <= 1))
         {
@@ -158,7 +158,7 @@ public class Panel_ShopBuyPop : Panel
         }
     }
 
-    public override string GetDian()
+    public virtual string GetDian()
     {
         string text = null;
         this.diannum = this.diannum + 1;
@@ -180,13 +180,13 @@ public class Panel_ShopBuyPop : Panel
         return text;
     }
 
-    public override void AnyCB()
+    public virtual void AnyCB()
     {
         this.StartCennect = false;
         ((Panel)this).HUB.GetHUB("等待购买遮罩").SetActive(false);
     }
 
-    public override void Btn_BuyCB(int id)
+    public virtual void Btn_BuyCB(int id)
     {
         this.AnyCB();
         int num = id;

@@ -26,7 +26,7 @@ public class Panel_ShopPlayer : Panel
 	{
 		if (GameValue.GetIsAndiord_YIJIE())
 		{
-			YiJiePay.GetYiJiePay().SetPayCB(this.BayCB_YIJIE);
+			YiJiePay.GetYiJiePay().SetPayCB(new CompilerGenerated.cp(this.BayCB_YIJIE));
 		}
 		EventDelegate.Add(this.HUB.GetHUB("购买").myUIButton.onClick, this.Btn_BUY);
 		EventDelegate.Add(this.HUB.GetHUB("返回").myUIButton.onClick, this.Close);
@@ -40,7 +40,7 @@ public class Panel_ShopPlayer : Panel
 		this.Btn_EquipList();
 	}
 
-	public override void Btn_EquipList()
+	public virtual void Btn_EquipList()
 	{
 		Music.Play_BtnClick();
 		Music.Play_OpenGun();
@@ -55,7 +55,7 @@ public class Panel_ShopPlayer : Panel
 		this.HUB.GetHUB("装备").SetActive(flag);
 	}
 
-	public override void Btn_PlayerList()
+	public virtual void Btn_PlayerList()
 	{
 		PhpManage.SetValueData("枪店按钮");
 		Music.Play_BtnClick();
@@ -71,7 +71,7 @@ public class Panel_ShopPlayer : Panel
 		this.HUB.GetHUB("装备").SetActive(flag);
 	}
 
-	public override void AutoFire()
+	public virtual void AutoFire()
 	{
 		if ((UnityEngine.Time.time - this.firetimesave) <= this.timecd)
 		{
@@ -82,7 +82,7 @@ public class Panel_ShopPlayer : Panel
 		this.GetBUI().ShopToFire();
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 		this.AutoFire();
 	}
@@ -126,7 +126,7 @@ public class Panel_ShopPlayer : Panel
 			homeUIButton.GetHUB("选中").SetActive(false);
 			Btn_Item btn_Item = null;
 			btn_Item = (Btn_Item)transform.GetComponent(typeof(Btn_Item));
-			btn_Item.SetBtn(0, i, new System.Action<BtnItemData>(this.Btn_PlayerColor), transform.gameObject);
+			btn_Item.SetBtn(0, i, new CompilerGenerated.cq(this.Btn_PlayerColor), transform.gameObject);
 		}
 		this.SetEquipPlayer();
 		BtnItemData btnItemData = new BtnItemData();
@@ -136,16 +136,16 @@ public class Panel_ShopPlayer : Panel
 		this.EquipPlayerID = GAMEDATA.GetEquipPlayerID();
 	}
 
-	public override void SetHUBSelectShow(HomeUIButton hub)
+	public virtual void SetHUBSelectShow(HomeUIButton hub)
 	{
 		hub.GetHUB("选中");
 	}
 
-	public override void SetHUBSelectHide(HomeUIButton hub)
+	public virtual void SetHUBSelectHide(HomeUIButton hub)
 	{
 	}
 
-	public override void Btn_PlayerColor(BtnItemData data)
+	public virtual void Btn_PlayerColor(BtnItemData data)
 	{
 		Music.Play_BtnClick();
 		this.nowSelectPlayer = data.id;
@@ -162,7 +162,7 @@ public class Panel_ShopPlayer : Panel
 		this.GetBUI().Player.coPlayAni("attack");
 	}
 
-	public override void SetEquipPlayer()
+	public virtual void SetEquipPlayer()
 	{
 		this.PlayerHome[this.LastEquipPlayer].GetHUB("装备").SetActive(false);
 		this.PlayerHome[GAMEDATA.GetEquipPlayerID()].GetHUB("装备").SetActive(true);
@@ -191,7 +191,7 @@ public class Panel_ShopPlayer : Panel
 			homeUIButton.GetHUB("装备").SetActive(false);
 			Btn_Item btn_Item = null;
 			btn_Item = (Btn_Item)transform.GetComponent(typeof(Btn_Item));
-			btn_Item.SetBtn(0, i, new System.Action<BtnItemData>(this.BtnItem), transform.gameObject);
+			btn_Item.SetBtn(0, i, new CompilerGenerated.cq(this.BtnItem), transform.gameObject);
 		}
 		this.uigrid.repositionNow = true;
 		this.SetEquip(GAMEDATA.GetEquipGunID());
@@ -274,7 +274,7 @@ public class Panel_ShopPlayer : Panel
 		}
 	}
 
-	public override void OnGUI()
+	public virtual void OnGUI()
 	{
 	}
 
@@ -389,7 +389,7 @@ public class Panel_ShopPlayer : Panel
 		battleUI = base.GetUI() as BattleUI;
 		return battleUI;
 	}
-    public override void Btn_Buy100()
+    public virtual void Btn_Buy100()
     {
         Shop.buyItem(Shop.Gold_1);
        
@@ -400,11 +400,11 @@ public class Panel_ShopPlayer : Panel
       
         
     }
-    public override void Btn_Buy1000()
+    public virtual void Btn_Buy1000()
     {
         Shop.buyItem(Shop.Gold_2);
     }
-    public override void Btn_BuyCB( int id)
+    public virtual void Btn_BuyCB( int id)
     {
    
         switch (id)
