@@ -600,18 +600,10 @@ public static class GameValue {
 			if (UnityEngine.Random.Range(0,99) < GameValue.Bird_Defaut) {
 				int d = default(int);
 				d = UnityEngine.Random.Range (0, GameValue.DefaultBirdList.Count);
-				// The last index is stepped back, so the final list entry is never chosen; a
-				// one-element list gives -1 and throws.
-				if (d == GameValue.DefaultBirdList.Count - 1) {
-					d--;
-				}
 				birdini = GameValue.DefaultBirdList[d];
 			} else {
 				int d = default(int);
 				d = UnityEngine.Random.Range (0, GameValue.BirdIniList.Count);
-				if (d == GameValue.BirdIniList.Count - 1) {
-					d--;
-				}
 				birdini = GameValue.BirdIniList[d];
 			}
 			break;

@@ -10,6 +10,7 @@ public class Panel_PlayerData : Panel
 
     public override void Open()
     {
+        Shop.init();
         SetShop();
         Refresh();
 

@@ -18,6 +18,11 @@ public static class MyAnySdk
         {
             anysdk = GTool.addChildNull(null, "anysdk", "AnySdk") as AnySdk;
         }
+        if (!isInit)
+        {
+            isInit = true;
+            anysdk.Init();
+        }
         return anysdk;
     }
 
