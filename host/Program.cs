@@ -2,9 +2,11 @@
 // the component named on the command line for a debug screen), runs the frame loop and reads one
 // command a line from standard input (see README).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using UnityEngine;
 
@@ -22,9 +24,8 @@ public static class GameHost
 	{
 		Debug.Output = line => Out.WriteLine(line);
 		Engine.Reset();
-		ResetStatics(typeof(BattleMain).Assembly);
-		PlayerPrefs.Reload();
-		AudioSource.Played.Clear();
+		ResetStatics(typeof(BattleMain).Assembly, typeof(Engine).Assembly);
+		Debug.Output = line => Out.WriteLine(line);
 		string url = Environment.GetEnvironmentVariable("GAME_PHP_URL");
 		if (string.IsNullOrEmpty(url))
 		{
@@ -43,16 +44,46 @@ public static class GameHost
 		else Root = new GameObject(root, Engine.FindType(root));
 	}
 
-	/// <summary>Static fields of the game's classes go back to their values at launch.</summary>
-	static void ResetStatics(Assembly game)
+	/// <summary>The static fields of the game and the stand-ins as they were at launch.</summary>
+	static Dictionary<FieldInfo, object> launch;
+
+	/// <summary>Static fields of the game's classes and of the stand-ins go back to their values at
+	/// launch, as when the program starts again.</summary>
+	static void ResetStatics(params Assembly[] assemblies)
 	{
-		foreach (var t in game.GetTypes())
+		var types = assemblies.SelectMany(a => a.GetTypes()).Where(t => !t.IsGenericTypeDefinition).ToList();
+		var fields = types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)).Where(f => !f.IsLiteral && !f.IsInitOnly);
+		if (launch == null)
 		{
-			if (t.IsGenericTypeDefinition) continue;
-			foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
+			foreach (var t in types) RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			launch = fields.ToDictionary(f => f, f => Copy(f.GetValue(null), new Dictionary<object, object>(ReferenceEqualityComparer.Instance)));
+			return;
 		}
+		foreach (var (f, v) in launch) f.SetValue(null, Copy(v, new Dictionary<object, object>(ReferenceEqualityComparer.Instance)));
+	}
+
+	/// <summary>A deep copy of the game's and the stand-ins' objects, arrays and collections; other
+	/// values are shared.</summary>
+	static object Copy(object v, Dictionary<object, object> done)
+	{
+		if (v == null || v is string || v is Delegate || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
+		if (done.TryGetValue(v, out var c)) return c;
+		var t = v.GetType();
+		bool own = t.Assembly == typeof(BattleMain).Assembly || t.Assembly == typeof(Engine).Assembly;
+		if (!own && !t.IsArray && !(t.Namespace ?? "").StartsWith("System.Collections") && !(v is System.Random) && !(t.FullName ?? "").StartsWith("System.Random")) return v;
+		if (v is Array a)
+		{
+			var na = (Array)a.Clone();
+			done[v] = na;
+			if (!t.GetElementType().IsPrimitive) for (int i = 0; i < a.Length; i++) na.SetValue(Copy(a.GetValue(i), done), i);
+			return na;
+		}
+		var copy = RuntimeHelpers.GetUninitializedObject(t);
+		done[v] = copy;
+		for (var bt = t; bt != null; bt = bt.BaseType)
+			foreach (var f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				f.SetValue(copy, Copy(f.GetValue(v), done));
+		return copy;
 	}
 
 	/// <summary>Runs one command of the player; false on quit.</summary>

@@ -108,5 +108,6 @@ public class Panel_LoginIn : Panel
     public override void Close()
     {
         (GetUI() as BattleUI).LoginInEnd();
+        base.Close();
     }
 }

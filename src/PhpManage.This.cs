@@ -11,7 +11,6 @@ public partial class PhpManage
 		{
 			phpmanage = (PhpManage)GTool.addChildNull((Transform)null, "PhpManage", "PhpManage");
 			DontDestroyOnLoad(phpmanage.gameObject);
-			SetGameName();
 		}
 		return phpmanage;
 	}

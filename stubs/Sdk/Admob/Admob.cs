@@ -6,7 +6,7 @@ using UnityEngine;
 public class AdmobVNTIS : MonoBehaviour
 {
 	/// <summary>Every showBanner / hideBanner request, in order ("showBanner id=... margins=x,y rules=...").</summary>
-	public static readonly List<string> Requests = new List<string>();
+	public static List<string> Requests = new List<string>();
 	/// <summary>The ad unit id the banner is shown with.</summary>
 	public string PublisherID;
 	float marginX, marginY;
@@ -39,7 +39,7 @@ public class AdmobVNTIS : MonoBehaviour
 public class AdmobVNTIS_Interstitial : MonoBehaviour
 {
 	/// <summary>Every showInterstitial request, in order ("showInterstitial id=...").</summary>
-	public static readonly List<string> Requests = new List<string>();
+	public static List<string> Requests = new List<string>();
 	/// <summary>The ad unit id the interstitial is shown with.</summary>
 	public string PublisherID;
 

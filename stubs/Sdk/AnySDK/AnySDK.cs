@@ -42,7 +42,7 @@ namespace anysdk
 	{
 		static AnySDK instance;
 		/// <summary>Every init / loadALLPlugin request, in order.</summary>
-		public static readonly List<string> Requests = new List<string>();
+		public static List<string> Requests = new List<string>();
 		internal static bool PluginsLoaded;
 
 		public static AnySDK getInstance() => instance ??= new AnySDK();
@@ -65,7 +65,7 @@ namespace anysdk
 	{
 		static AnySDKUser instance;
 		/// <summary>Every login / callFuncWithParam request, in order.</summary>
-		public static readonly List<string> Requests = new List<string>();
+		public static List<string> Requests = new List<string>();
 		internal readonly AnySDKListener listener = new AnySDKListener();
 		string userId = "";
 
@@ -103,7 +103,7 @@ namespace anysdk
 		/// <summary>Test switch: when true, payments answer code 0 (paid); otherwise code 1 (pay failed).</summary>
 		public static bool AnswerPaid;
 		/// <summary>Every payForProduct request, in order ("payForProduct plugin=... key=value ...").</summary>
-		public static readonly List<string> Requests = new List<string>();
+		public static List<string> Requests = new List<string>();
 		internal readonly AnySDKListener listener = new AnySDKListener();
 		const string PluginId = "iap";
 
@@ -127,7 +127,7 @@ namespace anysdk
 	{
 		static AnySDKAds instance;
 		/// <summary>Every preloadAds / showAds / hideAds request, in order. Nothing is shown.</summary>
-		public static readonly List<string> Requests = new List<string>();
+		public static List<string> Requests = new List<string>();
 		readonly AnySDKListener listener = new AnySDKListener();
 
 		public static AnySDKAds getInstance() => instance ??= new AnySDKAds();

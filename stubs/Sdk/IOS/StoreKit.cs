@@ -16,7 +16,7 @@ public class IOSStoreKitVerificationResponse
 
 public class IOSInAppPurchaseManager : EventDispatcher
 {
-	public static readonly IOSInAppPurchaseManager instance = new IOSInAppPurchaseManager();
+	public static IOSInAppPurchaseManager instance = new IOSInAppPurchaseManager();
 
 	/// <summary>Test switch: false (the default) answers every purchase and restore as failed.</summary>
 	public static bool AnswerPaid;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class iAdBannerController : EventDispatcher
 {
-	public static readonly iAdBannerController instance = new iAdBannerController();
+	public static iAdBannerController instance = new iAdBannerController();
 	/// <summary>Every request in order, e.g. "CreateAdBanner LowerCenter -> 1", "Show 1".</summary>
 	public static List<string> Requests = new List<string>();
 	int lastId;

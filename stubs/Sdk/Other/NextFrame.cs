@@ -7,7 +7,7 @@ namespace SdkStandIns
 {
 	internal static class NextFrame
 	{
-		static readonly List<Action> queue = new List<Action>();
+		static List<Action> queue = new List<Action>();
 		static bool hooked;
 
 		public static void Run(Action answer)

@@ -13,7 +13,7 @@ namespace cn.sharesdk.unity3d
 	public class ShareSDK : MonoBehaviour
 	{
 		/// <summary>A copy of the content of every ShowShareMenu request, in order.</summary>
-		public static readonly List<Hashtable> Shown = new List<Hashtable>();
+		public static List<Hashtable> Shown = new List<Hashtable>();
 
 		public void ShowShareMenu(Hashtable content)
 		{

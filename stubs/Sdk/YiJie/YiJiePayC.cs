@@ -8,7 +8,7 @@ public class YiJiePayC : MonoBehaviour
 	/// <summary>Test switch: when true, Pay answers {"result":"0"} (paid); otherwise {"result":"1"} (failed).</summary>
 	public static bool AnswerPaid;
 	/// <summary>Every request to the bridge, in order ("Pay 3", "MoreGame", ...).</summary>
-	public static readonly List<string> Requests = new List<string>();
+	public static List<string> Requests = new List<string>();
 	Boo.Lang.ICallable payCallback;
 
 	public virtual void SetPayCB(Boo.Lang.ICallable fun) { payCallback = fun; }
