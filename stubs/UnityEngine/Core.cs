@@ -119,6 +119,7 @@ namespace UnityEngine
 		public Component AddComponent(Type t)
 		{
 			var c = (Component)Activator.CreateInstance(t, true);
+			Cloner.InitSerialized(c, 0);
 			Attach(c);
 			if (activeInHierarchy && c is Behaviour b) Engine.Enable(b);
 			return c;
@@ -429,6 +430,21 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly && Serializable(f.FieldType))
 						yield return f;
+		}
+
+		/// <summary>As the engine's serializer does, serialized arrays, lists and serializable classes that
+		/// are left null get an empty value.</summary>
+		internal static void InitSerialized(object o, int depth)
+		{
+			if (depth > 5) return;
+			foreach (var f in SerializedFields(o.GetType()))
+			{
+				var t = f.FieldType;
+				if (f.GetValue(o) != null || typeof(Object).IsAssignableFrom(t) || t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType) continue;
+				object v = t.IsArray ? System.Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t, true);
+				if (!t.IsArray && !(v is IList)) InitSerialized(v, depth + 1);
+				f.SetValue(o, v);
+			}
 		}
 
 		static bool Serializable(Type t)
