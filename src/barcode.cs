@@ -18,7 +18,8 @@ public static class MyAnySdk
         {
             anysdk = GTool.addChildNull(null, "anysdk", "AnySdk") as AnySdk;
         }
-        if (!isInit)
+        // The SDK answers only on the Android build, whose login sets the callbacks.
+        if (!isInit && GameValue.GetIsAndiord())
         {
             isInit = true;
             anysdk.Init();
