@@ -16,6 +16,18 @@ public sealed class Game : IDisposable
 		GameHost.Start(root);
 	}
 
+	/// <summary>A game at its main menu, the guide read on an earlier start.</summary>
+	public static Game AtMenu(string dataDir = null)
+	{
+		dataDir ??= Directory.CreateTempSubdirectory("game").FullName;
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		PlayerPrefs.Reload();
+		PlayerPrefs.SetInt("引导完毕", 1);
+		var game = new Game(dataDir);
+		game.Run("wait 6");
+		return game;
+	}
+
 	/// <summary>Runs the player's commands and returns what the host printed for them.</summary>
 	public string Run(params string[] commands)
 	{
