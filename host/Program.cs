@@ -25,6 +25,7 @@ public static class GameHost
 		Debug.Output = line => Out.WriteLine(line);
 		Engine.Reset();
 		ResetStatics(typeof(BattleMain).Assembly, typeof(Engine).Assembly);
+		PlayerPrefs.Reload();
 		Debug.Output = line => Out.WriteLine(line);
 		string url = Environment.GetEnvironmentVariable("GAME_PHP_URL");
 		if (string.IsNullOrEmpty(url))
