@@ -42,7 +42,16 @@ public static class GameHost
 			main.InputMask = 1 << TapLayer;
 			Root.SetActive(true);
 		}
-		else Root = new GameObject(root, Engine.FindType(root));
+		else
+		{
+			Root = new GameObject(root, Engine.FindType(root));
+			// A panel screen (Panel_IAD) is opened as GameUI.IniPanel opens a panel: handed a GameUI, then Open.
+			if (Root.GetComponent(typeof(Panel)) is Panel panel)
+			{
+				panel.SetGameUI((GameUI)Root.AddComponent(typeof(GameUI)));
+				panel.Open();
+			}
+		}
 	}
 
 	/// <summary>The static fields of the game and the stand-ins as they were at launch.</summary>

@@ -89,15 +89,12 @@ public class BattleMosterManage : GameComponent {
 		}
 	}
 	
-	/// <summary>
-	/// SetMosterMoveRefesh always runs, even when freeze was not active.
-	/// </summary>
 	public virtual void EffectICE_End(){
-		if (State_ICE)
+		if (State_ICE) {
 						GetBattleUI ().ICEEffectEnd ();
+						SetMosterMoveRefesh ();
+		}
 		State_ICE = false;
-
-		SetMosterMoveRefesh ();
 	}
 	
 	public virtual void SetState_ICE(){

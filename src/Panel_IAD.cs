@@ -71,7 +71,7 @@ public class Panel_IAD : Panel
 			banner1 = iAdBannerController.instance.CreateAdBanner( TextAnchor.UpperRight );
 
 		if( GUILayout.Button("Banner Bottom Left", w100, h200) )
-			banner1 = iAdBannerController.instance.CreateAdBanner( TextAnchor.LowerRight );
+			banner1 = iAdBannerController.instance.CreateAdBanner( TextAnchor.LowerLeft );
 
 		GUILayout.EndHorizontal();
 
