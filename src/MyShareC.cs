@@ -45,7 +45,7 @@ public class MyShare:MyShareC2{
 
 /// <summary>
 /// Looks for a MyShare on the object named "Share". If there is none, it creates a new MyShare
-/// object and adds a ShareSDK component to it, which Start then picks up.
+/// object and adds a ShareSDK component to it, handed on to ssdk at once.
 /// </summary>
 public static MyShare GetThis(){
 	if(share==null){
@@ -53,7 +53,7 @@ public static MyShare GetThis(){
 		if(shareObject!=null)share=(MyShare)shareObject.GetComponent(typeof(MyShare));
 		if(share==null){
 		share=(MyShare)GTool.addChildNull((Transform)null,"MyShare","MyShare");
-		share.gameObject.AddComponent(typeof(ShareSDK));
+		share.ssdk=(ShareSDK)share.gameObject.AddComponent(typeof(ShareSDK));
 		}
 	}
 	return share;
@@ -69,7 +69,7 @@ public virtual void SetLOGCB(Action<string> logcb){
 }
 
 /// <summary>
-/// ssdk is set here, so the share methods only work after Start has run.
+/// Picks up the ShareSDK component on this object (a MyShare placed in the scene).
 /// </summary>
 public override void Start () {  
         ssdk = (ShareSDK) gameObject.GetComponent(typeof(ShareSDK));  
