@@ -117,8 +117,8 @@ public class BattleMoster : GameComponent {
 		Data.type = bIniData.type;
 		Data.ID = bIniData.id;
 		Data.SetBuffSpeed (buffspeed);
-		ChengeTAG ("Moster");
 		Refresh_ID ();
+		ChengeTAG ("Moster");
 		SetState (MosterState.Fly);
 	}
 

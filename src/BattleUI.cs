@@ -327,6 +327,8 @@ public class BattleUI : GameUI
         FireNum = FireNum + value;
         if (Panel_Up && GAMESTATE == GameState.Playing)
         {
+            /*子弹数不能超过上限*/
+            FireNum = Mathf.Min(FireNum, FireMax);
             Panel_Up.HUB.GetHUB("子弹").SetUILabel(FireNum);
             float percent;
             percent = FireNum / (((float)FireMax) + 0);
@@ -336,9 +338,6 @@ public class BattleUI : GameUI
             // Reaching exactly zero ammo ends the round; the HUD only updates while playing.
             if (FireNum == 0)
                 GameEnd(1);
-
-            /*子弹数不能超过上限*/
-            FireNum = Mathf.Min(FireNum, FireMax);
 
         }
     }
