@@ -80,7 +80,7 @@ public static class GameHost
 		if (done.TryGetValue(v, out var c)) return c;
 		var t = v.GetType();
 		bool own = t.Assembly == typeof(BattleMain).Assembly || t.Assembly == typeof(Engine).Assembly;
-		if (!own && !t.IsArray && !(t.Namespace ?? "").StartsWith("System.Collections") && !(v is System.Random) && !(t.FullName ?? "").StartsWith("System.Random")) return v;
+		if (!own && !t.IsArray && !(t.Namespace ?? "").StartsWith("System.Collections") && !(t.FullName ?? "").StartsWith("System.Random")) return v;
 		if (v is Array a)
 		{
 			var na = (Array)a.Clone();

@@ -336,12 +336,11 @@ namespace UnityEngine
 	{
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal MonoBehaviour owner;
-		internal object waiting;
+		internal Coroutine waiting;
 		internal float waitUntil;
 		internal bool done;
 		internal string methodName;
 		internal int startFrame;
-		internal bool waitRealtime;
 	}
 
 	public class YieldInstruction { }

@@ -72,9 +72,8 @@ namespace UnityEngine
 				{
 					if (co.done || b.destroyed) continue;
 					if (co.startFrame == Time.frameCount) continue;
-					if (co.waiting is Coroutine c && !c.done) continue;
-					if (co.waiting is WWW w && !w.isDone) continue;
-					if (co.waitRealtime ? Time.realtimeSinceStartup < co.waitUntil : Time.time < co.waitUntil) continue;
+					if (co.waiting != null && !co.waiting.done) continue;
+					if (Time.time < co.waitUntil) continue;
 					co.waiting = null;
 					Advance(co);
 				}
@@ -210,10 +209,9 @@ namespace UnityEngine
 				}
 				switch (top.Current)
 				{
-					case WaitForSeconds w: co.waitRealtime = false; co.waitUntil = Time.time + w.seconds - 1e-4f; return;
+					case WaitForSeconds w: co.waitUntil = Time.time + w.seconds - 1e-4f; return;
 					case IEnumerator e: co.stack.Push(e); continue;
 					case Coroutine c: co.waiting = c; return;
-					case WWW www: co.waiting = www; return;
 					default: co.waitUntil = 0; return;
 				}
 			}
@@ -268,7 +266,6 @@ namespace UnityEngine
 		public static void LogWarning(object message) => Write(message, LogType.Warning);
 		public static void LogError(object message) => Write(message, LogType.Error);
 		public static void LogException(Exception e) => Write(e.ToString(), LogType.Exception);
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 		public static void DrawRay(Vector3 a, Vector3 b, Color c) { }
 		/// <summary>Where the log lines go (the host prints them).</summary>
 		public static Action<string> Output = Console.WriteLine;

@@ -78,7 +78,6 @@ namespace UnityEngine
 	{
 		public static int width = 1136;
 		public static int height = 640;
-		public static float dpi = 160;
 	}
 
 	public enum KeyCode { None, Space = 32, Alpha1 = 49, Alpha2, Alpha3, Alpha4, Alpha5, A = 97, D = 100, F = 102, Escape = 27 }
@@ -91,7 +90,6 @@ namespace UnityEngine
 		internal static void EndFrame() { keyDown = null; }
 		public static bool GetKeyDown(string key) => keyDown == key;
 		public static bool GetKeyDown(KeyCode key) => keyDown != null && keyDown == ((char)(int)key).ToString();
-		public static bool GetKey(string key) => keyDown == key;
 		public static bool GetKeyUp(string key) => false;
 		public static bool GetMouseButtonDown(int b) => false;
 		public static bool GetMouseButton(int b) => false;
@@ -114,8 +112,6 @@ namespace UnityEngine
 		public string url;
 		public string text = "";
 		public string error;
-		public bool isDone => true;
-		public float progress => 1;
 		public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text ?? "");
 		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)
@@ -144,8 +140,6 @@ namespace UnityEngine
 		public static List<(string kind, string text)> Drawn = new List<(string, string)>();
 		static List<(string, string)> drawing = new List<(string, string)>();
 		static string click;
-		public static Color color = Color.white;
-		public static bool enabled = true;
 		/// <summary>The host clicks a button by its label; it answers true once, in the next OnGUI pass.</summary>
 		public static void Click(string label) { click = label; }
 		internal static void BeginFrame() { drawing = new List<(string, string)>(); }
@@ -160,7 +154,6 @@ namespace UnityEngine
 		}
 		public static void Label(Rect r, string text) => Label(text);
 		public static bool Button(Rect r, string text) => Button(text);
-		public static void Box(Rect r, string text) => Label(text);
 	}
 
 	public static class GUILayout
@@ -178,14 +171,12 @@ namespace UnityEngine
 		public static void EndVertical() { }
 		public static Vector2 BeginScrollView(Vector2 p, params GUILayoutOption[] o) => p;
 		public static void EndScrollView() { }
-		public static void Space(float s) { }
 	}
 
 	public static class Gizmos
 	{
 		public static Color color;
 		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawSphere(Vector3 c, float r) { }
 	}
 }
 
