@@ -262,13 +262,14 @@ public class Panel_ShopPlayer : Panel
 	{
 		while (true)
 		{
-			if (@bool)
+			if (!@bool && this.SelectObj.gameObject == obj)
 			{
-				this.HUB.GetHUB("金币不足").SetActive(true);
+				this.HUB.GetHUB("金币不足").SetActive(!this.SelectDataGun.GetOwn() && GAMEDATA.GetGold() < this.SelectDataGun.GetSell());
 				yield return 1;
 			}
 			else
 			{
+				this.HUB.GetHUB("金币不足").SetActive(false);
 				yield break;
 			}
 		}
@@ -309,6 +310,8 @@ public class Panel_ShopPlayer : Panel
 			GAMEDATA.BuyPlayer(this.SlectPlayerData);
 			this.SetEquipPlayer(this.SlectPlayerData.id);
 			this.PlayerHome[this.SlectPlayerData.id].GetHUB("价格").SetActive(false);
+			this.HUB.GetHUB("购买").SetActive(false);
+			this.HUB.GetHUB("装备").SetActive(true);
 		}
 		else
 		{
@@ -360,6 +363,8 @@ public class Panel_ShopPlayer : Panel
 				GAMEDATA.BuyPlayer(this.SlectPlayerData);
 				this.SetEquipPlayer(this.SlectPlayerData.id);
 				this.PlayerHome[this.SlectPlayerData.id].GetHUB("价格").SetActive(false);
+				this.HUB.GetHUB("购买").SetActive(false);
+				this.HUB.GetHUB("装备").SetActive(true);
 			}
 		}
 	}

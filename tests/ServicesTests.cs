@@ -194,4 +194,15 @@ public class ServicesTests
 		}
 		finally { Environment.SetEnvironmentVariable("GAME_PHP_URL", null); }
 	}
+
+	[Fact]
+	public void YiJieHeroPaidForShowsEquipNotBuy()
+	{
+		using var game = Start("安卓易接");
+		YiJiePayC.AnswerPaid = true;
+		string bought = game.Run("click 枪店", "wait 1", "click 按钮_人物", "click PlayerColorItem_1", "click 购买", "wait 0.2", "show");
+		Assert.True(GAMEDATA.GetPlayerData().AllPlayer[1].GetOwn());
+		Assert.Contains("PlayerColorItem_1, 装备, 按钮_武器", bought);
+		Assert.Empty(Engine.Errors);
+	}
 }

@@ -156,4 +156,29 @@ public class ShopTests
 			Assert.Contains("label 子弹: 30", again.Run("click GameStart", "wait 2", "show"));
 		}
 	}
+
+	[Fact]
+	public void TheNotEnoughGoldNoteShowsOnlyForAGunThePlayerCannotBuy()
+	{
+		using var game = Game.AtMenu();
+		GAMEDATA.AddGold(100);
+		Assert.DoesNotContain("金币不足", game.Run("click 枪店", "wait 1", "show"));
+		Assert.DoesNotContain("金币不足", game.Run("click GunItem_2", "wait 0.1", "click GunItem_1", "wait 0.1", "show"));
+		Assert.Contains("label 金币不足", game.Run("click GunItem_3", "wait 0.1", "show"));
+		GAMEDATA.AddGold(2000);
+		Assert.DoesNotContain("金币不足", game.Run("wait 0.1", "show"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ABoughtHeroShowsEquipNotBuy()
+	{
+		using var game = Game.AtMenu();
+		GAMEDATA.AddGold(250);
+		string bought = game.Run("click 枪店", "wait 1", "click 按钮_人物", "click PlayerColorItem_1", "click 购买", "wait 0.1", "show");
+		Assert.True(Data.AllPlayer[1].GetOwn());
+		Assert.Contains("PlayerColorItem_1, 装备, 按钮_武器", bought);
+		Assert.Equal(150, GAMEDATA.GetGold());
+		Assert.Empty(Engine.Errors);
+	}
 }
