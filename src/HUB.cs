@@ -132,8 +132,7 @@ public class HUB {
 	}
 	
 	public virtual void SetUISprite(String str) {
-		// Unlike SetUILabel, this has no null check on the sprite.
-		myUISprite.spriteName = str;
+		if(myUISprite) myUISprite.spriteName = str;
 	}
 	
 	public virtual void SetActive(bool @bool) {

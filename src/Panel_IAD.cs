@@ -77,15 +77,14 @@ public class Panel_IAD : Panel
 
 		GUILayout.BeginHorizontal();
 
-		// Hide, Show and Destroy act on banner1 and need a banner created first, or banner1 is
-		// null.
-		if( GUILayout.Button( "Hide", w100, h200 ) )
+		// Hide, Show and Destroy act on banner1 and do nothing while no banner is created.
+		if( GUILayout.Button( "Hide", w100, h200 ) && banner1 != null )
 			banner1.Hide();
 
-		if( GUILayout.Button( "Show", w100, h200 ) )
+		if( GUILayout.Button( "Show", w100, h200 ) && banner1 != null )
 			banner1.Show();
 
-		if( GUILayout.Button( "Destroy", w100, h200 ) )
+		if( GUILayout.Button( "Destroy", w100, h200 ) && banner1 != null )
 		{
 			// banner1 is cleared so the destroyed banner is not reused.
 			iAdBannerController.instance.DestroyBanner( banner1.id );

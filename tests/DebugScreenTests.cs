@@ -67,6 +67,15 @@ public class DebugScreenTests
 	}
 
 	[Fact]
+	public void PanelIADHideShowAndDestroyWithoutABannerDoNothing()
+	{
+		using var game = new Game(root: "Panel_IAD");
+		game.Run("wait 0.5", "click Hide", "click Show", "click Destroy", "click Banner Top Left", "click Destroy", "click Show", "wait 0.2");
+		Assert.Equal(new[] { "CreateAdBanner UpperLeft -> 1", "DestroyBanner 1" }, iAdBannerController.Requests.Skip(1));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void DebugKeysPlayTheHerosClipsAndFreezeAndThawTheDragons()
 	{
 		using var game = Game.AtMenu();
