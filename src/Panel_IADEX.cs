@@ -23,10 +23,12 @@ public class Panel_IADEX : Panel
 
 	public override void Open()
 	{
-		// Listeners are added on every Open, so reopening adds them again.
+		// Listeners added by an earlier Open are taken off first, so a reopen keeps one of each.
 		iAdBannerController.instance.StartInterstitialAd();
 
 
+        iAdBannerController.instance.removeEventListener("interstitial_ad_did_load", OnInterstisialsLoaded);
+        iAdBannerController.instance.removeEventListener("interstitial_ad_action_did_finish", OnInterstisialsFinish);
         iAdBannerController.instance.addEventListener("interstitial_ad_did_load", OnInterstisialsLoaded);
         iAdBannerController.instance.addEventListener("interstitial_ad_action_did_finish", OnInterstisialsFinish);
 		
@@ -63,11 +65,14 @@ public class Panel_IADEX : Panel
             GetregisterdBanners().Add(GetsceneBannerId(), banner);
         }
 
-        // Only a loaded, hidden banner is shown; an unloaded one is left to its own load
-        // behaviour.
+        // Only a loaded, hidden banner is shown; an unloaded one is told to appear once it loads.
         if (banner.IsLoaded && !banner.IsOnScreen)
         {
             banner.Show();
+        }
+        else if (!banner.IsLoaded)
+        {
+            banner.ShowOnLoad = true;
         }
     }
 

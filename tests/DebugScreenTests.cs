@@ -76,6 +76,18 @@ public class DebugScreenTests
 	}
 
 	[Fact]
+	public void PanelIADEXReopenedGrantsTheInterstitialGoldOnce()
+	{
+		using var game = new Game(root: "Panel_IADEX");
+		game.Run("wait 0.2");
+		((Panel)GameHost.Root.GetComponent(typeof(Panel_IADEX))).Open();
+		int gold = GAMEDATA.GetGold();
+		iAdBannerController.instance.dispatchEvent("interstitial_ad_did_load");
+		Assert.Equal(gold + 100, GAMEDATA.GetGold());
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void DebugKeysPlayTheHerosClipsAndFreezeAndThawTheDragons()
 	{
 		using var game = Game.AtMenu();
