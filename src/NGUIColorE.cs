@@ -43,9 +43,15 @@ public class NGUIColorE : MonoBehaviour {
 	public virtual void Itween_Color(float value) {
 		if(myUILabel) { Color labelColor = myUILabel.color; labelColor.a = value; myUILabel.color = labelColor; }
 		if(myUISprite) { Color spriteColor = myUISprite.color; spriteColor.a = value; myUISprite.color = spriteColor; }
+		
+		
+	}
+	
+	/// <summary>
+	/// iTween calls this by the name given in "oncomplete", once when the fade ends.
+	/// </summary>
+	public virtual void Itween_End() {
 		if(CallBack!=null) CallBack.Call(new object[0]);
-		
-		
 	}
 	
 	/// <summary>
@@ -55,7 +61,7 @@ public class NGUIColorE : MonoBehaviour {
 	public virtual void Play() {
 		if(myUILabel) { Color labelColor = myUILabel.color; labelColor.a = StartValue; myUILabel.color = labelColor; }
 		if(myUISprite) { Color spriteColor = myUISprite.color; spriteColor.a = StartValue; myUISprite.color = spriteColor; }
-		iTween.ValueTo (gameObject, iTween.Hash("from", StartValue,"to", EndValue, "time", EndTime-StartTime, "onupdate", "Itween_Color", "onupdatetarget", gameObject));
+		iTween.ValueTo (gameObject, iTween.Hash("from", StartValue,"to", EndValue, "time", EndTime-StartTime, "onupdate", "Itween_Color", "onupdatetarget", gameObject, "oncomplete", "Itween_End", "oncompletetarget", gameObject));
 	 
 		
 	}
@@ -112,7 +118,7 @@ public class NGUIColorE : MonoBehaviour {
 		if(myUISprite) { Color spriteColor = myUISprite.color; spriteColor.a = start; myUISprite.color = spriteColor; }
 		// Overwrites the previous callback, including with null.
 		CallBack = callback;
-		iTween.ValueTo (gameObject, iTween.Hash("from", start,"to", end, "time", time, "onupdate", "Itween_Color", "onupdatetarget", gameObject));  		
+		iTween.ValueTo (gameObject, iTween.Hash("from", start,"to", end, "time", time, "onupdate", "Itween_Color", "onupdatetarget", gameObject, "oncomplete", "Itween_End", "oncompletetarget", gameObject));  		
 	}
 	
 	public virtual void  Main (){}

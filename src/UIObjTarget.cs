@@ -64,7 +64,7 @@ using UnityEngine;
 					screenPos =ViewPos;
                     screenPos.x = screenPos.x + Offest.x;
                     screenPos.y = screenPos.y + Offest.y;
-					transform.position = ViewPos;
+					transform.position = screenPos;
                 }
             }
     }

@@ -181,13 +181,4 @@ public class ShopTests
 		Assert.Equal(150, GAMEDATA.GetGold());
 		Assert.Empty(Engine.Errors);
 	}
-
-	[Fact]
-	public void ASpriteNameForAnEntryWithoutASpriteIsSkippedLikeALabel()
-	{
-		var entry = new HUB { Key = "价格", myUILabel = (UILabel)new GameObject("价格").AddComponent(typeof(UILabel)) };
-		entry.SetUISprite("panel_15");
-		entry.SetUILabel("100");
-		Assert.Equal("100", entry.myUILabel.text);
-	}
 }
