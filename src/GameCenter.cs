@@ -39,13 +39,14 @@ public static class GameCenter
     public static int hiScore=100;
     
 	private static bool LoadedScore=false;
+	private static GCCollectionType loadedCollection;
 	public static bool GetLoadEdScore(){
 		return LoadedScore;
 	}
 
 	public static void LoadFriendScore(){
 		
-		
+		loadedCollection=GCCollectionType.GCCollectionTypeFriendsOnly;
 		GameCenterManager.loadScore(leaderBoardId, 1, 10,GCBoardTimeSpan.GCBoardTimeSpanAllTime,GCCollectionType.GCCollectionTypeFriendsOnly);
 
 		
@@ -53,13 +54,14 @@ public static class GameCenter
 
 	
 	public static void LoadGlobalScore(){
+		loadedCollection=GCCollectionType.GCCollectionTypeGlonal;
 		GameCenterManager.loadScore(leaderBoardId, 1, 10,GCBoardTimeSpan.GCBoardTimeSpanAllTime,GCCollectionType.GCCollectionTypeGlonal);
 
 		
 	
 	}
 	public static GCScore GetScre(int i){
-		GCScore gcScore=loadedLeaderBoard.GetScore(i,GCBoardTimeSpan.GCBoardTimeSpanAllTime,GCCollectionType.GCCollectionTypeFriendsOnly);
+		GCScore gcScore=loadedLeaderBoard.GetScore(i,GCBoardTimeSpan.GCBoardTimeSpanAllTime,loadedCollection);
 		
 		
 		return gcScore;
@@ -77,7 +79,7 @@ public static class GameCenter
 	
 	
 	public static void ChalangeAchievement(int AchivementID ,string FriendId ){
-		GameCenterManager.issueLeaderboardChallenge(TEST_ACHIEVEMENT_ID[AchivementID], "Your message here", FriendId);
+		GameCenterManager.issueAchievementChallenge(TEST_ACHIEVEMENT_ID[AchivementID], "Your message here", FriendId);
 		}
 
 	public static void  LoadFriend(){

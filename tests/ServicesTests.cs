@@ -96,6 +96,14 @@ public class ServicesTests
 	}
 
 	[Fact]
+	public void AnAchievementChallengeIsSentAsOne()
+	{
+		using var game = Game.AtMenu();
+		GameCenter.ChalangeAchievement(0, "friend1");
+		Assert.Equal("issueAchievementChallenge com.mineto.lielonggaoshou.100Score friend1 Your message here", GameCenterManager.Record.Last());
+	}
+
+	[Fact]
 	public void TheGiftCodeIsTakenOnceAndTheMenuHidesTheGiftForGood()
 	{
 		string dir;

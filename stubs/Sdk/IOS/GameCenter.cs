@@ -93,6 +93,11 @@ public static class GameCenterManager
 		Record.Add("issueLeaderboardChallenge " + id + " " + friendId + " " + message);
 	}
 
+	public static void issueAchievementChallenge(string id, string message, string friendId)
+	{
+		Record.Add("issueAchievementChallenge " + id + " " + friendId + " " + message);
+	}
+
 	/// <summary>The local player has no friends here: the (empty) list is loaded at once.</summary>
 	public static void RetrieveFriends()
 	{
