@@ -100,18 +100,17 @@ public class AnySdk : MonoBehaviour
 			break;
 		case "3":
 			//登录失败
-			this.LoginIn(1);
+			this.LoginIn(3);
 			break;
 		case "4":
 			//ANYSDK_LOGIN_RESULT_CANCEL   4	取消登录
 			this.LoginIn(2);
-			this.LoginIn(3);
 			break;
 			
 		case "5":
 			//ANYSDK_LOGIN_RESULT_NETWORKERROR	5	登录时网络错误
 			
-			this.LoginIn(3);
+			this.LoginIn(1);
 			break;
 		case "6":
 			//退出成功

@@ -99,6 +99,12 @@ public class Panel_IAD : Panel
 
 	}
 
+	public virtual void OnDestroy()
+	{
+		iAdBannerController.instance.removeEventListener("interstitial_ad_did_load", OnInterstisialsLoaded);
+		iAdBannerController.instance.removeEventListener("interstitial_ad_action_did_finish", OnInterstisialsFinish);
+	}
+
 	/// <summary>
 	/// Readiness flag is set when an interstitial loads and cleared when its action finishes.
 	/// </summary>
