@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Keeps birds in pools: Idle, Fly and StealFire. A bird moves between these lists only through
-/// GetIdleMoster, SetFlyEnd and StealFireEnd.
+/// GetIdleMoster, SetFlyEnd, StealFireEnd and GameEnd.
 /// </summary>
 [System.Serializable]
 public class BattleMosterManage : GameComponent {
@@ -220,7 +220,7 @@ public class BattleMosterManage : GameComponent {
 	}
 	
 	/// <summary>
-	/// Thieves are sent to idle but stay in StealFireList.
+	/// Flying birds and thieves are sent to idle and back to IdleMosterList.
 	/// </summary>
 	public virtual void GameEnd(){
 
@@ -228,13 +228,17 @@ public class BattleMosterManage : GameComponent {
 		count = FlyMosterList.Count;
 		for (int i=0; i<count; i++) {
 			FlyMosterList[i].SetIdle();
+			IdleMosterList.Add (FlyMosterList[i]);
 		}
+		FlyMosterList.Clear ();
 
 		if (StealFireList != null) {
 			count = StealFireList.Count;
 			for (int i=0; i<count; i++) {
 				StealFireList[i].SetIdle();
+				IdleMosterList.Add (StealFireList[i]);
 			}	
+			StealFireList.Clear ();
 		}
 
 		FlyTime.Pause ();
