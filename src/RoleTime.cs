@@ -52,6 +52,7 @@ public class RoleTime : MonoBehaviour {
 		TimeCD = cd;
 		PlayIng = true;
 		TimeSave = Time.time;
+		TimePauseValue = 0;
 		Num++;
 	}
 	
@@ -60,6 +61,7 @@ public class RoleTime : MonoBehaviour {
 		TimeCD = UnityEngine.Random.Range(TimeCDSave - 0.1f, TimeCDSave + 0.1f);
 		PlayIng = true;
 		TimeSave = Time.time;
+		TimePauseValue = 0;
 		Num++;
 	}
 	
@@ -67,17 +69,16 @@ public class RoleTime : MonoBehaviour {
 		TimeCD = UnityEngine.Random.Range(TimeCDSave - 0.1f, TimeCDSave + 0.1f);
 		PlayIng = true;
 		TimeSave = Time.time - TimeCD;
+		TimePauseValue = 0;
 	}
 	
 	public virtual void Pause() {
 		TimePause = true;
 		// Time spent paused piles up into TimePauseValue, which lengthens the current cooldown.
-		TimePauseValue = Time.time;
 	}
 	
 	public virtual void EndPause() {
 		TimePause = false;
-		TimePauseValue = 0;
 	}
 	
 	public virtual void CheckTime() {

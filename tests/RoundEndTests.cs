@@ -60,6 +60,24 @@ public class RoundEndTests
 	}
 
 	[Fact]
+	public void AfterAPauseTheNextDragonComesWhenTheRestOfItsIntervalHasPassed()
+	{
+		using var game = Game.AtMenu();
+		game.Run("click GameStart", "wait 2");
+		var time = Ui.MosterManage.FlyTime;
+		int n = time.Num;
+		for (int i = 0; i < 300 && time.Num == n; i++) game.Run("wait 0.01");
+		game.Run("wait 0.2");
+		float left = time.TimeCD - (Time.time - time.TimeSave);
+		n = time.Num;
+		game.Run("click Btn_Pause", "wait 3", "click 继续");
+		float resumed = Time.time;
+		for (int i = 0; i < 300 && time.Num == n; i++) game.Run("wait 0.01");
+		Assert.Equal(left, Time.time - resumed, 0.07);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ARoundOutOfAmmoCountsDownToTheGameOverAndSavesGoldAndRecord()
 	{
 		string dir;
