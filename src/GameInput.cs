@@ -8,8 +8,8 @@ public class GameInput : GameComponent
 	public LayerMask Mask;
 
 	/// <summary>
-	/// Handlers are added on every enable but removed only on destroy, so matching the two keeps
-	/// each handler bound once.
+	/// Handlers are added on every enable and removed on every disable (destroy disables too), so
+	/// each handler stays bound once.
 	/// </summary>
 	public virtual void OnEnable()
 	{
@@ -23,7 +23,7 @@ public class GameInput : GameComponent
 	}
 	
 	
-	public virtual void OnDestroy()
+	public virtual void OnDisable()
 	{
 		// unregister finger touch events
 		FingerGestures.OnFingerDragBegin -= OnFingerDragBeginHandler;

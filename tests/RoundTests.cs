@@ -149,6 +149,19 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void ATapFiresOnceAfterTheInputIsTurnedOffAndOnAgain()
+	{
+		using var game = Round();
+		var input = UI.GetInput();
+		input.enabled = false;
+		input.enabled = true;
+		string shot = game.Run("tap", "wait 0.1", "show");
+		Assert.Contains("label 子弹: 29", shot);
+		Assert.Single(shot.Split("fire_gun_1").Skip(1));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void TheRoundEndsWhenTheAmmoRunsOut()
 	{
 		using var game = Round();
