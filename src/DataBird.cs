@@ -69,7 +69,7 @@ public class DataBird
           } else {
                 _name = GetDieEffect();
           }
-          _path.Ini (GamePath.Path_Dragon, GetSpriteName());
+          _path.Ini (id == 0 ? GamePath.Path_Dragon : GamePath.Path_Effect_Hit, _name);
           return _path;
     }
 	

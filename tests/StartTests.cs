@@ -17,6 +17,7 @@ public class StartTests
 		Assert.Contains("Panel_GameMain", menu);
 		Assert.Contains("label 金币: 0", menu);
 		Assert.Contains("GameStart", menu);
+		Assert.Contains(Resources.FindObjectsOfTypeAll(typeof(GameObject)), o => o.name == "die_ice");
 		var server = GameHost.Server;
 		Assert.NotEmpty(server.PlayerIds);
 		Assert.Contains(server.Messages, m => m.Active == PhpManage.GetDATAID("登陆游戏").ToString());
