@@ -42,7 +42,7 @@ public class BattleFire : MonoBehaviour
 		
 		StartPos.z = 0;
 			
-		transform.position = StartPos;
+		transform.localPosition = StartPos;
 
 		// The flight ignores time scale, so shots still move while the game is paused or slowed.
 		iTween.MoveTo(gameObject, iTween.Hash("position", EndPos, "islocal", true, 

@@ -14,18 +14,18 @@ public class CallBack{
 		for (int i=0; i<callBack.Count; i++)
 		{
 			bool isDele = false;
+			CBFun cb = callBack[i];
 			// The removal flag is read before the call, so the entry is dropped after this one run
 			// even if the callback changes it.
 			isDele = callBack[i].GetDele();
 			if(callBack[i].callback!=null)
 			    callBack[i].callback.Call(new object[0]);
 			if(isDele)
-			{
-				RemoveAtID(i);
-				// Step back one place because removal shifts the next entry down into index i;
-				// without this it would be skipped.
+				callBack.Remove(cb);
+			// Step back one place when this entry is no longer at index i (dropped here, or taken
+			// off by its callback through Acc); the next entry has shifted down and would be skipped.
+			if(callBack.IndexOf(cb) != i)
 				i--;
-			}
 		}
 		}
 	}

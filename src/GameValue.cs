@@ -662,9 +662,8 @@ public static class GameValue {
 	
 	public static bool GetPlayInPC ()
 	{
-		// True only when playinPC was still 0 on entry and the loaded value is not 2. Once loaded
-		// as non-zero, every later call returns false.
-		return ((GameValue.playinPC != 0 ? false : GameValue.GetplayInPC () != 2) ? false : true);
+		// True only when the configured value is 2, on every call.
+		return ((GameValue.GetplayInPC () != 2) ? false : true);
 	}
 	
 	public static void TimeScale (float value)

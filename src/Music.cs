@@ -146,12 +146,15 @@ public static class Music {
     }
 
     /// <summary>
-    /// Moves at most one finished source from the playing list to the idle list, then reuses the
-    /// first idle source or creates a new one. The returned source is always in the playing list.
+    /// Drops the sources destroyed with an earlier camera, moves at most one finished source from
+    /// the playing list to the idle list, then reuses the first idle source or creates a new one.
+    /// The returned source is always in the playing list.
     /// </summary>
     public static UnityEngine.AudioSource GetMusicIdle() {
         UnityEngine.AudioSource sound = null;
         int fN = default(int);
+        MusicPlayIng.RemoveAll(s => s == null);
+        MusicPlayIdle.RemoveAll(s => s == null);
         fN = MusicPlayIng.Count;
         if (fN != 0) {
             for (int i = 0

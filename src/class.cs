@@ -119,11 +119,11 @@ public class SetData
     }
 
     /// <summary>
-    /// The same data instance is added each time, so a second AddValue renames the entry already in
-    /// the list too.
+    /// Each AddValue adds a new data instance, so earlier entries keep their names and values.
     /// </summary>
     public virtual void AddValue( string name )
     {
+        data = new SetDataValue();
         data.name = name;
         data.Ini(newValue, newtype);
         DataValue.Add(data);
