@@ -273,7 +273,7 @@ public class BattlePlayer : GameComponent
         FireFirstTR = firepos.Find((GAMEDATA.GetEquipGunID() + 1).ToString());
         // A leftover child under the fire point is returned to the pool so effects do not pile up
         // after a swap.
-        if (FireFirstTR.GetChildCount() > 0)
+        if (FireFirstTR && FireFirstTR.GetChildCount() > 0)
             GTool.Despawner(FireFirstTR.GetChild(0));
 
 
