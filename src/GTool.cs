@@ -324,9 +324,9 @@ public static class GTool
         int i = default(int);
         for ( i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array)(target)); i++ )
         {
-            // The strict lower bound means a roll equal to a running total matches nothing,
-            // including a roll of 0. No match gives -1.
-            if ( skillRand < (temp_count + target[ i ]) && skillRand > temp_count )
+            // A roll equal to a running total falls in the next range; a roll past all of them
+            // gives -1.
+            if ( skillRand < (temp_count + target[ i ]) && skillRand >= temp_count )
             {
                 return  i ;
             }

@@ -51,7 +51,7 @@ public class birdData{
 
 	public virtual JSONNode GetHitMaoZiMusic(){
 		
-		return (type != 0) ? GetJsonType () ["帽子音效"] : GetJson () ["击中音效"];
+		return (type != 0) ? GetJsonType () ["帽子音效"] : GetJsonType () ["帽子音效"];
 	}
 	
 	/// <summary>
