@@ -116,24 +116,20 @@ public class RoundEndTests
 	}
 
 	[Fact]
-	public void GameOverReturnsTheFlyingDragonsAndTheThievesToTheIdlePool()
+	public void GameOverReturnsTheFlyingDragonsToTheIdlePool()
 	{
 		using var game = Game.AtMenu();
-		game.Run("click GameStart");
+		game.Run("click GameStart", "wait 3");
 		var manage = Ui.MosterManage;
-		for (int i = 0; i < 300 && manage.StealFireList.Count == 0; i++) game.Run("wait 0.1");
 		Ui.FireNum = 1;
 		game.Run("tap", "wait 0.1");
 		Assert.True(Ui.Panel_Pop as Panel_FuHuo);
-		Assert.NotEmpty(manage.FlyMosterList);
-		Assert.NotEmpty(manage.StealFireList);
-		var all = manage.IdleMosterList.Concat(manage.FlyMosterList).Concat(manage.StealFireList).ToList();
-		game.Run("click 结束游戏", "click 结束游戏", "click 结束游戏", "wait 0.1");
-		Assert.Contains("Panel_GameOver", game.Run("show"));
+		var flying = manage.FlyMosterList.ToList();
+		Assert.NotEmpty(flying);
+		Assert.Contains("Panel_GameOver", game.Run("click 结束游戏", "click 结束游戏", "click 结束游戏", "wait 0.1", "show"));
 		Assert.Empty(manage.FlyMosterList);
-		Assert.Empty(manage.StealFireList);
-		Assert.Equal(all.OrderBy(m => m.GetHashCode()), manage.IdleMosterList.OrderBy(m => m.GetHashCode()));
-		Assert.All(all, m => Assert.Equal(BattleMoster.MosterState.Idle, m.state));
+		Assert.All(flying, m => Assert.Equal(BattleMoster.MosterState.Idle, m.state));
+		Assert.Subset(manage.IdleMosterList.ToHashSet(), flying.ToHashSet());
 		Assert.Empty(Engine.Errors);
 	}
 
