@@ -60,6 +60,24 @@ public class RoundEndTests
 	}
 
 	[Fact]
+	public void AfterAPauseTheNextDragonComesWhenTheRestOfItsIntervalHasPassed()
+	{
+		using var game = Game.AtMenu();
+		game.Run("click GameStart", "wait 2");
+		var time = Ui.MosterManage.FlyTime;
+		int n = time.Num;
+		for (int i = 0; i < 300 && time.Num == n; i++) game.Run("wait 0.01");
+		game.Run("wait 0.2");
+		float left = time.TimeCD - (Time.time - time.TimeSave);
+		n = time.Num;
+		game.Run("click Btn_Pause", "wait 3", "click 继续");
+		float resumed = Time.time;
+		for (int i = 0; i < 300 && time.Num == n; i++) game.Run("wait 0.01");
+		Assert.Equal(left, Time.time - resumed, 0.07);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ARoundOutOfAmmoCountsDownToTheGameOverAndSavesGoldAndRecord()
 	{
 		string dir;
@@ -95,6 +113,24 @@ public class RoundEndTests
 			Assert.Contains("label 金币: " + score / 10, again.Run("wait 6", "show"));
 			Assert.Contains("label 最高分: " + score, again.Run("click GameStart", "wait 1", "show"));
 		}
+	}
+
+	[Fact]
+	public void GameOverReturnsTheFlyingDragonsToTheIdlePool()
+	{
+		using var game = Game.AtMenu();
+		game.Run("click GameStart", "wait 3");
+		var manage = Ui.MosterManage;
+		Ui.FireNum = 1;
+		game.Run("tap", "wait 0.1");
+		Assert.True(Ui.Panel_Pop as Panel_FuHuo);
+		var flying = manage.FlyMosterList.ToList();
+		Assert.NotEmpty(flying);
+		Assert.Contains("Panel_GameOver", game.Run("click 结束游戏", "click 结束游戏", "click 结束游戏", "wait 0.1", "show"));
+		Assert.Empty(manage.FlyMosterList);
+		Assert.All(flying, m => Assert.Equal(BattleMoster.MosterState.Idle, m.state));
+		Assert.Subset(manage.IdleMosterList.ToHashSet(), flying.ToHashSet());
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
