@@ -135,13 +135,13 @@ public class BESkill : BESkillC{
     public override void PastSkill(Skill skill, int id)
     {
         // The slot gets a new Skill whose clips are copied from the source one at a time, so later
-        // edits to the source do not reach it. Its myID is set to the array length and not to id.
+        // edits to the source do not reach it. Its myID is set to id, its index.
         mySkill[id] = new Skill();
         int wo = 0;
         if (mySkill != null)
             wo = mySkill.Length;
 
-        mySkill[id].Ini(wo, skill.SkillName);
+        mySkill[id].Ini(id, skill.SkillName);
         mySkill[id].EditorShowClip = true;
         int j;
         for (j = 0; j < skill.mySkillClip.Length; j++)
@@ -176,12 +176,15 @@ public class BESkill : BESkillC{
         // SkillPlayEnd.
         if (!IsPlayIng)
         {
+            if (Data.SkillID >= mySkill.Length)
+            {
+                Debug.Log(("mySkill" + mySkill));
+                return;
+            }
             attackData = Data;
             DebugTime=Time.time;
             this.IsPlayIng = true;
             NowPlayID = Data.SkillID;
-            if (NowPlayID >= mySkill.Length)
-                Debug.Log(("mySkill" + mySkill)); 
             mySkill[NowPlayID].Play(Data);
         }
     }
