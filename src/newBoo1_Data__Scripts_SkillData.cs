@@ -256,12 +256,8 @@ public virtual void Past(SkillData target){
     int i;
     SkillName = target.SkillName;
     SkillCD = target.SkillCD;
-    // PassiveData is assigned by reference before Past runs, so line 240 copies the object onto
-    // itself.
-    PassiveData = target.PassiveData;
-    // Walks this object's effect count, so target must have at least as many effects, and both
-    // PassiveData values must be non-null.
-    for(i=0;i<SkillEffect.Length;i++)
+    // Walks the effects both skills have, and both PassiveData values must be non-null.
+    for(i=0;i<SkillEffect.Length && i<target.SkillEffect.Length;i++)
         SkillEffect[i].Past(target.SkillEffect[i]);
     PassiveData.Past(target.PassiveData);
 }

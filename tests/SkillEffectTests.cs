@@ -21,4 +21,18 @@ public class SkillEffectTests : IDisposable
 		skills.Play(new PlaySkillData { SkillID = 1 });
 		Assert.False(skills.IsPlayIng);
 	}
+
+	[Fact]
+	public void PastingASkillCopiesItsPassiveDataAndTheEffectsBothHave()
+	{
+		var data = new GameObject("data").AddComponent<BESkillData>();
+		data.AddSkillData();
+		data.AddSkillData();
+		data.mySkillData[1].AddSkillEffect();
+		data.mySkillData[0].PassiveData.AttributeValue = 3;
+		data.Past(1, data.Copy(0));
+		Assert.Equal(3, data.mySkillData[1].PassiveData.AttributeValue);
+		data.mySkillData[1].PassiveData.AttributeValue = 5;
+		Assert.Equal(3, data.mySkillData[0].PassiveData.AttributeValue);
+	}
 }
