@@ -39,7 +39,7 @@ public class TextureAni : MonoBehaviour
 		// Read after nowID is reset, so the first delay is frame 0's own delay unless LockFPS is
 		// set.
 		cd = GetCD ();
-		LoopCount = 0;
+		loopCount = 0;
 	}
 	
 	public int dir = 1;
@@ -82,10 +82,9 @@ public class TextureAni : MonoBehaviour
 			
 		if (dir == 1)
 		{
-			// The end is detected on reaching the last index, before that frame is drawn. In loop
-			// mode nowID is reset to 0 here, so the last frame is never shown; in once mode End
-			// runs first, so the last frame is never shown either.
-			if (nowID == mTextureData.Length - 1)
+			// The end is detected on stepping past the last index, after that frame was drawn. In
+			// loop mode nowID goes back to 0; in once mode End stops playback on the last frame.
+			if (nowID == mTextureData.Length)
 			{
 					
 				coEnd ();
@@ -102,8 +101,8 @@ public class TextureAni : MonoBehaviour
 
 	public void LoopCountSet ()
 	{
-		// A LoopCount of zero or less means repeat without limit. loopCount is never reset in the
-		// shown code, so the limit counts across calls to Play.
+		// A LoopCount of zero or less means repeat without limit. Play resets loopCount, so the
+		// limit counts from each call to Play.
 		if (LoopCount > 0)
 		{
 			loopCount++;
@@ -134,9 +133,9 @@ public class TextureAni : MonoBehaviour
 			case	LoopType.pingpong:
 				LoopCountSet ();
 
-				// Steps back one frame from the end that was just hit, so playback turns around
+				// Steps back one frame from the end that was just passed, so playback turns around
 				// instead of showing an index out of range.
-				if (nowID == mTextureData.Length - 1)
+				if (nowID == mTextureData.Length)
 					nowID--;
 				else
 					nowID++;
@@ -204,7 +203,7 @@ public class TextureAni : MonoBehaviour
 		// With LockFPS set, every frame lasts FPST seconds no matter what each frame's data says.
 		if (LockFPS == false)
 		{
-			if (mTextureData == null)
+			if (mTextureData == null || mTextureData.Length == 0)
 			{
 				return 0;
 			}

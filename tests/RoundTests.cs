@@ -149,6 +149,15 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void AShotDragonsDeathEffectPlaysToItsLastFrame()
+	{
+		using var game = Round();
+		Shoot(game);
+		Assert.Matches(@"sprite (die_\w+): \1_2", game.Run("wait 0.5", "show"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void TheRoundEndsWhenTheAmmoRunsOut()
 	{
 		using var game = Round();

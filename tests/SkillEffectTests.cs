@@ -13,6 +13,34 @@ public class SkillEffectTests : IDisposable
 
 	public void Dispose() { Engine.Reset(); }
 
+	static (TextureAni, UISprite) Ani(LoopType loop, int limit, params string[] frames)
+	{
+		var go = new GameObject("ani");
+		var sprite = go.AddComponent<UISprite>();
+		var ani = go.AddComponent<TextureAni>();
+		ani.mRenderType = RenderType.Ngui;
+		ani.mUISprite = sprite;
+		ani.mLoopType = loop;
+		ani.LoopCount = limit;
+		ani.mTextureData = frames.Select(f => new TextureData { spritename = f, yieldT = 0.1f }).ToArray();
+		return (ani, sprite);
+	}
+
+	[Fact]
+	public void ATextureAniShowsEveryFrameAndStopsAtItsLoopLimit()
+	{
+		var (loop, sprite) = Ani(LoopType.loop, 2, "f0", "f1");
+		var (once, single) = Ani(LoopType.once, 0, "s0");
+		var shown = new List<string>();
+		for (int i = 0; i < 60; i++, Engine.Step())
+			if (sprite.spriteName != "" && shown.LastOrDefault() != sprite.spriteName) shown.Add(sprite.spriteName);
+		Assert.Equal(new[] { "f0", "f1", "f0", "f1" }, shown);
+		Assert.False(loop.isPlayIng);
+		Assert.Equal("s0", single.spriteName);
+		Assert.False(once.isPlayIng);
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void PlayingASkillIDWithNoSkillIsDroppedAndLeavesTheSkillsFree()
 	{
