@@ -12,7 +12,6 @@ public class ParticleTimeEffect : MonoBehaviour {
 	public float starttime ;
 	public bool isPlay;
 	public virtual void Awake() {
-		Destroy(this);
 		starttime = Time.realtimeSinceStartup;
 		par = GetComponentInChildren(typeof(ParticleSystem)) as ParticleSystem;
 	}

@@ -13,6 +13,16 @@ public class SkillEffectTests : IDisposable
 
 	public void Dispose() { Engine.Reset(); }
 
+	[Fact]
+	public void AParticleTimeEffectStaysAndStepsItsParticlesByRealTimeWhenTimeIsScaled()
+	{
+		var effect = new GameObject("effect", typeof(ParticleSystem)).AddComponent<ParticleTimeEffect>();
+		Time.timeScale = 0.5f;
+		Engine.Run(0.5f);
+		Assert.True(effect);
+		Assert.Equal(Time.realtimeSinceStartup - effect.starttime, effect.particleLastTime, 3);
+	}
+
 	static (TextureAni, UISprite) Ani(LoopType loop, int limit, params string[] frames)
 	{
 		var go = new GameObject("ani");
