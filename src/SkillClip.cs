@@ -746,13 +746,13 @@ public class SkillClip  {
         }
         if (CameraType == 5)
         {
-            if (!CameraBackJPG)
+            if (CameraBackJPG)
             {
                 targetPlaySkillData.CameraTargetFollow.RestCameraBack(CameraTargetID);
 
                 targetPlaySkillData.MoveUVEnd(CameraTargetID);
             }
-                if (!RoteStart)
+                if (RoteStart)
                 targetPlaySkillData.RoteEnd(CameraTargetID);
         }
     }

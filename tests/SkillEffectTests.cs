@@ -73,4 +73,27 @@ public class SkillEffectTests : IDisposable
 		data.mySkillData[1].PassiveData.AttributeValue = 5;
 		Assert.Equal(3, data.mySkillData[0].PassiveData.AttributeValue);
 	}
+
+	[Fact]
+	public void AFlashCameraClipPutsTheBackgroundBackAndEndsItsScrollAndRotation()
+	{
+		var follow = new GameObject("camera").AddComponent<TargetFollow>();
+		var back = new GameObject("back", typeof(MeshRenderer)).AddComponent<CameraBGEffect_Top>();
+		var material = back.GetComponent<MeshRenderer>().material;
+		var first = material.mainTexture = new Texture2D();
+		follow.CameraEffect[0] = back;
+		Engine.Step();
+		var clip = new SkillClip { CameraType = 5, RoteStart = true, CameraJPGRoteSpeed = 90, CameraBackJPG = new Texture2D(), DrawUVDir = new Vector2(1, 0), ClipEndTime = 1 };
+		clip.targetPlaySkillData = new PlaySkillData { CameraTargetFollow = follow };
+		clip.CameraStart();
+		Engine.Run(0.5f);
+		Assert.True(back.RoleButton);
+		clip.CameraEnd();
+		Assert.False(back.RoleButton);
+		Assert.Same(first, material.mainTexture);
+		var offset = material.mainTextureOffset;
+		Engine.Run(0.5f);
+		Assert.Equal(offset, material.mainTextureOffset);
+		Assert.Empty(Engine.Errors);
+	}
 }
