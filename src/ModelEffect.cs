@@ -102,10 +102,13 @@ public class ModelEffect : MonoBehaviour
      public virtual  void Itween_Color2(float value){
          Color col1 = new Color(value,value,value,1);
          SetColor("_Emission",col1);
-         // The flash is over once the tweened grey value reaches the saved red level. The lock is
-         // then released so the next hit can flash.
+         // The flash is over once the tweened grey value reaches the saved red level. The saved
+         // emission is put back and the lock released so the next hit can flash.
          if(value <= colorr)
+         {
+            SetColor("_Emission",hitEmission);
             ISChangeColorIng = false;
+         }
 
     }
   
@@ -164,6 +167,7 @@ public class ModelEffect : MonoBehaviour
           Ren[0].material.mainTexture = tex;
      }
 	  public float colorr;
+	  public Color hitEmission;
 	  public bool ISChangeColorIng;
 	 public virtual void Hit_ShanSuo(){
 	      // Ignored while a flash is running, so quick hits don't keep the white emission.
@@ -172,9 +176,10 @@ public class ModelEffect : MonoBehaviour
 	          ISChangeColorIng = true;
               Color cl;
               cl = Ren[0].material.GetColor("_Emission");
-              // Only the red channel of the original emission is kept, so a coloured emission
-              // comes back as grey.
+              // The grey fade runs down to the red level of the original emission, which is put
+              // back whole when the fade ends.
               colorr = cl.r;
+              hitEmission = cl;
 	          SetColor("_Emission",Color.white);
 	          iTween.ValueTo(gameObject,iTween.Hash("from",1,"to",colorr,"time",HitShanTime,"onupdate","Itween_Color2","onupdatetarget",gameObject));
 	      }
@@ -205,9 +210,9 @@ public class ModelEffect : MonoBehaviour
 	 public virtual IEnumerator _HideModelA(float time){
        check();
          yield return new WaitForSeconds(time);
+        _material = new UnityScript.Lang.Array();
         for(int i = 0 ;i<Ren.Length;i++ ){
-                // Each call adds the current materials to _material, and nothing shown clears that
-                // list.
+                // Each call keeps only the current materials in _material.
                 _material.push(Ren[i].material);
                 Ren[i].material.color= Color.white;
                 Ren[i].material.shader = Shader.Find("Transparent/Diffuse");
@@ -220,10 +225,10 @@ public class ModelEffect : MonoBehaviour
        check();
        for(int i = 0 ;i<Ren.Length ;i++ )
         {
-                 // Only the shader is swapped back; the alpha left by the fade is not restored
-                 // here.
+                 // The shader is swapped back; Itween_Color below restores the alpha the fade left.
                  Ren[i].material.shader = Shader.Find("Transparent/Cutout/VertexLit");
         }
+        Itween_Color(1);
         
  }
 }

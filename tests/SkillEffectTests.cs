@@ -96,4 +96,18 @@ public class SkillEffectTests : IDisposable
 		Assert.Equal(offset, material.mainTextureOffset);
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void AModelFadedOutByHideModelAIsShownAgainByShowModelA()
+	{
+		var model = new GameObject("model", typeof(MeshRenderer));
+		var effect = model.AddComponent<ModelEffect>();
+		var material = model.GetComponent<MeshRenderer>().material;
+		effect.HideModelA(0);
+		Engine.Run(2);
+		Assert.Equal(0, material.color.a);
+		effect.ShowModelA(0);
+		Assert.Equal(1, material.color.a);
+		Assert.Empty(Engine.Errors);
+	}
 }
