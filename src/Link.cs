@@ -61,8 +61,8 @@ public class Point
 
     /// <summary>
     /// Puts A1 and A2 on the bisector of the directions to both neighbours, kuan away from P on
-    /// opposite sides. If the neighbours are collinear with P, v1 + v2 is zero and both collapse
-    /// onto P.
+    /// opposite sides. If the neighbours are collinear with P, v1 + v2 is zero and the offset is
+    /// taken across the chain instead.
     /// </summary>
     public virtual void CheckPoint_A(Point pointlast,Point pointnext,float kuan)
     {
@@ -76,6 +76,8 @@ public class Point
         v1.Normalize();
         v2.Normalize();
         vc = v1 + v2;
+        if (vc == Vector3.zero)
+            vc = new Vector3(v1.y, -v1.x, 0);
         vc.Normalize();
         vc = vc * kuan;
         // Below 45 degrees the offset is flipped, which swaps the side each of A1 and A2 lands on.
@@ -127,9 +129,9 @@ public class Link : MonoBehaviour
         if (Points != null&&DrarLink)
         {
             Gizmos.color = Color.blue;
-            // Each point links to its successor, so Count points draw Count - 1 segments. Points
-            // must hold at least Count entries.
-            for (int i = 0; i < Count - 1; i++)
+            // Each point links to its successor, so the points that Start made draw one segment
+            // fewer; before Start there are none.
+            for (int i = 0; i < Points.Count - 1; i++)
             {
                 Points[i].DrawLink(Points[i+1]);
             }

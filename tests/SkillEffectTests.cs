@@ -110,4 +110,21 @@ public class SkillEffectTests : IDisposable
 		Assert.Equal(1, material.color.a);
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void AStraightChainKeepsItsSidePointsAcrossTheChain()
+	{
+		var link = new GameObject("link").AddComponent<Link>();
+		link.P_P = new GameObject("P");
+		link.P_A1 = new GameObject("A1");
+		link.P_A2 = new GameObject("A2");
+		Engine.Step();
+		Assert.Equal(6, link.Points.Count);
+		foreach (var p in link.Points)
+		{
+			Assert.Equal(p.P.transform.position + new Vector3(0, 3, 0), p.A1.transform.position);
+			Assert.Equal(p.P.transform.position - new Vector3(0, 3, 0), p.A2.transform.position);
+		}
+		Assert.Empty(Engine.Errors);
+	}
 }
