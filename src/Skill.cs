@@ -71,7 +71,7 @@ public class Skill{
         for (int i = 1; i < mySkillClip.Length; i++)
         {
             _rect = mySkillClip[i].EditorWindowRect;
-            _rect.x += (_rect.width - kuandu);
+            _rect.x = mySkillClip[i - 1].EditorWindowRect.x + mySkillClip[i - 1].EditorWindowRect.width + paishuspace - kuandu;
             mySkillClip[i].EditorWindowRect = _rect;
         }
     }
