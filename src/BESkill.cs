@@ -137,10 +137,6 @@ public class BESkill : BESkillC{
         // The slot gets a new Skill whose clips are copied from the source one at a time, so later
         // edits to the source do not reach it. Its myID is set to id, its index.
         mySkill[id] = new Skill();
-        int wo = 0;
-        if (mySkill != null)
-            wo = mySkill.Length;
-
         mySkill[id].Ini(id, skill.SkillName);
         mySkill[id].EditorShowClip = true;
         int j;

@@ -51,7 +51,7 @@ public class birdData{
 
 	public virtual JSONNode GetHitMaoZiMusic(){
 		
-		return (type != 0) ? GetJsonType () ["帽子音效"] : GetJsonType () ["帽子音效"];
+		return GetJsonType () ["帽子音效"];
 	}
 	
 	/// <summary>
