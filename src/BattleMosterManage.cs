@@ -194,9 +194,9 @@ public class BattleMosterManage : GameComponent {
 		
 		RefreshTime = GameValue.GetFirstRefreshSpeed ();
 		
-		FlyTime.SetData (RefreshTime, new CompilerGenerated.ch(coFly));
+		FlyTime.SetData (RefreshTime, new CompilerGenerated.ActionCallable(coFly));
 		
-		FlyTime.callBackCheck = new CompilerGenerated.cb(GetGamePlaying);
+		FlyTime.callBackCheck = new CompilerGenerated.BoolCallable(GetGamePlaying);
 		
 		IdleMosterList = new List<BattleMoster> ();
 		

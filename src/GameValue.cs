@@ -160,7 +160,7 @@ public static class GameValue {
 	{
 		// Starts a chain of posts: the ChuXiao reply requests Admob, whose reply requests DownURL,
 		// so the three always arrive in that order.
-		PhpManage.GetThis ().Getdata_Post ("ChuXiao", new CompilerGenerated.cr (GameValue.SetChuXiaoID));
+		PhpManage.GetThis ().Getdata_Post ("ChuXiao", new CompilerGenerated.JSONNodeCallable(GameValue.SetChuXiaoID));
 	}
 	
 	public static void SetChuXiaoID (JSON.JSONNode str)
@@ -172,7 +172,7 @@ public static class GameValue {
 		} else {
 			GameValue.chuxiaoID = str["key"].AsInt;
 		}
-		PhpManage.GetThis ().Getdata_Post ("Admob", new CompilerGenerated.cr (GameValue.SetAdmob));
+		PhpManage.GetThis ().Getdata_Post ("Admob", new CompilerGenerated.JSONNodeCallable(GameValue.SetAdmob));
 	}
 	
 	public static void SetAdmob (JSON.JSONNode str)
@@ -182,7 +182,7 @@ public static class GameValue {
 		} else if (str["key"].AsInt == 1) {
 			GameValue.ShowAdmob = true;
 		}
-		PhpManage.GetThis ().Getdata_Post ("DownURL", new CompilerGenerated.cr (GameValue.SetDownURL));
+		PhpManage.GetThis ().Getdata_Post ("DownURL", new CompilerGenerated.JSONNodeCallable(GameValue.SetDownURL));
 	}
 	
 	public static bool GetPaiHang ()

@@ -31,7 +31,7 @@ public class Panel_FuHuo : Panel
     public override void Open()
     {
         if (RuntimeServices.ToBool(GameValue.GetIsAndiord_YIJIE()))
-            YiJiePay.GetYiJiePay().SetPayCB(new cp(this.BayCB_YIJIE));
+            YiJiePay.GetYiJiePay().SetPayCB(new StringCallable(this.BayCB_YIJIE));
         FuHuoCiShu = GameValue.FuHuoCiShu;
         HUB.GetHUB("我的金币").SetUILabel(GAMEDATA.GetGold());
         needgold = GameValue.GetFuHuoGold();

@@ -183,7 +183,7 @@ public class Panel_GameOver : Panel
         laststr = GetShareLAB();
         data = MyShare.GetContent(laststr, imageUrl, "推荐一款很好玩的单机游戏i~", "测试描述", string.Empty);
         MyShare.GetThis().SendToShareView(data);
-        MyShare.GetThis().SetShareResultHandler(new ch(this.Btn_ShareCB));
+        MyShare.GetThis().SetShareResultHandler(new ActionCallable(this.Btn_ShareCB));
     }
 
     
@@ -212,7 +212,7 @@ public class Panel_GameOver : Panel
     {
         if (Shop.GetItemNum() > 0 || GameValue.GetPlayInPC())
         {
-            Shop.BuyCB = new co(this.Btn_BuyCB);
+            Shop.BuyCB = new IntCallable(this.Btn_BuyCB);
             IOSInAppPurchaseManager.instance.addEventListener("product_bought", this.onProductBought);
             IOSInAppPurchaseManager.instance.addEventListener("transaction_failed", this.onTransactionFailed);
             IOSInAppPurchaseManager.instance.addEventListener("restore_transaction_failed", this.onRestoreTransactionFailed);
@@ -230,7 +230,7 @@ public class Panel_GameOver : Panel
     
     public virtual void IniAndriod()
     {
-        GetMyAnySdk().SetPayCB(new cg(this.PayCB));
+        GetMyAnySdk().SetPayCB(new StringStringCallable(this.PayCB));
     }
 
     
@@ -302,7 +302,7 @@ public class Panel_GameOver : Panel
     {
         DataGun dataGun = null;
         dataGun = GAMEDATA.GetPlayerData().AllDataGun[GameValue.GetChuXiao()];
-        YiJiePay.GetYiJiePay().SetPayCB(new cp(this.BayCB_YIJIEChuXiao));
+        YiJiePay.GetYiJiePay().SetPayCB(new StringCallable(this.BayCB_YIJIEChuXiao));
         YiJiePay.GetYiJiePay().Pay((string) dataGun.GetChuXiao());
     }
 
@@ -355,7 +355,7 @@ public class Panel_GameOver : Panel
             GetMyAnySdk().Pay(6, 6);
         if (RuntimeServices.ToBool(GameValue.GetIsAndiord_YIJIE()))
         {
-            YiJiePay.GetYiJiePay().SetPayCB(new cp(this.BayCB_YIJIE));
+            YiJiePay.GetYiJiePay().SetPayCB(new StringCallable(this.BayCB_YIJIE));
             YiJiePay.GetYiJiePay().Pay(5);
         }
     }

@@ -30,8 +30,8 @@ public class Panel_LoginIn : Panel
     {
         GetMyAnySdk().coLogin();
 
-        GetMyAnySdk().SetUserCB(new CompilerGenerated.cg(UserCB));
-        GetMyAnySdk().SetPayCB(new CompilerGenerated.cg(PayCB));
+        GetMyAnySdk().SetUserCB(new CompilerGenerated.StringStringCallable(UserCB));
+        GetMyAnySdk().SetPayCB(new CompilerGenerated.StringStringCallable(PayCB));
     }
 
 

@@ -61,7 +61,7 @@ public class Panel_Shop : Panel
 
         if (GameValue.GetIsAndiord_YIJIE())
         {
-            YiJiePay.GetYiJiePay().SetPayCB(new CompilerGenerated.cp(this.BayCB_YIJIE));
+            YiJiePay.GetYiJiePay().SetPayCB(new CompilerGenerated.StringCallable(this.BayCB_YIJIE));
             this.PingTai = Panel_Shop.pintai.Android_YiJie;
             JSONNode jSONNode = null;
             jSONNode = GameJson.GetJson_Shop()["商品"];
@@ -83,7 +83,7 @@ public class Panel_Shop : Panel
 
     public virtual void IniAndiord()
     {
-        ((Panel)this).GetMyAnySdk().SetPayCB(new CompilerGenerated.cg(this.PayCB));
+        ((Panel)this).GetMyAnySdk().SetPayCB(new CompilerGenerated.StringStringCallable(this.PayCB));
     }
 
     public virtual void IniIOS()
@@ -94,7 +94,7 @@ public class Panel_Shop : Panel
             this.ShopItemNum = Shop.GetItemNum();
             ((Panel)this).HUB.GetHUB("商店初始化成功").SetActive(true);
             ((Panel)this).HUB.GetHUB("商店初始化失败").SetActive(false);
-            Shop.BuyCB = new CompilerGenerated.co(this.Btn_BuyCB);
+            Shop.BuyCB = new CompilerGenerated.IntCallable(this.Btn_BuyCB);
             ((Panel)this).HUB.GetHUB("等待").SetActive(false);
             IOSInAppPurchaseManager.instance.addEventListener("product_bought", new DataEventHandlerFunction(this.onProductBought));
             IOSInAppPurchaseManager.instance.addEventListener("transaction_failed", new DataEventHandlerFunction(this.onTransactionFailed));

@@ -25,7 +25,7 @@ public class Panel_ShopBird : Panel
     public override void Open()
     {
         if (GameValue.GetIsAndiord_YIJIE())
-            YiJiePay.GetYiJiePay().SetPayCB(new CompilerGenerated.cp(this.BayCB_YIJIE));
+            YiJiePay.GetYiJiePay().SetPayCB(new CompilerGenerated.StringCallable(this.BayCB_YIJIE));
         Music.Play_OpenBirdShop();
         this.StartCoroutine_Auto(this.IniList());
         EventDelegate.Add(((Panel)this).HUB.GetHUB("返回").myUIButton.onClick, new EventDelegate.Callback(Close));
@@ -85,7 +85,7 @@ public class Panel_ShopBird : Panel
                     if (!flag2)
                     {
                         btnItem = (Btn_Item)val.GetComponent(typeof(Btn_Item));
-                        btnItem.SetBtn(i, j, new CompilerGenerated.cq(this.BtnItem), val.gameObject);
+                        btnItem.SetBtn(i, j, new CompilerGenerated.BtnItemDataCallable(this.BtnItem), val.gameObject);
                     }
                     grid.AddChild(val);
                     gameObject = GTool.addChild("DragonUI/" + (string)array[i].DataBirdS[j].GetSpriteName(), val).gameObject;
@@ -127,7 +127,7 @@ public class Panel_ShopBird : Panel
         {
             Panel_ShopBuyPop panel_ShopBuyPop = null;
             panel_ShopBuyPop = (Panel_ShopBuyPop)this.GetBUI().IniPanel_UpPop("Panel_ShopBuyPop");
-            panel_ShopBuyPop.SetData(this.SelectdataBird, new CompilerGenerated.ch(this.BuyYES));
+            panel_ShopBuyPop.SetData(this.SelectdataBird, new CompilerGenerated.ActionCallable(this.BuyYES));
         }
         else if (this.SelectdataBird.GetSell_YiJie() == 0)
         {

@@ -41,7 +41,7 @@ public class Panel_ShopBuyPop : Panel
         IOSInAppPurchaseManager.instance.addEventListener("verification_response", new DataEventHandlerFunction(this.onVerificationResponce));
         IOSInAppPurchaseManager.instance.addEventListener("store_kit_initialized", new DataEventHandlerFunction(this.OnStoreKitInited));
         IOSInAppPurchaseManager.instance.addEventListener("store_kit_init_failed", new DataEventHandlerFunction(this.OnStoreKitInitFailed));
-        Shop.BuyCB = new CompilerGenerated.co(this.Btn_BuyCB);
+        Shop.BuyCB = new CompilerGenerated.IntCallable(this.Btn_BuyCB);
     }
 
     public virtual void SetData(DataBird _dataBird, ICallable _buyCB)

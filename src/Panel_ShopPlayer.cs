@@ -26,7 +26,7 @@ public class Panel_ShopPlayer : Panel
 	{
 		if (GameValue.GetIsAndiord_YIJIE())
 		{
-			YiJiePay.GetYiJiePay().SetPayCB(new CompilerGenerated.cp(this.BayCB_YIJIE));
+			YiJiePay.GetYiJiePay().SetPayCB(new CompilerGenerated.StringCallable(this.BayCB_YIJIE));
 		}
 		EventDelegate.Add(this.HUB.GetHUB("购买").myUIButton.onClick, this.Btn_BUY);
 		EventDelegate.Add(this.HUB.GetHUB("返回").myUIButton.onClick, this.Close);
@@ -126,7 +126,7 @@ public class Panel_ShopPlayer : Panel
 			homeUIButton.GetHUB("选中").SetActive(false);
 			Btn_Item btn_Item = null;
 			btn_Item = (Btn_Item)transform.GetComponent(typeof(Btn_Item));
-			btn_Item.SetBtn(0, i, new CompilerGenerated.cq(this.Btn_PlayerColor), transform.gameObject);
+			btn_Item.SetBtn(0, i, new CompilerGenerated.BtnItemDataCallable(this.Btn_PlayerColor), transform.gameObject);
 		}
 		this.SetEquipPlayer();
 		BtnItemData btnItemData = new BtnItemData();
@@ -191,7 +191,7 @@ public class Panel_ShopPlayer : Panel
 			homeUIButton.GetHUB("装备").SetActive(false);
 			Btn_Item btn_Item = null;
 			btn_Item = (Btn_Item)transform.GetComponent(typeof(Btn_Item));
-			btn_Item.SetBtn(0, i, new CompilerGenerated.cq(this.BtnItem), transform.gameObject);
+			btn_Item.SetBtn(0, i, new CompilerGenerated.BtnItemDataCallable(this.BtnItem), transform.gameObject);
 		}
 		this.uigrid.repositionNow = true;
 		this.SetEquip(GAMEDATA.GetEquipGunID());

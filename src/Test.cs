@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 [System.Serializable]
@@ -18,3 +19,16 @@ public class Test : MonoBehaviour
 
 	public virtual void Main() {}
 }
+
+/// <summary>
+/// Empty component with no behavior.
+/// </summary>
+[Serializable()]
+public class test : MonoBehaviour
+{
+	// Use this for initialization
+	public void Start (){}
+	
+	// Update is called once per frame
+	public void Update (){}
+	}

@@ -14,10 +14,10 @@ public class CoreTests
 		var list = new CallBack();
 		var ran = new List<string>();
 		Boo.Lang.ICallable a = null;
-		a = new CompilerGenerated.ch(() => { ran.Add("a"); list.Acc(a); });
+		a = new CompilerGenerated.ActionCallable(() => { ran.Add("a"); list.Acc(a); });
 		list.Add(a);
-		list.Add(new CompilerGenerated.ch(() => ran.Add("b")), true);
-		list.Add(new CompilerGenerated.ch(() => ran.Add("c")));
+		list.Add(new CompilerGenerated.ActionCallable(() => ran.Add("b")), true);
+		list.Add(new CompilerGenerated.ActionCallable(() => ran.Add("c")));
 		list.SendCallBack();
 		Assert.Equal(new[] { "a", "b", "c" }, ran);
 		list.SendCallBack();

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 4: pause, revive, game over, options, and what a round saves.</summary>
+/// <summary>Pause, revive, game over, options, and what a round saves.</summary>
 [Collection("game")]
 public class RoundEndTests
 {

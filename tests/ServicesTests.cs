@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Billing on each build (issue 6) and the services: sign-in, Game Center, sharing, the gift code, ads (issue 7).</summary>
+/// <summary>Billing on each build and the services: sign-in, Game Center, sharing, the gift code, ads.</summary>
 [Collection("game")]
 public class ServicesTests
 {

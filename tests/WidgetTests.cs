@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The interface helpers that no screen of the game uses today, called directly (issue 13).</summary>
+/// <summary>The interface helpers that no screen of the game uses today, called directly.</summary>
 [Collection("game")]
 public class WidgetTests
 {
@@ -23,7 +23,7 @@ public class WidgetTests
 		fade.myUILabel = (UILabel)GameHost.Root.AddComponent(typeof(UILabel));
 		fade.NoStartChange = true;
 		int calls = 0;
-		fade.PlayHide(0.5f, new CompilerGenerated.ch(() => calls++));
+		fade.PlayHide(0.5f, new CompilerGenerated.ActionCallable(() => calls++));
 		game.Run("wait 0.3");
 		Assert.Equal(0, calls);
 		game.Run("wait 0.5");

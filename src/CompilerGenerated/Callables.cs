@@ -16,42 +16,42 @@ namespace CompilerGenerated
 		public object Call(object[] args) { return method.DynamicInvoke(args); }
 	}
 
-	public class cr : Callable
+	public class JSONNodeCallable : Callable
 	{
-		public cr(Action<JSONNode> method) : base(method) { }
-		public static implicit operator Action<JSONNode>(cr c) { return (Action<JSONNode>)c.method; }
+		public JSONNodeCallable(Action<JSONNode> method) : base(method) { }
+		public static implicit operator Action<JSONNode>(JSONNodeCallable c) { return (Action<JSONNode>)c.method; }
 	}
 
-	public class cp : Callable
+	public class StringCallable : Callable
 	{
-		public cp(Action<string> method) : base(method) { }
+		public StringCallable(Action<string> method) : base(method) { }
 	}
 
-	public class cg : Callable
+	public class StringStringCallable : Callable
 	{
-		public cg(Action<string, string> method) : base(method) { }
+		public StringStringCallable(Action<string, string> method) : base(method) { }
 	}
 
-	public class co : Callable
+	public class IntCallable : Callable
 	{
-		public co(Action<int> method) : base(method) { }
-		public static implicit operator Action<int>(co c) { return (Action<int>)c.method; }
+		public IntCallable(Action<int> method) : base(method) { }
+		public static implicit operator Action<int>(IntCallable c) { return (Action<int>)c.method; }
 	}
 
-	public class cq : Callable
+	public class BtnItemDataCallable : Callable
 	{
-		public cq(Action<BtnItemData> method) : base(method) { }
+		public BtnItemDataCallable(Action<BtnItemData> method) : base(method) { }
 	}
 
-	public class ch : Callable
+	public class ActionCallable : Callable
 	{
-		public ch(Action method) : base(method) { }
-		public static implicit operator Action<ResponseState, PlatformType, Hashtable, Hashtable, bool>(ch c) { return (state, type, info, error, end) => c.method.DynamicInvoke(); }
+		public ActionCallable(Action method) : base(method) { }
+		public static implicit operator Action<ResponseState, PlatformType, Hashtable, Hashtable, bool>(ActionCallable c) { return (state, type, info, error, end) => c.method.DynamicInvoke(); }
 	}
 
-	public class cb : Callable
+	public class BoolCallable : Callable
 	{
-		public cb(Func<bool> method) : base(method) { }
+		public BoolCallable(Func<bool> method) : base(method) { }
 	}
 }
 
