@@ -59,27 +59,25 @@ public class Panel_FuHuo : Panel
     
     public virtual void SetOverPanel(int id)
     {
-        int num = id;
-        if (num == 0)
+        if (id == 0)
         {
             PhpManage.SetValueData("战斗炸死");
             HUB.GetHUB("炸弹").SetActive(true);
             HUB.GetHUB("没子弹").SetActive(false);
-            string str = null;
-            str = (string) GAMEDATA.GetEquipPlayer().GetBoomEndPrefabName();
-            heromodel = (Transform) GTool.addChild(GamePath.Path_Hero, str, HUB.GetHUB("炸弹").gameObject.transform, 0,
+            string prefabName = (string) GAMEDATA.GetEquipPlayer().GetBoomEndPrefabName();
+            heromodel = GTool.addChild(GamePath.Path_Hero, prefabName, HUB.GetHUB("炸弹").gameObject.transform, 0,
                 GetBattleUI().GetPoolTR());
-            heromodel.name = str;
+            heromodel.name = prefabName;
             CoBoomEffect();
             isBoom = true;
-            sound = (AudioSource) Music.PlayMusic("human_death");
+            sound = Music.PlayMusic("human_death");
         }
-        else if (num == 1)
+        else if (id == 1)
         {
             PhpManage.SetValueData("战斗没子弹");
             HUB.GetHUB("没子弹").SetActive(true);
             HUB.GetHUB("炸弹").SetActive(false);
-            sound = (AudioSource) Music.PlayMusic("Nobullet");
+            sound = Music.PlayMusic("Nobullet");
             CoNoFireEffect();
             isBoom = false;
         }
@@ -100,7 +98,7 @@ public class Panel_FuHuo : Panel
     
     public override void Close()
     {
-        if ((bool) heromodel)
+        if (heromodel)
             GTool.Despawner(heromodel);
         base.Close();
     }
@@ -164,9 +162,7 @@ public class Panel_FuHuo : Panel
     
     public virtual BattleUI GetBattleUI()
     {
-        BattleUI result = null;
-        result = GetUI() as BattleUI;
-        return result;
+        return GetUI() as BattleUI;
     }
 
     

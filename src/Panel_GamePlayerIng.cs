@@ -67,8 +67,7 @@ public class Panel_GamePlayerIng : Panel
     {
         //open close other panel
         Music.Play_GamePause();
-        Panel_GamePause tPanel = null;
-        tPanel = GetBUI().Panel_Pop as Panel_GamePause;
+        Panel_GamePause tPanel = GetBUI().Panel_Pop as Panel_GamePause;
         // Pause acts as a toggle: if the pause popup is already open this resumes; otherwise it
         // opens the popup and pauses.
         if (tPanel)
@@ -117,9 +116,7 @@ public class Panel_GamePlayerIng : Panel
 
     public virtual  BattleUI GetBUI()
     {
-        BattleUI tBUI = null;
-        tBUI = GetUI() as BattleUI;
-        return tBUI;
+        return GetUI() as BattleUI;
     }
     public virtual void CoBoomEffect()
     {

@@ -29,9 +29,7 @@ public class Panel_Guide : Panel
         {
             PhpManage.SetValueData("引导开始");
 
-            Transform tPic = null;
-
-            tPic = HUB.GetHUB("引导图").gameObject.transform;
+            Transform tPic = HUB.GetHUB("引导图").gameObject.transform;
 
 
             // With zero children max is 0 and Pic[0] in SetP is out of range.
