@@ -63,12 +63,12 @@ public class BESkill : BESkillC{
     {
         // The default name counts from 1 and goes by the current array length, so after a delete
         // two skills can have the same name.
-        string tmp = "第1个技能";
+        string skillName = "第1个技能";
 
         if (mySkill != null)
-            tmp = "第" + (mySkill.Length+1) + "个技能";
+            skillName = "第" + (mySkill.Length+1) + "个技能";
 
-        AddSkill(tmp);
+        AddSkill(skillName);
     }
 
 
@@ -115,14 +115,11 @@ public class BESkill : BESkillC{
         Array tmpparm = new Array();
 
 
-        Rect[] returnValue = null;
         if (mySkill != null)
             for (int i = 0; i < mySkill.Length; i++)
                 tmpparm.Push(mySkill[i].EditorWindowRect);
 
-        returnValue = (Rect[])tmpparm.ToBuiltin(typeof(Rect));
-
-        return returnValue;
+        return (Rect[])tmpparm.ToBuiltin(typeof(Rect));
     }
 
 
@@ -174,7 +171,7 @@ public class BESkill : BESkillC{
         {
             if (Data.SkillID >= mySkill.Length)
             {
-                Debug.Log(("mySkill" + mySkill));
+                Debug.Log("mySkill" + mySkill);
                 return;
             }
             attackData = Data;

@@ -17,11 +17,10 @@ public class ModelEffect : MonoBehaviour
 
 	public virtual void Start ()
 	{
-         UnityScript.Lang.Array array = new UnityScript.Lang.Array();
-         array = gameObject.GetComponentsInChildren(typeof(Renderer));
+         UnityScript.Lang.Array renderers = gameObject.GetComponentsInChildren(typeof(Renderer));
          // Renderers are cached once at Start; renderers added later are not affected until
          // coFindRen runs.
-         Ren = (array.ToBuiltin(typeof(Renderer))  as Renderer[]);
+         Ren = (renderers.ToBuiltin(typeof(Renderer))  as Renderer[]);
 
         
         if(StartPlay)
@@ -52,15 +51,14 @@ public class ModelEffect : MonoBehaviour
     public virtual  IEnumerator Death(float dieYtime){
         yield return new WaitForSeconds(dieYtime);
         
-            Shader shader_;
             // The shader is swapped to a transparent one first, because alpha in material.color
             // only shows with a transparent shader.
-            shader_ = Shader.Find("Transparent/Diffuse");
+            Shader shader = Shader.Find("Transparent/Diffuse");
             for(int i = 0;i<Ren.Length;i++){
                 // The colour is set to white so Itween_Color only changes alpha from a full
                 // starting value.
                 Ren[i].material.color = Color.white;
-                Ren[i].material.shader = shader_;
+                Ren[i].material.shader = shader;
             }
        
         iTween.ValueTo(gameObject,iTween.Hash("from",1,"to",0,"time",1.5f,"onupdate","Itween_Color","onupdatetarget",gameObject));
@@ -69,11 +67,10 @@ public class ModelEffect : MonoBehaviour
      public virtual  IEnumerator FuHuo(float fuhuoYtime){
         yield return new WaitForSeconds(fuhuoYtime);
         
-            Shader shader_;
-            shader_ = Shader.Find("Transparent/Cutout/VertexLit");
+            Shader shader = Shader.Find("Transparent/Cutout/VertexLit");
             for(int i = 0;i<Ren.Length;i++){
                 Ren[i].material.color = Color.white;
-                Ren[i].material.shader = shader_;
+                Ren[i].material.shader = shader;
             }
        
         iTween.ValueTo(gameObject,iTween.Hash("from",0,"to",1,"time",1.5f,"onupdate","Itween_Color","onupdatetarget",gameObject));
@@ -174,12 +171,11 @@ public class ModelEffect : MonoBehaviour
 	      if(!ISChangeColorIng)
 	      {
 	          ISChangeColorIng = true;
-              Color cl;
-              cl = Ren[0].material.GetColor("_Emission");
+              Color emission = Ren[0].material.GetColor("_Emission");
               // The grey fade runs down to the red level of the original emission, which is put
               // back whole when the fade ends.
-              colorr = cl.r;
-              hitEmission = cl;
+              colorr = emission.r;
+              hitEmission = emission;
 	          SetColor("_Emission",Color.white);
 	          iTween.ValueTo(gameObject,iTween.Hash("from",1,"to",colorr,"time",HitShanTime,"onupdate","Itween_Color2","onupdatetarget",gameObject));
 	      }
@@ -199,9 +195,8 @@ public class ModelEffect : MonoBehaviour
               coFindRen();
      }
      public virtual  void coFindRen(){
-       UnityScript.Lang.Array array = new UnityScript.Lang.Array();
-         array = gameObject.GetComponentsInChildren(typeof(Renderer));
-         Ren = (array.ToBuiltin(typeof(Renderer))  as Renderer[]);
+       UnityScript.Lang.Array renderers = gameObject.GetComponentsInChildren(typeof(Renderer));
+         Ren = (renderers.ToBuiltin(typeof(Renderer))  as Renderer[]);
     
     }
 	 public virtual void HideModelA(float time){

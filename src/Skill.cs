@@ -144,12 +144,10 @@ public class Skill{
     /// </summary>
     public virtual void ChangeSkill(int id1, int id2)
     {
-        SkillClip tmp = new SkillClip();
-        SkillClip tmp2 = new SkillClip();
-        tmp = mySkillClip[id1];
-        tmp2 = mySkillClip[id2];
-        mySkillClip[id1] = tmp2;
-        mySkillClip[id2] = tmp;
+        SkillClip clip1 = mySkillClip[id1];
+        SkillClip clip2 = mySkillClip[id2];
+        mySkillClip[id1] = clip2;
+        mySkillClip[id2] = clip1;
         restID();
     }
 
@@ -249,14 +247,11 @@ public class Skill{
 
 
         Array tmpparm = new Array();
-        Rect[] returnValue = null;
         if (mySkillClip != null)
             for (int i = 0; i < mySkillClip.Length; i++)
                 tmpparm.Push(mySkillClip[i].EditorWindowRect);
 
-        returnValue = (Rect[])tmpparm.ToBuiltin(typeof(Rect));
-
-        return returnValue;
+        return (Rect[])tmpparm.ToBuiltin(typeof(Rect));
     }
 
 
@@ -269,7 +264,6 @@ public class Skill{
 
 
         Array tmpparm = new Array();
-        Vector2[] returnValue = null;
 
         Vector2 _tmp = new Vector2();
         if (mySkillClip != null)
@@ -283,9 +277,7 @@ public class Skill{
             }
         }
 
-        returnValue = (Vector2[])tmpparm.ToBuiltin(typeof(Vector2));
-
-        return returnValue;
+        return (Vector2[])tmpparm.ToBuiltin(typeof(Vector2));
     }
 
     /// <summary>
@@ -341,12 +333,11 @@ public class Skill{
             this.SkillData.SkillPlayEnd();
 
 
-        Animator _tmpani = null;
-        _tmpani = (Animator)SkillData.Attack.GetComponentInChildren(typeof(Animator));
+        Animator animator = (Animator)SkillData.Attack.GetComponentInChildren(typeof(Animator));
 
-        if(_tmpani)
+        if(animator)
         {
-            _tmpani.Play("idle");
+            animator.Play("idle");
         }
     }
 	
@@ -628,8 +619,7 @@ public class PlaySkillData
 	{
         Transform[] returnv = null;
         int i = 0;
-        int length=0;
-        length = BFhiter.Length;
+        int length = BFhiter.Length;
         returnv = new Transform[length];
         for (i = 0; i < length; i++)
         {
@@ -677,16 +667,12 @@ public class PlaySkillData
 	public virtual Transform GetHitPos(int hitid,int type)
 	{
 	    //0脚下1中间2头顶
-        Transform returntr=null;
-		returntr=GetPos(null,Hiter[hitid].transform,type);
-		return returntr;
+		return GetPos(null,Hiter[hitid].transform,type);
 	}
 
     public virtual Transform GetAttackPos(int type)
 	{
-		Transform returntr=null;
-		returntr=GetPos(attacker,Attack.transform,type);
-		return returntr;
+		return GetPos(attacker,Attack.transform,type);
 	}
 	/// <summary>
 	/// Type 1 looks for middle, then "Pos/skill_look"; type 2 looks for top, then "Pos/buff_top";
@@ -774,8 +760,7 @@ public class PlaySkillData
 	
     public virtual bool GetIsDie(GameObject obj)
     {
-        bool retun=false;
-        return retun;
+        return false;
     }
 
 
