@@ -7,10 +7,6 @@ using UnityEngine;
 [System.Serializable]
 public class BattleFight : Role
 {
-	public BattleFight ()
-	{}
-	
-	
 	public virtual void Hurning ()
 	{
 		

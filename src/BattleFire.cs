@@ -22,8 +22,7 @@ public class BattleFire : MonoBehaviour
 	{
 		Player = player;
 		
-		TriggerManage TM = null;
-		TM = (TriggerManage)GetComponentInChildren(typeof(TriggerManage));
+		TriggerManage TM = (TriggerManage)GetComponentInChildren(typeof(TriggerManage));
 		
 		TM.Initialize(this);
 		((HomeUIButton)gameObject.GetComponent(typeof(HomeUIButton))).

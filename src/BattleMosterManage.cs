@@ -61,7 +61,7 @@ public class BattleMosterManage : GameComponent {
 		}
 
 	public virtual void AddFire(int value){
-		(GetBattleUI ()).AddFireBird (value);
+		GetBattleUI ().AddFireBird (value);
 	}
 
 	/// <summary>
@@ -224,8 +224,7 @@ public class BattleMosterManage : GameComponent {
 	/// </summary>
 	public virtual void GameEnd(){
 
-		int count;
-		count = FlyMosterList.Count;
+		int count = FlyMosterList.Count;
 		for (int i=0; i<count; i++) {
 			FlyMosterList[i].SetIdle();
 			IdleMosterList.Add (FlyMosterList[i]);
@@ -275,20 +274,16 @@ public class BattleMosterManage : GameComponent {
 
 	public virtual float GetNewTimeCD(){
 
-				float m3 = 0;
-
-		float m4 = 0;
+		float elapsed = Time.time - TimeSave;
 		
-		m3 = Time.time - TimeSave;
-		
-		m4 = GameValue.GetNewMosterCD (m3);
+		float cd = GameValue.GetNewMosterCD (elapsed);
 
 		if (State_Rage) {
 
-			m4 = RageValue;
+			cd = RageValue;
 		}
 
-		return m4;
+		return cd;
 	}
 	
 	/// <summary>
@@ -309,17 +304,15 @@ public class BattleMosterManage : GameComponent {
 		
 		FlyMosterList.Add (IdleMosterList [id]);
 		
-		float m = 1;
+		float speed = GetBuffSpeed ();
 		
-		m = GetBuffSpeed ();
-		
-		IdleMosterList[id].SetFly(m  , GameValue.GetBirdIniData(),State_Rage,State_ICE);
+		IdleMosterList[id].SetFly(speed  , GameValue.GetBirdIniData(),State_Rage,State_ICE);
 		
 		IdleMosterList.RemoveAt(id);
 	}
 	
 	public virtual void SetFireIng(){
-		(GetBattleUI ()).BirdFlyEnd (-1);
+		GetBattleUI ().BirdFlyEnd (-1);
 	}
 	
 	public virtual void StealFireEnd(BattleMoster target){
@@ -372,9 +365,7 @@ public class BattleMosterManage : GameComponent {
 
 	BattleMoster AddMoster(){
 		
-		BattleMoster m = null;
-		
-		m = (BattleMoster)((GTool.addChild(GamePath.Path_Hero, "BattleMoster", GetUI().GetMiddleTransform(),0 , PoolGTool.GetPoolModelFather())).GetComponent(typeof(BattleMoster)));
+		BattleMoster m = (BattleMoster)GTool.addChild(GamePath.Path_Hero, "BattleMoster", GetUI().GetMiddleTransform(),0 , PoolGTool.GetPoolModelFather()).GetComponent(typeof(BattleMoster));
 		
 		m.Ini (this);
 		
