@@ -32,8 +32,8 @@ public class Btn_Item : MonoBehaviour
 		Btn.obj = o;
 	}
 	//-----------------------
-	public virtual void SetType( int id ) {
-		Btn.type = id;
+	public virtual void SetType( int type ) {
+		Btn.type = type;
 	}
 	//-----------------------
 	public virtual void SetID( int id ) {

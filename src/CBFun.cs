@@ -9,14 +9,10 @@ public class CBFun
     public ICallable callback;//回调函数
 	public bool dele;//回调完成之后是否销毁的标志	
 
-	public CBFun()
+	public virtual void Ini(ICallable cb,bool deleteAfterCall)
 	{
-
-	}
-	public virtual void Ini(ICallable fb,bool @bool)
-	{
-		callback = fb;
-		dele = @bool;
+		callback = cb;
+		dele = deleteAfterCall;
 	}
 	/// <summary>
 	/// Calls with no arguments; does nothing if unset. Returns the drop flag either way.

@@ -67,9 +67,7 @@ public class Demo : MonoBehaviour
 	}
 	public virtual bool GetButton(string _name)
 	{
-		bool myb = false;
-		myb = GUILayout.Button(_name, w50, h50);
-		return myb;
+		return GUILayout.Button(_name, w50, h50);
 	}
 	virtual public void  coPay(float value,int id)
 	{

@@ -8,17 +8,12 @@ public class JsonRead : MonoBehaviour {
     /// and reading text then throws.
     /// </summary>
     public static JSONNode ir(string fileName) {
-        JSONNode node = new JSONClass();
-        TextAsset textAsset = null;
-        textAsset = ((TextAsset)(Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition("Data/", fileName))));
-        node = JSONNode.Parse(textAsset.text);
-        return node;
+        TextAsset textAsset = (TextAsset)Resources.Load("Data/" + fileName);
+        return JSONNode.Parse(textAsset.text);
     }
 
     public static JSONNode JsonParse(string json) {
-        JSONNode node = new JSONClass();
-        node = JSONNode.Parse(json);
-        return node;
+        return JSONNode.Parse(json);
     }
 
     public virtual void Main() {

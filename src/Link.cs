@@ -11,10 +11,6 @@ public class Point
     public GameObject A1;
 
     public GameObject A2; 
-    public Point()
-    {
-        
-    }
 
     /// <summary>
     /// Builds one chain point from three templates. A1 is raised by kuan and A2 is lowered by kuan.
@@ -41,9 +37,9 @@ public class Point
 
         point.ID = id;
         // Points are spaced 10 units apart along x, so id 3 sits at x = 30.
-        int pY = id * 10;
+        int x = id * 10;
         tempv3 = point.P.transform.position;
-        tempv3.x = pY;
+        tempv3.x = x;
         point.P.transform.position = tempv3;
 
         return point;

@@ -38,23 +38,20 @@ public class ShareHelp : MonoBehaviour {
 	
 	public virtual void SendToShareMenu (){
 		AddLog("开始:分享1");
-		Hashtable content =null;
 		// Each share takes a new screenshot, and that file path is used as the image.
-		content=MyShare.GetContent("测试内容",MyShare.SaveJPG(),"测试标题","测试描述",string.Empty);  
+		Hashtable content = MyShare.GetContent("测试内容",MyShare.SaveJPG(),"测试标题","测试描述",string.Empty);  
 		MyShare.GetThis().SendToShareMenu(content);
 		}
 		
 		public virtual void SendToShareView (){
 		AddLog("开始:分享2");
-		Hashtable content =null;
-		content=MyShare.GetContent("测试内容",MyShare.SaveJPG(),"测试标题","测试描述",string.Empty);  
+		Hashtable content = MyShare.GetContent("测试内容",MyShare.SaveJPG(),"测试标题","测试描述",string.Empty);  
 		MyShare.GetThis().SendToShareView(content);
 		}
 		
 		public virtual void ShareContent (){
 		AddLog("开始:分享内容");
-		Hashtable content =null;
-		content=MyShare.GetContent("测试内容",MyShare.SaveJPG(),"测试标题","测试描述",string.Empty);  
+		Hashtable content = MyShare.GetContent("测试内容",MyShare.SaveJPG(),"测试标题","测试描述",string.Empty);  
 		MyShare.GetThis().ShareContent(content,PlatformType.WeChatTimeline);
 		}
 		
