@@ -129,12 +129,11 @@ public class ModelEffect : MonoBehaviour
     }
      public virtual  Color GetColor(string name)
 	    {
-	        Color a = new Color();
 	        // Ren[0] is read even when the array is empty, so this needs at least one renderer.
 	        if(Ren != null && Ren[0])
 	                return Ren[0].material.GetColor(name);
 	          else 
-	            return a;
+	            return new Color();
     }
 	     public virtual  void SetColor(Color color)
 	    {

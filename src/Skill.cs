@@ -287,7 +287,7 @@ public class Skill{
     /// </summary>
     public virtual float GetEndTime()
     {
-        float returntiem=0;
+        float endTime=0;
         int leng = 0;
         int i = 0;
         leng = mySkillClip.Length;
@@ -295,19 +295,19 @@ public class Skill{
         {
             for (i = 0; i < leng; i++)
             {
-                returntiem = Mathf.Max(returntiem, mySkillClip[i].ClipEndTime);
+                endTime = Mathf.Max(endTime, mySkillClip[i].ClipEndTime);
             }
         }
         else
         {
-            returntiem = 0;
+            endTime = 0;
             for (i = 0; i < leng; i++)
             {
                 if (mySkillClip[i].ClipType == 1)
-                    returntiem = Mathf.Max(returntiem, mySkillClip[i].ClipEndTime);
+                    endTime = Mathf.Max(endTime, mySkillClip[i].ClipEndTime);
             }
         }
-        return returntiem;
+        return endTime;
     }
 
     /// <summary>
@@ -575,29 +575,29 @@ public class PlaySkillData
     /// </summary>
     public virtual void SetSkillType(string tp)
     {
-        int _tmp = 0;
+        int type = 0;
         switch (tp)
         {
             case "主动技能":
-                _tmp = 1;
+                type = 1;
                 break;
             case "普通攻击":
-                _tmp = 0;
+                type = 0;
                 break;
             case "被动技能":
-                _tmp = 2;
+                type = 2;
                 break;
             case "光环技能":
-                _tmp = 3;
+                type = 3;
                 break;
             case "强化技能":
-                _tmp = 4;
+                type = 4;
                 break;
             case "合体技能":
-                _tmp = 5;
+                type = 5;
                 break;
         }
-        SkillType = _tmp;
+        SkillType = type;
     }
 
 
