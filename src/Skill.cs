@@ -265,15 +265,15 @@ public class Skill{
 
         Array tmpparm = new Array();
 
-        Vector2 _tmp = new Vector2();
+        Vector2 times = new Vector2();
         if (mySkillClip != null)
         {
             for (int i = 0; i < mySkillClip.Length; i++)
             {
-                _tmp.x = mySkillClip[i].ClipStartTime;
-                _tmp.y = mySkillClip[i].ClipEndTime;
+                times.x = mySkillClip[i].ClipStartTime;
+                times.y = mySkillClip[i].ClipEndTime;
 
-                tmpparm.Push(_tmp);
+                tmpparm.Push(times);
             }
         }
 
