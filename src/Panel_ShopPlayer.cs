@@ -49,10 +49,9 @@ public class Panel_ShopPlayer : Panel
 		this.HUB.GetHUB("人物列表").SetActive(false);
 		this.HUB.GetHUB("按钮_武器").SetActive(false);
 		this.HUB.GetHUB("按钮_人物").SetActive(true);
-		bool flag = default(bool);
-		flag = this.SelectDataGun.GetOwn();
-		this.HUB.GetHUB("购买").SetActive(!flag);
-		this.HUB.GetHUB("装备").SetActive(flag);
+		bool owned = this.SelectDataGun.GetOwn();
+		this.HUB.GetHUB("购买").SetActive(!owned);
+		this.HUB.GetHUB("装备").SetActive(owned);
 	}
 
 	public virtual void Btn_PlayerList()
@@ -65,10 +64,9 @@ public class Panel_ShopPlayer : Panel
 		this.HUB.GetHUB("人物列表").SetActive(true);
 		this.HUB.GetHUB("按钮_人物").SetActive(false);
 		this.HUB.GetHUB("按钮_武器").SetActive(true);
-		bool flag = default(bool);
-		flag = this.SlectPlayerData.GetOwn();
-		this.HUB.GetHUB("购买").SetActive(!flag);
-		this.HUB.GetHUB("装备").SetActive(flag);
+		bool owned = this.SlectPlayerData.GetOwn();
+		this.HUB.GetHUB("购买").SetActive(!owned);
+		this.HUB.GetHUB("装备").SetActive(owned);
 	}
 
 	public virtual void AutoFire()
@@ -77,7 +75,7 @@ public class Panel_ShopPlayer : Panel
 		{
 			return;
 		}
-		this.timecd = UnityEngine.Random.Range(0.5f, (float)3);
+		this.timecd = UnityEngine.Random.Range(0.5f, 3f);
 		this.firetimesave = UnityEngine.Time.time;
 		this.GetBUI().ShopToFire();
 	}
@@ -89,28 +87,26 @@ public class Panel_ShopPlayer : Panel
 
 	public virtual void IniPlayerList()
 	{
-		DataPlayer[] array = null;
-		int num = default(int);
-		array = GAMEDATA.GetPlayerData().AllPlayer;
+		DataPlayer[] players = null;
+		int count = default(int);
+		players = GAMEDATA.GetPlayerData().AllPlayer;
 		this.uigrid = this.HUB.GetHUB("人物List").myGrid;
-		num = Extensions.get_length(array);
+		count = players.Length;
 		int i = 0;
-		for (; i < num; i++)
+		for (; i < count; i++)
 		{
-			Transform transform = null;
+			Transform item = null;
 			HomeUIButton homeUIButton = null;
-			transform = GTool.addChild(GamePath.Path_2D_Item, "PlayerColorItem", this.uigrid.transform, 0f, this.GetBUI().GetPoolTR());
-			transform.name = "PlayerColorItem_" + i;
-			GameObject gameObject = null;
-			gameObject = GTool.addChild(GamePath.Path_2D_Item + "PlayerColorItem_" + (i + 1), transform);
-			homeUIButton = (HomeUIButton)transform.GetComponent(typeof(HomeUIButton));
-			bool flag = default(bool);
-			flag = array[i].GetOwn();
-			homeUIButton.GetHUB("价格").SetActive(!flag);
+			item = GTool.addChild(GamePath.Path_2D_Item, "PlayerColorItem", this.uigrid.transform, 0f, this.GetBUI().GetPoolTR());
+			item.name = "PlayerColorItem_" + i;
+			GTool.addChild(GamePath.Path_2D_Item + "PlayerColorItem_" + (i + 1), item);
+			homeUIButton = (HomeUIButton)item.GetComponent(typeof(HomeUIButton));
+			bool owned = players[i].GetOwn();
+			homeUIButton.GetHUB("价格").SetActive(!owned);
 			this.PlayerHome.Add(homeUIButton);
-			if (!flag)
+			if (!owned)
 			{
-				homeUIButton.GetHUB("价格").SetUILabel(array[i].GetSell());
+				homeUIButton.GetHUB("价格").SetUILabel(players[i].GetSell());
 				if (GameValue.GetIsAndiord_YIJIE())
 				{
 					homeUIButton.GetHUB("价格").SetUILabel("2");
@@ -124,14 +120,13 @@ public class Panel_ShopPlayer : Panel
 			}
 			homeUIButton.GetHUB("装备").SetActive(false);
 			homeUIButton.GetHUB("选中").SetActive(false);
-			Btn_Item btn_Item = null;
-			btn_Item = (Btn_Item)transform.GetComponent(typeof(Btn_Item));
-			btn_Item.SetBtn(0, i, new CompilerGenerated.BtnItemDataCallable(this.Btn_PlayerColor), transform.gameObject);
+			Btn_Item btn_Item = (Btn_Item)item.GetComponent(typeof(Btn_Item));
+			btn_Item.SetBtn(0, i, new CompilerGenerated.BtnItemDataCallable(this.Btn_PlayerColor), item.gameObject);
 		}
 		this.SetEquipPlayer();
 		BtnItemData btnItemData = new BtnItemData();
 		btnItemData.id = GAMEDATA.GetEquipPlayerID();
-		btnItemData.obj = ((Component)this.PlayerHome[btnItemData.id]).gameObject;
+		btnItemData.obj = this.PlayerHome[btnItemData.id].gameObject;
 		this.Btn_PlayerColor(btnItemData);
 		this.EquipPlayerID = GAMEDATA.GetEquipPlayerID();
 	}
@@ -153,10 +148,9 @@ public class Panel_ShopPlayer : Panel
 		this.PlayerHome[this.nowSelectPlayer].GetHUB("选中").SetActive(true);
 		this.LastSelectPlayer = this.nowSelectPlayer;
 		this.SlectPlayerData = GAMEDATA.GetPlayerData().AllPlayer[this.nowSelectPlayer];
-		bool flag = default(bool);
-		flag = this.SlectPlayerData.GetOwn();
-		this.HUB.GetHUB("购买").SetActive(!flag);
-		this.HUB.GetHUB("装备").SetActive(flag);
+		bool owned = this.SlectPlayerData.GetOwn();
+		this.HUB.GetHUB("购买").SetActive(!owned);
+		this.HUB.GetHUB("装备").SetActive(owned);
 		GAMEDATA.SetEquipPlayer(this.nowSelectPlayer);
 		this.GetBUI().EquipPlayer();
 		this.GetBUI().Player.coPlayAni("attack");
@@ -171,34 +165,31 @@ public class Panel_ShopPlayer : Panel
 
 	public virtual void IniList()
 	{
-		DataGun[] array = null;
-		int num = default(int);
+		DataGun[] guns = null;
+		int count = default(int);
 		HomeUIButton homeUIButton = null;
-		array = GAMEDATA.GetPlayerData().AllDataGun;
-		num = array.Length;
+		guns = GAMEDATA.GetPlayerData().AllDataGun;
+		count = guns.Length;
 		this.uigrid = this.HUB.GetHUB("List").myGrid;
 		int i = 0;
-		for (; i < num; i++)
+		for (; i < count; i++)
 		{
-			Transform transform = null;
-			transform = GTool.addChild(GamePath.Path_2D_Item, "GunItem_" + (i + 1), this.uigrid.transform, 0f, this.GetBUI().GetPoolTR());
-			this.List_2.Add(transform);
-			homeUIButton = (HomeUIButton)transform.GetComponent(typeof(HomeUIButton));
-			homeUIButton.GetHUB("售价").SetActive(!array[i].GetOwn());
+			Transform item = GTool.addChild(GamePath.Path_2D_Item, "GunItem_" + (i + 1), this.uigrid.transform, 0f, this.GetBUI().GetPoolTR());
+			this.List_2.Add(item);
+			homeUIButton = (HomeUIButton)item.GetComponent(typeof(HomeUIButton));
+			homeUIButton.GetHUB("售价").SetActive(!guns[i].GetOwn());
 			homeUIButton.GetHUB("选中").SetActive(false);
-			homeUIButton.GetHUB("子弹数量").SetUILabel(array[i].GetFireValue());
-			homeUIButton.GetHUB("售价").SetUILabel(array[i].GetSell());
+			homeUIButton.GetHUB("子弹数量").SetUILabel(guns[i].GetFireValue());
+			homeUIButton.GetHUB("售价").SetUILabel(guns[i].GetSell());
 			homeUIButton.GetHUB("装备").SetActive(false);
-			Btn_Item btn_Item = null;
-			btn_Item = (Btn_Item)transform.GetComponent(typeof(Btn_Item));
-			btn_Item.SetBtn(0, i, new CompilerGenerated.BtnItemDataCallable(this.BtnItem), transform.gameObject);
+			Btn_Item btn_Item = (Btn_Item)item.GetComponent(typeof(Btn_Item));
+			btn_Item.SetBtn(0, i, new CompilerGenerated.BtnItemDataCallable(this.BtnItem), item.gameObject);
 		}
 		this.uigrid.repositionNow = true;
 		this.SetEquip(GAMEDATA.GetEquipGunID());
-		BtnItemData btnItemData = null;
-		btnItemData = new BtnItemData();
+		BtnItemData btnItemData = new BtnItemData();
 		btnItemData.id = GAMEDATA.GetEquipGunID();
-		btnItemData.obj = ((Component)this.List_2[btnItemData.id]).gameObject;
+		btnItemData.obj = this.List_2[btnItemData.id].gameObject;
 		this.BtnItem(btnItemData);
 		this.Equip = GAMEDATA.GetEquipGunID();
 	}
@@ -218,9 +209,9 @@ public class Panel_ShopPlayer : Panel
 	{
 		if (this.lastEquip != -1)
 		{
-			((HomeUIButton)((Component)this.List_2[this.lastEquip]).GetComponent(typeof(HomeUIButton))).GetHUB("装备").SetActive(false);
+			((HomeUIButton)this.List_2[this.lastEquip].GetComponent(typeof(HomeUIButton))).GetHUB("装备").SetActive(false);
 		}
-		((HomeUIButton)((Component)this.List_2[id]).GetComponent(typeof(HomeUIButton))).GetHUB("装备").SetActive(true);
+		((HomeUIButton)this.List_2[id].GetComponent(typeof(HomeUIButton))).GetHUB("装备").SetActive(true);
 		this.lastEquip = id;
 		this.Equip = GAMEDATA.GetEquipGunID();
 	}
@@ -241,7 +232,7 @@ public class Panel_ShopPlayer : Panel
 	public virtual void BtnItem(BtnItemData data)
 	{
 		Music.Play_BtnClick();
-		if ((bool)this.LastSelect)
+		if (this.LastSelect)
 		{
 			this.LastSelect.GetHUB("选中").SetActive(false);
 		}
@@ -249,13 +240,12 @@ public class Panel_ShopPlayer : Panel
 		this.SelectObj.GetHUB("选中").SetActive(true);
 		this.LastSelect = this.SelectObj;
 		this.SelectDataGun = GAMEDATA.GetPlayerData().AllDataGun[data.id];
-		bool flag = default(bool);
-		flag = this.SelectDataGun.GetOwn();
-		this.HUB.GetHUB("购买").SetActive(!flag);
-		this.HUB.GetHUB("装备").SetActive(flag);
+		bool owned = this.SelectDataGun.GetOwn();
+		this.HUB.GetHUB("购买").SetActive(!owned);
+		this.HUB.GetHUB("装备").SetActive(owned);
 		GAMEDATA.SetEquipGun(this.SelectDataGun.id);
 		this.GetBUI().EquipGun();
-        StartCoroutine_Auto(this.SetJinBiBuZhu(flag, data.obj));	
+        StartCoroutine_Auto(this.SetJinBiBuZhu(owned, data.obj));	
 	}
 	
 	public virtual IEnumerator SetJinBiBuZhu(bool @bool, GameObject obj)
@@ -390,9 +380,7 @@ public class Panel_ShopPlayer : Panel
 
 	public BattleUI GetBUI()
 	{
-		BattleUI battleUI = null;
-		battleUI = base.GetUI() as BattleUI;
-		return battleUI;
+		return base.GetUI() as BattleUI;
 	}
     public virtual void Btn_Buy100()
     {
