@@ -131,17 +131,16 @@ public class BattleMoster : GameComponent {
 	/// it into Idle and moves it off screen.
 	/// </summary>
 	void SetDie(){
-		Transform sceneTras = null;
-		sceneTras = manage.GetUI ().GetMiddleTransform ();
+		Transform sceneTras = manage.GetUI ().GetMiddleTransform ();
 
-		Transform m = GTool.addChild (GamePath.Path_Effect_Hit, Data.GetDiePrefabName (), transform,2 ,sceneTras);
+		Transform hitEffect = GTool.addChild (GamePath.Path_Effect_Hit, Data.GetDiePrefabName (), transform,2 ,sceneTras);
 		
-		TextureAni m2 = (TextureAni)m.GetComponent (typeof(TextureAni));
+		TextureAni hitAni = (TextureAni)hitEffect.GetComponent (typeof(TextureAni));
 		
-		if(m2)
-			m2.Play ();
+		if(hitAni)
+			hitAni.Play ();
 
-		m.parent = sceneTras;
+		hitEffect.parent = sceneTras;
 
 		SetState (MosterState.Die);
 
@@ -218,11 +217,10 @@ public class BattleMoster : GameComponent {
 
 		transform.localPosition = pos;
 
-		int m = -1;
-		   Vector3 score = this.gameObject.transform.localScale;
+		   Vector3 scale = this.gameObject.transform.localScale;
 				
-				score.x = m;
-				this.gameObject.transform.localScale = score;
+				scale.x = -1;
+				this.gameObject.transform.localScale = scale;
 
 		Vector3 targetPos = new Vector3 (-337, -252, 0);
 
@@ -250,11 +248,10 @@ public class BattleMoster : GameComponent {
 	/// The x scale is set back to 1 before the manager moves the bird to the idle pool.
 	/// </summary>
 	public virtual void StealFireEnd(){
-		int m = 1;
-		  Vector3 score = this.gameObject.transform.localScale;
+		  Vector3 scale = this.gameObject.transform.localScale;
 				
-				score.x = m;
-				this.gameObject.transform.localScale = score;
+				scale.x = 1;
+				this.gameObject.transform.localScale = scale;
 		manage.StealFireEnd (this);
 	}
 
@@ -348,11 +345,10 @@ public class BattleMoster : GameComponent {
 		
 		this.gameObject.transform.localEulerAngles = Vector3.zero;
 		
-		int m = 1;
-		  Vector3 score = this.gameObject.transform.localScale;
+		  Vector3 scale = this.gameObject.transform.localScale;
 				
-				score.x = m;
-				this.gameObject.transform.localScale = score;
+				scale.x = 1;
+				this.gameObject.transform.localScale = scale;
 
 		StopR ();
 						
@@ -369,9 +365,7 @@ public class BattleMoster : GameComponent {
 		
 		SetState (MosterState.Fly);
 		
-		float speed = 0;
-		
-		speed = Data.GetMoveSpeed () * speedbuff*1.2f;
+		float speed = Data.GetMoveSpeed () * speedbuff*1.2f;
 		
 		iTween.MoveTo (this.gameObject, iTween.Hash ("position", GetEndPos(), "islocal", true,"speed",speed,"easetype",iTween.EaseType.linear,"oncomplete","SetFlyEnd","oncompletetarget",this.gameObject));
 		
@@ -382,9 +376,7 @@ public class BattleMoster : GameComponent {
 	/// zero config time falls back to 0.5 seconds.
 	/// </summary>
 	void MoveBack(){
-		Vector3 v3;
-
-		v3 = transform.localPosition;
+		Vector3 v3 = transform.localPosition;
 	
 		 v3.x = v3.x + 500;
 		float speed = GameValue.GetMoveBackTime ();
@@ -396,9 +388,7 @@ public class BattleMoster : GameComponent {
 		PlayAni ("MosterR");
 		
 		if (MaoZiModel != null) {
-			Vector3 mapos;
-			
-			mapos = GTool.GetPosObj_Pos (this.MaoZiModel.transform , new Vector3(1200,800));
+			Vector3 mapos = GTool.GetPosObj_Pos (this.MaoZiModel.transform , new Vector3(1200,800));
 			
 			((Animation)this.MaoZiModel.GetComponentInChildren(typeof(Animation))).Play("MosterR");
 			
@@ -419,21 +409,15 @@ public class BattleMoster : GameComponent {
 
 	public virtual void DropDanYaoXiang()
 	{
-		GameObject danyaoxiangModel = null;
-		
-		danyaoxiangModel = GTool.addChild (GamePath.Path_2D_Item, "DropItem", transform.parent,0.81f, (manage.GetUI() as BattleUI).GetPoolTR() ).gameObject;
+		GameObject danyaoxiangModel = GTool.addChild (GamePath.Path_2D_Item, "DropItem", transform.parent,0.81f, (manage.GetUI() as BattleUI).GetPoolTR() ).gameObject;
 		
 		Vector3 p,p2;
 		
-		float time = 0;
-		
-		time = 0.8f;
+		float time = 0.8f;
 		
 		p = (manage.GetUI() as BattleUI).Player.PlayAni.transform.position;
 		
-		PlayMusic pm = null;
-		
-		pm = (PlayMusic)danyaoxiangModel.GetComponent (typeof(PlayMusic));
+		PlayMusic pm = (PlayMusic)danyaoxiangModel.GetComponent (typeof(PlayMusic));
 		
 		if(pm==null)pm = (PlayMusic)danyaoxiangModel.AddComponent (typeof(PlayMusic));
 		
@@ -446,9 +430,7 @@ public class BattleMoster : GameComponent {
 		
 		iTween.MoveTo (danyaoxiangModel, iTween.Hash ("position", p, "time", time,"easetype",iTween.EaseType.linear,"oncomplete","YieldToPlayDanYaoXiang","oncompletetarget",this.gameObject));
 		
-		Vector3 e;
-		
-		e = new Vector3 (0,0,1080);
+		Vector3 e = new Vector3 (0,0,1080);
 
 		iTween.RotateTo(danyaoxiangModel, iTween.Hash("rotation", e,"time",time,"easetype",iTween.EaseType.linear));
 	}
@@ -487,9 +469,7 @@ public class BattleMoster : GameComponent {
 
 		} else {
 
-			Transform diTr = null;
-			
-			diTr = GTool.addChild (GamePath.Path_Effect_Hit, "hit_cap", transform,2 ,manage.GetUI().GetMiddleTransform());
+			Transform diTr = GTool.addChild (GamePath.Path_Effect_Hit, "hit_cap", transform,2 ,manage.GetUI().GetMiddleTransform());
 
 			diTr.parent = diTr.parent.parent;
 
