@@ -8,5 +8,4 @@ using UnityEngine;
 [System.Serializable]
 public class BattleInput : GameInput
 {
-	public BattleInput(){}
 }

@@ -8,9 +8,6 @@ using UnityEngine;
 [System.Serializable]
 public class BattleMain : GameMain
 {
-	
-	public BattleMain ()
-	{}
 	/// <summary>
 	/// Each IniObj_ call creates a named child with the battle version of its component.
 	/// </summary>

@@ -20,10 +20,9 @@ public class ClassDataBird
         return true;
     }
     public virtual void Ini(int type,JSON.JSONNode json) {
-        int m = 0;
-        m = json["类"].Count;
-        DataBirdS = new DataBird[m];
-        for (int i = 0; i < m;i++ ) {
+        int count = json["类"].Count;
+        DataBirdS = new DataBird[count];
+        for (int i = 0; i < count;i++ ) {
             DataBirdS[i] = new DataBird();
             DataBirdS[i].Ini(type, i);
             DataBirdS[i].Check(json["类"][i]);
@@ -36,12 +35,11 @@ public class ClassDataBird
         return GetJsonType(id)["名字"];
     }
     public virtual void CheckData(int type, JSON.JSONNode json) {
-        int m = 0;
-        m = json["类"].Count;
-        if (((DataBirdS) == null) || DataBirdS.Length != m) {
+        int count = json["类"].Count;
+        if (DataBirdS == null || DataBirdS.Length != count) {
             Ini(type, json);
         }
-        for (int i = 0; i < m; i++) {
+        for (int i = 0; i < count; i++) {
             DataBirdS[i].Check(json["类"][i]);
         }
     }

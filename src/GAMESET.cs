@@ -15,7 +15,7 @@ public static class GAMESET
     {
         if ( gameset == null )
         {
-            gameset = ((GAMESet)(Resources.Load("Data/GAMESET", typeof(GAMESet))));
+            gameset = (GAMESet)Resources.Load("Data/GAMESET", typeof(GAMESet));
         }
         return gameset;
     }

@@ -28,7 +28,7 @@ public class Panel_GamePause : Panel
     public virtual void Btn_Options()
     {
         Music.Play_BtnClick();
-        ((GameUI) GetBUI()).IniPanel_UpPop("Panel_GameOptions");
+        GetBUI().IniPanel_UpPop("Panel_GameOptions");
     }
 
     
@@ -42,8 +42,6 @@ public class Panel_GamePause : Panel
     
     public virtual BattleUI GetBUI()
     {
-        BattleUI result = null;
-        result = GetUI() as BattleUI;
-        return result;
+        return GetUI() as BattleUI;
     }
 }
