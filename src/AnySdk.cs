@@ -79,10 +79,8 @@ public class AnySdk : MonoBehaviour
 	public virtual void  UserExternalCall(string msg)
 	{
 		myAnyLog.Add("User回调信息>>" + msg);
-		string code = null;
-		string log = null;
-		code = MyAnySdk.GetCode(msg);
-		log = MyAnySdk.GetLog(msg);
+		string code = MyAnySdk.GetCode(msg);
+		string log = MyAnySdk.GetLog(msg);
 		UserCallBack.Call(new object[] { code, log });
 		switch (code) {
 		case "0":
@@ -296,11 +294,8 @@ public class AnySdk : MonoBehaviour
 	}
 	public virtual void  AdsExternalCall(string msg)
 	{
-		string code = null;
-		string log = null;
-		
-		code = MyAnySdk.GetCode(msg);
-		log = MyAnySdk.GetLog(msg);
+		string code = MyAnySdk.GetCode(msg);
+		string log = MyAnySdk.GetLog(msg);
 		myAnyLog.Add("广告反馈信息:Code=" + code +">>Msg:" + msg);
 		switch (code) {
 		case "0":

@@ -27,8 +27,7 @@ public class IniPath {
 	/// </summary>
 	public virtual void IniObj(int id, Transform UIObjTr)
 	{
-		Transform newTr = null;
-		newTr = GTool.addChild(path, name, UIObjTr, 0, UIObjTr);
+		Transform newTr = GTool.addChild(path, name, UIObjTr, 0, UIObjTr);
 		GTool.Despawner(newTr);
 	}
 	public virtual void GetClip()
@@ -173,8 +172,7 @@ public class BattleIni : GameIni
 	public virtual IEnumerator IniModel()
 	{
 		int i;
-		int mycount;
-		mycount = ModelPath.Count;
+		int mycount = ModelPath.Count;
 	
 		for (i = 0; i < mycount; i++) {
 			ModelPath[i].IniObj(i,UIObjTr);
@@ -193,8 +191,7 @@ public class BattleIni : GameIni
 	public virtual IEnumerator IniMusic()
 	{
 		int i = 0;
-		int mycount;
-		mycount = MusicPath.Count;
+		int mycount = MusicPath.Count;
 		
 		for (i = 0; i < mycount; i++) {
             MusicPath[i].GetClip();

@@ -29,8 +29,7 @@ public virtual IEnumerator GetWWWPost(string phpname,WWWForm form,Action<JSONNod
 	WWW w = new WWW(GetIP()+"/Game/"+phpname+".Php",form);
 	yield return w;
 		if (w.error==null && cb!=null){
-			JSONNode json=null;
-			json = JsonRead.JsonParse(w.text);
+			JSONNode json = JsonRead.JsonParse(w.text);
 			cb(json);
 		}
 }
@@ -64,7 +63,7 @@ public static JSONNode jsonphp;
 
 public static JSONNode GetJSONPHP(){
 	// The table is read once and then cached for the life of the process.
-	if(jsonphp==null)jsonphp = JsonRead.ir("SendPHPManage");;
+	if(jsonphp==null)jsonphp = JsonRead.ir("SendPHPManage");
 	return jsonphp;
 }
 
@@ -149,8 +148,7 @@ public virtual IEnumerator getdata_Post(string str,Action<JSONNode> cb){
 		if (w.error==null && cb!=null)
 		{
 			Debug.Log("w:"+w.text);
-			JSONNode json=null;
-			json = JsonRead.JsonParse(w.text);
+			JSONNode json = JsonRead.JsonParse(w.text);
 			 cb(json);
 		}
 		else Debug.Log("Error");

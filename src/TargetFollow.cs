@@ -71,7 +71,7 @@ using UnityEngine;
         public virtual void LateUpdate()
        {
 
-            if ((bool) target && (target != null))
+            if (target && (target != null))
             {
                 
                 end = target.position;
@@ -83,7 +83,7 @@ using UnityEngine;
                                                  Time.deltaTime * smooth);
             }
 
-            if ((bool) target && LookAt)
+            if (target && LookAt)
                 gameObject.transform.LookAt(target);
 		}
 		
@@ -157,9 +157,8 @@ using UnityEngine;
 
         public virtual void ItweenTargetRest(float value)
         {
-            float v = value;
             Vector3 neweq = target.gameObject.transform.localPosition;
-		neweq.y =(v);
+		neweq.y = value;
 		target.gameObject.transform.localPosition =(neweq);
         }
 
@@ -174,17 +173,15 @@ using UnityEngine;
 
         public virtual void MoveDir(float value)
         {
-            if ((bool) CameraDirTr)
+            if (CameraDirTr)
             {
 			// Sets y and z to the same value, moving CameraDirTr along the diagonal.
-			float v = value;
 			Vector3 neweq = CameraDirTr.transform.localPosition;
-			neweq.y =(v);
+			neweq.y = value;
 			CameraDirTr.transform.localPosition =(neweq);
 			
-			v = value;
 			Vector3 neweq2 = CameraDirTr.transform.localPosition;
-			neweq2.z = v;
+			neweq2.z = value;
 			CameraDirTr.transform.localPosition =(neweq2);
             }
         }
