@@ -289,31 +289,31 @@ public class BattleMoster : GameComponent {
 	/// </summary>
 	public virtual void IniModel()
 	{
-		Transform m = GTool.addChild (GamePath.Path_Dragon, (string)Data.GetSpriteName() , transform,0 , transform.parent);
+		Transform model = GTool.addChild (GamePath.Path_Dragon, (string)Data.GetSpriteName() , transform,0 , transform.parent);
 		
-		BirdModel = m.gameObject;
+		BirdModel = model.gameObject;
 		
 		BirdModel.name = (string)Data.GetSpriteName();
 		
-		HomeUIButton p = (HomeUIButton)BirdModel.GetComponent (typeof(HomeUIButton));
+		HomeUIButton hub = (HomeUIButton)BirdModel.GetComponent (typeof(HomeUIButton));
 		
-		EffectModel = p.GetHUB ("Effect").myUISprite;
-		MaoZiModel = p.GetHUB ("帽子").myUISprite;
+		EffectModel = hub.GetHUB ("Effect").myUISprite;
+		MaoZiModel = hub.GetHUB ("帽子").myUISprite;
 	}
 
 	public virtual void AddLabel()
 	{
 		UILabel Label = null;
 		
-		Transform a = BirdModel.transform.Find ("ID");
+		Transform idTr = BirdModel.transform.Find ("ID");
 		
-		if (a == null) {
-			a = GTool.addChild (GamePath.Path_Dragon, "Label" , BirdModel.transform, 0 , transform.parent);
+		if (idTr == null) {
+			idTr = GTool.addChild (GamePath.Path_Dragon, "Label" , BirdModel.transform, 0 , transform.parent);
 			
-			a.gameObject.name = "ID";
+			idTr.gameObject.name = "ID";
 		}
 		
-		Label = (UILabel)a.GetComponentInChildren (typeof(UILabel));
+		Label = (UILabel)idTr.GetComponentInChildren (typeof(UILabel));
 		
 		if (Label)
 			Label.text = FlySpeed + string.Empty;

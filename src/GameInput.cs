@@ -42,42 +42,42 @@ public class GameInput : GameComponent
 	/// <summary>
 	/// Shared by all handlers and overwritten on each event; it holds only the last picked object.
 	/// </summary>
-	GameObject obj;
+	GameObject picked;
 	
 	public virtual void FingerGestures_OnFingerDown( int fingerIndex , Vector2 fingerPos )
 	{
-		obj = PickObject(fingerPos);
-		if(obj)
-		    GetGM().OnFingerDowm( fingerIndex , fingerPos , obj );
+		picked = PickObject(fingerPos);
+		if(picked)
+		    GetGM().OnFingerDowm( fingerIndex , fingerPos , picked );
 	}
 	
 	public virtual void FingerGestures_OnFingerUp( int fingerIndex , Vector2 fingerPos , float timeHeldDown )
 	{
-		obj = PickObject(fingerPos);
-		if(obj)
-		    GetGM().OnFingerUp( fingerIndex , fingerPos , timeHeldDown , obj );
+		picked = PickObject(fingerPos);
+		if(picked)
+		    GetGM().OnFingerUp( fingerIndex , fingerPos , timeHeldDown , picked );
 	}
 	
 	
 	public virtual void OnFingerDragBegin( int fingerIndex , Vector2 fingerPos )
 	{
-		obj = PickObject(fingerPos);
-		if(obj)
-		    GetGM().OnDragBegin( fingerIndex , fingerPos , obj );
+		picked = PickObject(fingerPos);
+		if(picked)
+		    GetGM().OnDragBegin( fingerIndex , fingerPos , picked );
     }
 	
 	public virtual void OnFingerDragMove( int fingerIndex , Vector2 fingerPos , Vector2 delta )
 	{
-		obj = PickObject(fingerPos);
-		if(obj)
-	        GetGM().OnDragMove( fingerIndex , fingerPos , delta , obj );
+		picked = PickObject(fingerPos);
+		if(picked)
+	        GetGM().OnDragMove( fingerIndex , fingerPos , delta , picked );
     }
 	
 	public virtual void OnFingerDragEnd( int fingerIndex , Vector2 fingerPos )
 	{
-		obj = PickObject(fingerPos);
-		if(obj)
-		    GetGM().OnDragEnd( fingerIndex , fingerPos , obj );
+		picked = PickObject(fingerPos);
+		if(picked)
+		    GetGM().OnDragEnd( fingerIndex , fingerPos , picked );
     }
 	
 	public virtual void FingerGestures_OnRotationBegin(Vector2 fingerPos1, Vector2 fingerPos2)

@@ -108,10 +108,10 @@ public static int GetDATAID(string str){
 }
 
 public static void SetValueData(string str,string str2){
-	int ii=GetDATAID(str);
+	int activeId=GetDATAID(str);
 	// An empty str2 sends a null value, and send turns that into an empty string before posting.
-	if(str2!=string.Empty)SetValue(ii.ToString(),str2);
-	else SetValue(ii.ToString());
+	if(str2!=string.Empty)SetValue(activeId.ToString(),str2);
+	else SetValue(activeId.ToString());
 }
 
 public virtual void Getdata_Post(string str,Action<JSONNode> cb)=> StartCoroutine(getdata_Post(str,cb));
