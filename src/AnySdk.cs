@@ -131,7 +131,7 @@ public class AnySdk : MonoBehaviour
 			//游戏暂停
 			break;
 		case "11":
-			this.QuiteGame();
+			this.QuitGame();
 			//退出游戏
 			break;
 		// Codes "12" to "16" are passed on to UserCallBack only and change no state here.
@@ -346,7 +346,7 @@ public class AnySdk : MonoBehaviour
 	{
 		myAnyLog.Add("游戏暂停:>>");
 	}
-	public  virtual void QuiteGame()
+	public  virtual void QuitGame()
 	{
 		myAnyLog.Add("游戏退出:>>");
 	}

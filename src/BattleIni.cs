@@ -65,7 +65,7 @@ public class BattleIni : GameIni
 		base.Ini();
 		myPlayerData = GAMEDATA.GetPlayerData();
 		GetModelPath();
-		GetMusciPath();
+		GetMusicPath();
 		modelcount = ModelPath.Count;
 		musiccount = MusicPath.Count;
 		CoIni();
@@ -138,7 +138,7 @@ public class BattleIni : GameIni
 	/// <summary>
 	/// Each bird adds two sounds, then one per gun; players add none.
 	/// </summary>
-	public virtual void GetMusciPath()
+	public virtual void GetMusicPath()
 	{
 		//ini Bird
 		int i;

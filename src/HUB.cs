@@ -153,7 +153,7 @@ public class HUB {
 		}
 	}
 
-	public virtual void ShouChild(int value) {
+	public virtual void ShowChild(int value) {
 		if(gameObject) GTool.ShowChild(gameObject.transform, value);
 	}
 }

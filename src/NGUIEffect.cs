@@ -98,7 +98,7 @@ using UnityScript.Lang;
             ChangeSkin();
         }
 
-        public virtual void SetUpDate(bool @bool)
+        public virtual void SetUpdate(bool @bool)
         {
             update = @bool;
         }
