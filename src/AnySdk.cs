@@ -79,10 +79,8 @@ public class AnySdk : MonoBehaviour
 	public virtual void  UserExternalCall(string msg)
 	{
 		myAnyLog.Add("User回调信息>>" + msg);
-		string code = null;
-		string log = null;
-		code = MyAnySdk.GetCode(msg);
-		log = MyAnySdk.GetLog(msg);
+		string code = MyAnySdk.GetCode(msg);
+		string log = MyAnySdk.GetLog(msg);
 		UserCallBack.Call(new object[] { code, log });
 		switch (code) {
 		case "0":
@@ -133,7 +131,7 @@ public class AnySdk : MonoBehaviour
 			//游戏暂停
 			break;
 		case "11":
-			this.QuiteGame();
+			this.QuitGame();
 			//退出游戏
 			break;
 		// Codes "12" to "16" are passed on to UserCallBack only and change no state here.
@@ -296,11 +294,8 @@ public class AnySdk : MonoBehaviour
 	}
 	public virtual void  AdsExternalCall(string msg)
 	{
-		string code = null;
-		string log = null;
-		
-		code = MyAnySdk.GetCode(msg);
-		log = MyAnySdk.GetLog(msg);
+		string code = MyAnySdk.GetCode(msg);
+		string log = MyAnySdk.GetLog(msg);
 		myAnyLog.Add("广告反馈信息:Code=" + code +">>Msg:" + msg);
 		switch (code) {
 		case "0":
@@ -351,7 +346,7 @@ public class AnySdk : MonoBehaviour
 	{
 		myAnyLog.Add("游戏暂停:>>");
 	}
-	public  virtual void QuiteGame()
+	public  virtual void QuitGame()
 	{
 		myAnyLog.Add("游戏退出:>>");
 	}

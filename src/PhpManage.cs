@@ -29,8 +29,7 @@ public virtual IEnumerator GetWWWPost(string phpname,WWWForm form,Action<JSONNod
 	WWW w = new WWW(GetIP()+"/Game/"+phpname+".Php",form);
 	yield return w;
 		if (w.error==null && cb!=null){
-			JSONNode json=null;
-			json = JsonRead.JsonParse(w.text);
+			JSONNode json = JsonRead.JsonParse(w.text);
 			cb(json);
 		}
 }
@@ -64,7 +63,7 @@ public static JSONNode jsonphp;
 
 public static JSONNode GetJSONPHP(){
 	// The table is read once and then cached for the life of the process.
-	if(jsonphp==null)jsonphp = JsonRead.ir("SendPHPManage");;
+	if(jsonphp==null)jsonphp = JsonRead.ir("SendPHPManage");
 	return jsonphp;
 }
 
@@ -109,10 +108,10 @@ public static int GetDATAID(string str){
 }
 
 public static void SetValueData(string str,string str2){
-	int ii=GetDATAID(str);
+	int activeId=GetDATAID(str);
 	// An empty str2 sends a null value, and send turns that into an empty string before posting.
-	if(str2!=string.Empty)SetValue(ii.ToString(),str2);
-	else SetValue(ii.ToString());
+	if(str2!=string.Empty)SetValue(activeId.ToString(),str2);
+	else SetValue(activeId.ToString());
 }
 
 public virtual void Getdata_Post(string str,Action<JSONNode> cb)=> StartCoroutine(getdata_Post(str,cb));
@@ -149,8 +148,7 @@ public virtual IEnumerator getdata_Post(string str,Action<JSONNode> cb){
 		if (w.error==null && cb!=null)
 		{
 			Debug.Log("w:"+w.text);
-			JSONNode json=null;
-			json = JsonRead.JsonParse(w.text);
+			JSONNode json = JsonRead.JsonParse(w.text);
 			 cb(json);
 		}
 		else Debug.Log("Error");
