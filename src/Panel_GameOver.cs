@@ -35,7 +35,7 @@ public class Panel_GameOver : Panel
     
     public override void Open()
     {
-        float chuxiaoid = 99.8f;
+        float maxJibai = 99.8f;
         GetMyAnySdk().SetCanShowIAD(true);
         if (!GAMEDATA.GetRemoveAtIAD())
             IDAManage.Show();
@@ -74,7 +74,7 @@ public class Panel_GameOver : Panel
         PhpManage.SetValueData("战斗结束", RuntimeServices.op_Addition(score, string.Empty));
         jibai = score / 500 + 1;
         if (jibai > 100)
-            jibai = (int) chuxiaoid;
+            jibai = (int) maxJibai;
         if (score == 0)
             jibai = 0;
         HUB.GetHUB("击败").SetUILabel(RuntimeServices.op_Addition(jibai, "%"));
@@ -94,8 +94,7 @@ public class Panel_GameOver : Panel
         if (!GameLanguage.GetHanYu())
             engstr = "_E";
         HUB.GetHUB("称号").SetUISprite(RuntimeServices.op_Addition(RuntimeServices.op_Addition("chenhao_", chenghao), engstr));
-        bool isnewscore = default(bool);
-        isnewscore = score > GAMEDATA.GetScore();
+        bool isnewscore = score > GAMEDATA.GetScore();
         if (isnewscore)
         {
             GAMEDATA.AddScore(score);
@@ -104,8 +103,7 @@ public class Panel_GameOver : Panel
         }
         HUB.GetHUB("HightScore").myUILabel.text = GAMEDATA.GetScore().ToString();
         HUB.GetHUB("新纪录").SetActive(isnewscore);
-        int gold = default(int);
-        gold = score / GameValue.GetGoldScore();
+        int gold = score / GameValue.GetGoldScore();
         if (GAMEDATA.GetDobuldGold())
             gold *= 2;
         SetGold(gold);
@@ -133,8 +131,7 @@ public class Panel_GameOver : Panel
     
     public new virtual string GetShareLAB()
     {
-        string sharecontent = null;
-        sharecontent = RuntimeServices.op_Addition(RuntimeServices.op_Addition("我在【猎龙高手】中拿下", score), "分获得了");
+        string sharecontent = RuntimeServices.op_Addition(RuntimeServices.op_Addition("我在【猎龙高手】中拿下", score), "分获得了");
         switch (chenghao)
         {
             case 1:
@@ -177,10 +174,8 @@ public class Panel_GameOver : Panel
     public virtual void Btn_ShareMain()
     {
         Hashtable data = null;
-        string imageUrl = null;
-        imageUrl = "http://203.0.113.10/Game/Game/LieLingGaoShou/IOS/Share/Share.png";
-        string laststr = null;
-        laststr = GetShareLAB();
+        string imageUrl = "http://203.0.113.10/Game/Game/LieLingGaoShou/IOS/Share/Share.png";
+        string laststr = GetShareLAB();
         data = MyShare.GetContent(laststr, imageUrl, "推荐一款很好玩的单机游戏i~", "测试描述", string.Empty);
         MyShare.GetThis().SendToShareView(data);
         MyShare.GetThis().SetShareResultHandler(new ActionCallable(this.Btn_ShareCB));
@@ -436,8 +431,6 @@ public class Panel_GameOver : Panel
     
     public virtual BattleUI GetBUI()
     {
-        BattleUI result = null;
-        result = GetUI() as BattleUI;
-        return result;
+        return GetUI() as BattleUI;
     }
 }

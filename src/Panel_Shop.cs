@@ -36,15 +36,15 @@ public class Panel_Shop : Panel
     public override void Open()
     {
         this.log.AddLog(" 打开商店界面");
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("6").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy1));
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("12").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy2));
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("25").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy3));
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("40").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy4));
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("50").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy5));
-        ((Panel)this).HUB.GetHUB("no_ads").SetActive(GameValue.GetIAD());
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("no_ads").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy6));
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("double_coins").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy7));
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("返回").myUIButton.onClick, new EventDelegate.Callback(Close));
+        EventDelegate.Add(HUB.GetHUB("6").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy1));
+        EventDelegate.Add(HUB.GetHUB("12").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy2));
+        EventDelegate.Add(HUB.GetHUB("25").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy3));
+        EventDelegate.Add(HUB.GetHUB("40").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy4));
+        EventDelegate.Add(HUB.GetHUB("50").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy5));
+        HUB.GetHUB("no_ads").SetActive(GameValue.GetIAD());
+        EventDelegate.Add(HUB.GetHUB("no_ads").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy6));
+        EventDelegate.Add(HUB.GetHUB("double_coins").myUIButton.onClick, new EventDelegate.Callback(Btn_Buy7));
+        EventDelegate.Add(HUB.GetHUB("返回").myUIButton.onClick, new EventDelegate.Callback(Close));
         if (GameValue.GetIsIOS())
         {
             this.log.AddLog("当前平台是苹果");
@@ -63,21 +63,20 @@ public class Panel_Shop : Panel
         {
             YiJiePay.GetYiJiePay().SetPayCB(new CompilerGenerated.StringCallable(this.BayCB_YIJIE));
             this.PingTai = Panel_Shop.pintai.Android_YiJie;
-            JSONNode jSONNode = null;
-            jSONNode = GameJson.GetJson_Shop()["商品"];
-            ((Panel)this).HUB.GetHUB("6").SetUILabel((string)jSONNode[0]["金币"]);
-            ((Panel)this).HUB.GetHUB("12").SetUILabel((string)jSONNode[1]["金币"]);
-            ((Panel)this).HUB.GetHUB("25").SetUILabel((string)jSONNode[2]["金币"]);
-            ((Panel)this).HUB.GetHUB("40").SetUILabel((string)jSONNode[3]["金币"]);
-            ((Panel)this).HUB.GetHUB("50").SetUILabel((string)jSONNode[4]["金币"]);
-            ((Panel)this).HUB.GetHUB("Gold_1").SetUILabel((string)jSONNode[0]["人民币"]);
-            ((Panel)this).HUB.GetHUB("Gold_2").SetUILabel((string)jSONNode[1]["人民币"]);
-            ((Panel)this).HUB.GetHUB("Gold_3").SetUILabel((string)jSONNode[2]["人民币"]);
-            ((Panel)this).HUB.GetHUB("Gold_4").SetUILabel((string)jSONNode[3]["人民币"]);
-            ((Panel)this).HUB.GetHUB("Gold_5").SetUILabel((string)jSONNode[4]["人民币"]);
+            JSONNode products = GameJson.GetJson_Shop()["商品"];
+            HUB.GetHUB("6").SetUILabel((string)products[0]["金币"]);
+            HUB.GetHUB("12").SetUILabel((string)products[1]["金币"]);
+            HUB.GetHUB("25").SetUILabel((string)products[2]["金币"]);
+            HUB.GetHUB("40").SetUILabel((string)products[3]["金币"]);
+            HUB.GetHUB("50").SetUILabel((string)products[4]["金币"]);
+            HUB.GetHUB("Gold_1").SetUILabel((string)products[0]["人民币"]);
+            HUB.GetHUB("Gold_2").SetUILabel((string)products[1]["人民币"]);
+            HUB.GetHUB("Gold_3").SetUILabel((string)products[2]["人民币"]);
+            HUB.GetHUB("Gold_4").SetUILabel((string)products[3]["人民币"]);
+            HUB.GetHUB("Gold_5").SetUILabel((string)products[4]["人民币"]);
         }
 
-        ((Panel)this).GetUI().Hide_Pop();
+        GetUI().Hide_Pop();
         this.SetDoubleActioon();
     }
 
@@ -112,7 +111,7 @@ public class Panel_Shop : Panel
 
     public override void Close()
     {
-        ((Panel)this).GetUI().Show_Pop();
+        GetUI().Show_Pop();
         Music.Play_BtnClick();
         base.Close();
     }
@@ -155,7 +154,7 @@ public class Panel_Shop : Panel
 
     public virtual BattleUI GetBUI()
     {
-        return ((Panel)this).GetUI() as BattleUI;
+        return GetUI() as BattleUI;
     }
 
     public virtual void Btn_Buy1()
