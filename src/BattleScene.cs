@@ -9,10 +9,6 @@ public class BattleScene : GameScene
     public BattleFight Player;
     public BattleFight Enemy;
 
-    public BattleScene()
-    {
-        //构造函数	
-    }
     public override void Ini()
     {
         // The 3D model is placed under the "界面Dowm" HUB of the UI.

@@ -68,8 +68,7 @@ public class CallBack{
 	
 	public virtual void Create(Boo.Lang.ICallable Fun, bool Bool)
 	{
-		CBFun newCB = null;
-		newCB = new CBFun();
+		CBFun newCB = new CBFun();
 		newCB.Ini(Fun,Bool);
 		callBack.Add(newCB);
 	}

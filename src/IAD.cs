@@ -39,10 +39,9 @@ public class IAD : AdmobVNTIS
         Debug.Log("GET");
         if (iad == null)
         {
-            GameObject temp = null;
-            temp = GameObject.Find("IAD");
-            if (temp)
-                iad = temp.GetComponent(typeof(IAD)) as IAD;
+            GameObject iadObject = GameObject.Find("IAD");
+            if (iadObject)
+                iad = iadObject.GetComponent(typeof(IAD)) as IAD;
 
             if (iad == null)
             {
@@ -75,12 +74,12 @@ public class IAD : AdmobVNTIS
 
         form.AddField("ID", "1");
 
-        WWW w = new WWW("http://ads.example:13847/Game/GetIAD.Php", form);
+        WWW request = new WWW("http://ads.example:13847/Game/GetIAD.Php", form);
 
-        yield return w;
+        yield return request;
 
-        if ((!string.IsNullOrEmpty(w.text)) && (w.text != string.Empty))
-            PublisherID = w.text;
+        if ((!string.IsNullOrEmpty(request.text)) && (request.text != string.Empty))
+            PublisherID = request.text;
     }
 
     public override void setMargins(float x, float y)

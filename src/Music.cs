@@ -71,7 +71,7 @@ public static class Music {
     }
 
     private static UnityEngine.Transform GetCameraTR() {
-        if (((UnityEngine.Object)(Music.CameraTR)) == null) {
+        if (Music.CameraTR == null) {
             Music.CameraTR = Camera.main.transform;
         }
         return Music.CameraTR;
@@ -79,9 +79,8 @@ public static class Music {
 
     public static UnityEngine.AudioSource PlayBGM(string name, float value) {
         UnityEngine.AudioSource sound = null;
-        float v = default(float);
         // The caller's volume is scaled by the saved BGM setting, for example 0.5 * 0.8 = 0.4.
-        v = value * GAMEDATA.GetBGMValue();
+        float v = value * GAMEDATA.GetBGMValue();
         sound = GetBGMSound();
         Play(GetPath(PathBGM, name), sound, v);
         // Loop is set after Play has started; it takes effect when the clip reaches its end.
@@ -103,8 +102,7 @@ public static class Music {
 
     public static UnityEngine.AudioSource PlayMusic(string name, float value) {
         UnityEngine.AudioSource sound = null;
-        float v = default(float);
-        v = value * GAMEDATA.GetMusicValue();
+        float v = value * GAMEDATA.GetMusicValue();
         sound = GetMusicIdle();
         Play(GetPath(PathMusic, name), sound, v);
         sound.loop = false;
@@ -139,7 +137,7 @@ public static class Music {
     }
 
     public static UnityEngine.AudioSource GetBGMSound() {
-        if (((UnityEngine.Object)(BGMPlayIng)) == null) {
+        if (BGMPlayIng == null) {
             BGMPlayIng = GetNewSoure("BGM");
         }
         return BGMPlayIng;
@@ -152,13 +150,13 @@ public static class Music {
     /// </summary>
     public static UnityEngine.AudioSource GetMusicIdle() {
         UnityEngine.AudioSource sound = null;
-        int fN = default(int);
+        int playingCount = default(int);
         MusicPlayIng.RemoveAll(s => s == null);
         MusicPlayIdle.RemoveAll(s => s == null);
-        fN = MusicPlayIng.Count;
-        if (fN != 0) {
+        playingCount = MusicPlayIng.Count;
+        if (playingCount != 0) {
             for (int i = 0
-; i < fN
+; i < playingCount
 ; i++) {
                 if (!MusicPlayIng[i].isPlaying) {
                     sound = MusicPlayIng[i];
@@ -166,7 +164,7 @@ public static class Music {
                     // the loop does not skip any entries.
                     MusicPlayIng.Remove(sound);
                     MusicPlayIdle.Add(sound);
-                    fN--;
+                    playingCount--;
                     break;
                 }
             }
@@ -182,20 +180,15 @@ public static class Music {
     }
 
     public static UnityEngine.AudioSource GetNewSoure(string name) {
-        GameObject eNullGO = null;
         // Sources are attached as children of the main camera's transform, which is cached the
         // first time it is looked up.
-        eNullGO = GTool.addChildNull(GetCameraTR());
+        GameObject eNullGO = GTool.addChildNull(GetCameraTR());
         eNullGO.name = name;
-        AudioSource ad = null;
-        ad = ((AudioSource)(eNullGO.AddComponent(typeof(AudioSource))));
-        return ad;
+        return (AudioSource)eNullGO.AddComponent(typeof(AudioSource));
     }
 
     public static UnityEngine.AudioClip GetClip(string path) {
-        AudioClip audioClip = null;
-        audioClip = ((AudioClip)(Resources.Load(path, typeof(AudioClip))));
-        return audioClip;
+        return (AudioClip)Resources.Load(path, typeof(AudioClip));
     }
 
     public static void PlayAudioClip(UnityEngine.AudioClip c) {

@@ -18,8 +18,7 @@ public class MyShare:MyShareC2{
         content["image"] = GetString(image,"http://img.baidu.com/img/image/zhenrenmeinv0207.jpg");
         content["title"] = GetString(title,"test title");
         content["description"] = GetString(description,"test description");
-        string url=null;
-        url=GameValue.GetDownURL();
+        string url=GameValue.GetDownURL();
         content["url"] = url;
         content["type"] = "2";
         content["siteUrl"] = url;

@@ -3,9 +3,6 @@ using System.Collections;
 using Boo.Lang.Runtime;
 [System.Serializable]
 public class Panel_Load : Panel {
-    public Panel_Load() {
-    }
-
     public override void Open() {
         UIPR = this.HUB.GetHUB("进度").myProBar;
         UIPR.value = 0;
@@ -18,7 +15,7 @@ public class Panel_Load : Panel {
         // Progress only ever moves forward; a lower or equal value, and its label, are ignored.
         if (!(value <= nextvalue)) {
             nextvalue = value;
-            if (((UnityEngine.Object)(log)) && lab != string.Empty) {
+            if (log && lab != string.Empty) {
                 log.text = lab;
             }
         }
