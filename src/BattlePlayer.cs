@@ -89,9 +89,9 @@ public class BattlePlayer : GameComponent
         string[] unstop = { "attack", "bad", "miss", "happy" };
         StartCoroutine(coPlayAni(0.5f, "happy", unstop));
     }
-    public virtual void SetIsHappy(bool @bool)
+    public virtual void SetIsHappy(bool happy)
     {
-        IsHappy = @bool;
+        IsHappy = happy;
     }
     public virtual void PlayIdle()
     {
@@ -304,35 +304,32 @@ public class BattlePlayer : GameComponent
         Music.PlayMusic(FireMusicName);
         PlayAttack();
         BattleFire fire = null;
-        GameObject obj = null;
-        string name = null;
+        GameObject fireObject = null;
 
 
-        name = GetFireName();
+        string prefabName = GetFireName();
 
 
 
-        obj = GTool.addChild(GamePath.Path_2D_Battle, name, GetUI().GetMiddleTransform(), 0, GetUI().GetMiddleTransform()).gameObject;
-        fire = (BattleFire)obj.GetComponent(typeof(BattleFire));
+        fireObject = GTool.addChild(GamePath.Path_2D_Battle, prefabName, GetUI().GetMiddleTransform(), 0, GetUI().GetMiddleTransform()).gameObject;
+        fire = (BattleFire)fireObject.GetComponent(typeof(BattleFire));
         fire.SetStartPos(FireStatrpos);
         if (FireEndTr)
             fire.SetEndPos(FireEndTr.position);
 
         fire.Ini(this);
 
-        Transform effect = null;
         // The muzzle effect spawns at the fire point, then is reparented to the middle layer so it
         // stays where it was fired.
-        effect = GTool.addChild(GamePath.Path_Effect_Hit, FireEffectName, FireFirstTR, 2, GetUI().GetMiddleTransform());
+        Transform effect = GTool.addChild(GamePath.Path_Effect_Hit, FireEffectName, FireFirstTR, 2, GetUI().GetMiddleTransform());
         effect.transform.parent = GetUI().GetMiddleTransform();
-        fire.gameObject.name = name;
+        fire.gameObject.name = prefabName;
         fire.Play();
 
 
 
 
-        Transform danke = null;
-        danke = GTool.addChild(GamePath.Path_Effect_Hit, "danke", PlayerMode.transform, 2, (GetUI() as BattleUI).GetPoolTR());
+        Transform danke = GTool.addChild(GamePath.Path_Effect_Hit, "danke", PlayerMode.transform, 2, (GetUI() as BattleUI).GetPoolTR());
         danke.transform.parent = GetUI().GetMiddleTransform();
         UISprite AttackUiSprite = (UISprite)danke.transform.Find("Sprite").GetComponent(typeof(UISprite));
 

@@ -36,10 +36,8 @@ public class PlayerData : SaveData
     { fenxiang = true; }
     public override void CheckData()
     {
-        JSON.JSONNode data = null;
-        data = GameJson.GetJson_Hero()["bird"];
-        int count;
-        count = data.Count;
+        JSON.JSONNode data = GameJson.GetJson_Hero()["bird"];
+        int count = data.Count;
         int i;
         // Rebuild only when the saved array is missing or its length differs from the hero data.
         // Otherwise each saved bird group is reconciled in place, so ownership already saved is
@@ -98,8 +96,7 @@ public class PlayerData : SaveData
     public virtual int GetAddCombo()
     {
         int total;
-        JSON.JSONNode data = null;
-        data = GameJson.GetJson_Hero()["bird"];
+        JSON.JSONNode data = GameJson.GetJson_Hero()["bird"];
         total = 0;
         for (var i = 0; i < AllDataBirdS.Length; i++)
         {
@@ -171,8 +168,7 @@ public class PlayerData : SaveData
     {
         int count;
         int icount;
-        System.Collections.Generic.List<BirdIniData> birdList;
-        birdList = new System.Collections.Generic.List<BirdIniData>();
+        System.Collections.Generic.List<BirdIniData> birdList = new System.Collections.Generic.List<BirdIniData>();
         count = AllDataBirdS.Length;
         for (var i = 2; i < count; i++)
         {

@@ -130,8 +130,7 @@ public virtual void AddHurtData(){
      UnityScript.Lang.Array array = new UnityScript.Lang.Array();
      if(HurtData != null)
         array = HurtData;
-     hurtData hurtData = null;
-     hurtData =  new hurtData();
+     hurtData hurtData =  new hurtData();
      hurtData.Ini();
      array.push(hurtData);
      // ToBuiltin builds a new array, so callers holding the old HurtData array no longer see later

@@ -29,59 +29,56 @@ public class SetDataValue
 
     public virtual object GetValue()
     {
-       int temp0_ = this.type;
-
-       object           _runtimeResult0;
+       object           result;
 
        // Any type outside 0..3 gives null here.
-       if ( temp0_ == 0 )
+       if ( type == 0 )
        {
 
-           _runtimeResult0 =  Int ;
+           result =  Int ;
        }
-       else if ( temp0_ == 1 )
+       else if ( type == 1 )
        {
 
-           _runtimeResult0 =  Float ;
+           result =  Float ;
        }
-       else if ( temp0_ == 2 )
+       else if ( type == 2 )
        {
 
-           _runtimeResult0 =  Bool ;
+           result =  Bool ;
        }
-       else if ( temp0_ == 3 )
+       else if ( type == 3 )
        {
 
-           _runtimeResult0 =  Str ;
+           result =  Str ;
        }
        else
        {
-           _runtimeResult0 = null;
+           result = null;
        }
 
-       return _runtimeResult0;
+       return result;
     }
 
     public virtual void SetValue( object value )
     {
-       int temp1_ = this.type;
        // For a type outside 0..3 nothing is stored and no error is raised.
-       if ( temp1_ == 0 )
+       if ( type == 0 )
        {
 
            Int =  (Boo.Lang.Runtime.RuntimeServices.UnboxInt32(value)) ;
        }
-       else if ( temp1_ == 1 )
+       else if ( type == 1 )
        {
 
            Float =  (Boo.Lang.Runtime.RuntimeServices.UnboxSingle(value)) ;
        }
-       else if ( temp1_ == 2 )
+       else if ( type == 2 )
        {
 
            Bool =  (Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(value)) ;
        }
-       else if ( temp1_ == 3 )
+       else if ( type == 3 )
        {
 
            // Strings pass through as they are; any other value is coerced to string through the
