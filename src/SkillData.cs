@@ -59,8 +59,8 @@ public virtual String GetMiaoShu(){
     // Attributestr is indexed by the enum's integer value, so the attribute enum order must match
     // this table entry for entry or the text names the wrong stat.
     str = (str+Attributestr[(int)Attribute]);
-    String temps = null;
-    String std = null;
+    String pointsText = null;
+    String percentText = null;
     bool hasJian = false;
     // Both "at least one is non-negative" and "both are zero" give the reducing word; only when
     // both values are negative is the increasing word chosen.
@@ -69,16 +69,16 @@ public virtual String GetMiaoShu(){
     str =(str+ GTool.BoolToStr(hasJian,"减少","增加"));
     // The percentage part reads AttributeValue against AttackAttribute, e.g. 30 and 攻强 give
     // "30%攻强".
-    std =(AttributeValue+ "%" + Attributestr[(int)AttackAttribute]);
-    temps =(value + "点");
+    percentText =(AttributeValue+ "%" + Attributestr[(int)AttackAttribute]);
+    pointsText =(value + "点");
     // When value and AttributeValue are both zero, no amount is appended and the text ends after
     // the verb.
     if(value != 0 && AttributeValue == 0)
-       str =(str+ temps);
+       str =(str+ pointsText);
     else if(value == 0 && AttributeValue != 0)
-       str =(str+ std);
+       str =(str+ percentText);
     else if(value != 0 && AttributeValue != 0)
-       str =(str+ ("(" + temps + "+" + std + ")"));
+       str =(str+ ("(" + pointsText + "+" + percentText + ")"));
    
     return str;
 }
