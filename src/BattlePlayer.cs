@@ -207,7 +207,7 @@ public class BattlePlayer : GameComponent
         SetIsHappy(false);
         // Firing is enabled only here and disabled in GameEnd; Btn_BG checks this flag before
         // every shot.
-        playerCaneFire = true;
+        playerCanFire = true;
     }
     public virtual void ToGameMain()
     {
@@ -221,16 +221,16 @@ public class BattlePlayer : GameComponent
         if (!PlayAni.isPlaying)
             PlayAni.Play("sleep");
     }
-    public bool playerCaneFire = false;
+    public bool playerCanFire = false;
     public virtual bool PlayerGetGanFire()
     {
-        return playerCaneFire;
+        return playerCanFire;
     }
     public virtual void GameEnd()
     {
         isFight = false;
         isPlayIng = false;
-        playerCaneFire = false;
+        playerCanFire = false;
     }
     public override void Ini()
     {

@@ -116,7 +116,7 @@ public static class Music {
             MusicPlayIng[i].volume = value;
     }
 
-    public static System.Collections.IEnumerator SetMusicToIdl(UnityEngine.AudioSource sound, float yt) {
+    public static System.Collections.IEnumerator SetMusicToIdle(UnityEngine.AudioSource sound, float yt) {
         yield return new WaitForSeconds(yt);
     }
 
@@ -138,7 +138,7 @@ public static class Music {
 
     public static UnityEngine.AudioSource GetBGMSound() {
         if (BGMPlayIng == null) {
-            BGMPlayIng = GetNewSoure("BGM");
+            BGMPlayIng = GetNewSource("BGM");
         }
         return BGMPlayIng;
     }
@@ -170,7 +170,7 @@ public static class Music {
             }
         }
         if (MusicPlayIdle.Count == 0) {
-            sound = GetNewSoure("Music");
+            sound = GetNewSource("Music");
         } else {
             sound = MusicPlayIdle[0];
             MusicPlayIdle.Remove(sound);
@@ -179,7 +179,7 @@ public static class Music {
         return sound;
     }
 
-    public static UnityEngine.AudioSource GetNewSoure(string name) {
+    public static UnityEngine.AudioSource GetNewSource(string name) {
         // Sources are attached as children of the main camera's transform, which is cached the
         // first time it is looked up.
         GameObject eNullGO = GTool.addChildNull(GetCameraTR());
