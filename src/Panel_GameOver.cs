@@ -39,7 +39,7 @@ public class Panel_GameOver : Panel
         GetMyAnySdk().SetCanShowIAD(true);
         if (!GAMEDATA.GetRemoveAtIAD())
             IDAManage.Show();
-        EventDelegate.Add(HUB.GetHUB("鸟店").myUIButton.onClick, new EventDelegate.Callback(this.Btn_BridShop));
+        EventDelegate.Add(HUB.GetHUB("鸟店").myUIButton.onClick, new EventDelegate.Callback(this.Btn_BirdShop));
         EventDelegate.Add(HUB.GetHUB("开始游戏").myUIButton.onClick, new EventDelegate.Callback(this.Btn_Restart));
         EventDelegate.Add(HUB.GetHUB("主菜单").myUIButton.onClick, new EventDelegate.Callback(this.Btn_Main));
         EventDelegate.Add(HUB.GetHUB("分享").myUIButton.onClick, new EventDelegate.Callback(this.Btn_FenXiang));
@@ -398,7 +398,7 @@ public class Panel_GameOver : Panel
     }
 
     
-    public virtual void Btn_BridShop()
+    public virtual void Btn_BirdShop()
     {
         Music.Play_BtnClick();
         GetBUI().ToBirdShop();
