@@ -25,21 +25,19 @@ public static class GTool
         }
         RT(PosObj.transform, tr);
         PosObj.transform.localPosition = Ve;
-        Vector3 _Ver = default(Vector3);
-        _Ver =  PosObj.transform.position ;
+        Vector3 position = PosObj.transform.position;
         // Detaching again stops the helper from being destroyed or moved along with tr.
         RT(PosObj.transform, null);
-        return _Ver;
+        return position;
     }
 
     public static GameObject addChild( string path ,  Transform father )
     {
-        GameObject obj = null;
-        obj = ((GameObject)(Resources.Load(path)));
+        GameObject obj = (GameObject)Resources.Load(path);
         // The miss is only logged, so the Instantiate below still gets a null prefab.
         if ( obj == null )
         {
-            Debug.LogError(Boo.Lang.Runtime.RuntimeServices.op_Addition("找不到预制路径为:", path));
+            Debug.LogError("找不到预制路径为:" + path);
         }
         obj = addChild(obj, father);
         return obj;
@@ -47,17 +45,15 @@ public static class GTool
 
     public static Transform addChild( string path ,  string name ,  Transform parent ,  float YT ,  Transform poolparent )
     {
-        Transform obj = null;
-        obj =  PoolGTool.AddChild(path, name, name, YT, parent, null, poolparent) ;
-        ParticleTimeEffect pa = null;
-        pa = ((ParticleTimeEffect)(obj.GetComponent(typeof(ParticleTimeEffect))));
+        Transform obj = PoolGTool.AddChild(path, name, name, YT, parent, null, poolparent);
+        ParticleTimeEffect pa = (ParticleTimeEffect)obj.GetComponent(typeof(ParticleTimeEffect));
         // The effect component is replaced with a fresh one, so a pooled object does not keep its
         // old playback state.
-        if ( ((bool)(pa)) )
+        if ( pa )
         {
             pa.Stop();
             UnityEngine.Object.Destroy(pa);
-            pa = ((ParticleTimeEffect)(obj.gameObject.AddComponent(typeof(ParticleTimeEffect))));
+            pa = (ParticleTimeEffect)obj.gameObject.AddComponent(typeof(ParticleTimeEffect));
         }
         obj.name =  name ;
         return obj;
@@ -65,9 +61,8 @@ public static class GTool
 
     public static GameObject addChild( GameObject prefab ,  Transform father )
     {
-        GameObject obj = null;
-        obj = ((GameObject)(UnityEngine.Object.Instantiate(prefab)));
-        if ( ((bool)(father)) )
+        GameObject obj = (GameObject)UnityEngine.Object.Instantiate(prefab);
+        if ( father )
         {
             RT(obj.transform, father);
         }
@@ -76,9 +71,7 @@ public static class GTool
 
     public static GameObject addChild( GameObject prefab )
     {
-        GameObject obj = null;
-        obj = ((GameObject)(UnityEngine.Object.Instantiate(prefab)));
-        return obj;
+        return (GameObject)UnityEngine.Object.Instantiate(prefab);
     }
 
     public static void DespawnerPool( string poolname )
@@ -103,34 +96,28 @@ public static class GTool
 
     public static GameObject addChildNull( string name ,  Transform father )
     {
-        GameObject obj = null;
-        obj = addChildNull(father);
+        GameObject obj = addChildNull(father);
         obj.name =  name ;
         return obj;
     }
 
     public static GameObject addChildNull( Transform father )
     {
-        GameObject obj = null;
-        obj = ((GameObject)(Resources.Load("Prefab/Other/Null")));
+        GameObject obj = (GameObject)Resources.Load("Prefab/Other/Null");
         obj = addChild(obj, father);
         return obj;
     }
 
     public static object addChildNull( Transform father ,  string name ,  string component )
     {
-        GameObject obj = null;
-        obj = addChildNull(father);
+        GameObject obj = addChildNull(father);
         obj.name =  name ;
-        object comp = null;
-        comp =  obj.AddComponent(component) ;
-        return comp;
+        return obj.AddComponent(component);
     }
 
     public static GameObject addGameObject( Transform father )
     {
-        GameObject obj = null;
-        obj =  GameObject.CreatePrimitive(PrimitiveType.Cube) ;
+        GameObject obj = GameObject.CreatePrimitive(PrimitiveType.Cube);
         RT(obj.transform, father);
         return obj;
     }
@@ -177,16 +164,14 @@ public static class GTool
 
     public static void SetLayer( GameObject obj ,  string layerName )
     {
-        int layer = default(int);
-        layer =  LayerMask.NameToLayer(layerName) ;
+        int layer = LayerMask.NameToLayer(layerName);
         obj.layer = layer;
     }
 
     public static void SetLayerModel( GameObject obj ,  string layName )
     {
         SkinnedMeshRenderer[] skins = null;
-        UnityScript.Lang.Array skins_arr = new UnityScript.Lang.Array();
-        skins_arr =  ((UnityScript.Lang.Array)(obj.GetComponentsInChildren(typeof(SkinnedMeshRenderer)))) ;
+        UnityScript.Lang.Array skins_arr = (UnityScript.Lang.Array)obj.GetComponentsInChildren(typeof(SkinnedMeshRenderer));
         // Loops over skins_arr.length, which matches the length of the converted array.
         skins = ((SkinnedMeshRenderer[])(skins_arr.ToBuiltin(typeof(SkinnedMeshRenderer))));
         for ( int i = 0; i < skins_arr.length; i++ )
@@ -225,13 +210,13 @@ public static class GTool
         string outstring = null;
         if ( num < 0 )
         {
-            outstring =  Boo.Lang.Runtime.RuntimeServices.op_Addition(_string, "-") ;
+            outstring =  _string + "-" ;
         }
         else
         {
-            outstring =  Boo.Lang.Runtime.RuntimeServices.op_Addition(_string, "+") ;
+            outstring =  _string + "+" ;
         }
-        outstring = Boo.Lang.Runtime.RuntimeServices.op_Addition(outstring, (GetSpriteLab(_string, num)));
+        outstring = outstring + GetSpriteLab(_string, num);
         return outstring;
     }
 
@@ -248,12 +233,12 @@ public static class GTool
         if ( !(string.IsNullOrEmpty(returns)) )
         {
             {
-                int _1 = 0;
-                while ( _1 < UnityScript.Lang.Extensions.get_length(returns) )
+                int i = 0;
+                while ( i < returns.Length )
                 {
-                    outstring = Boo.Lang.Runtime.RuntimeServices.op_Addition(outstring, (_string));
-                    outstring = Boo.Lang.Runtime.RuntimeServices.op_Addition(outstring, (object)(returns[ _1 ]));
-                    ++_1;
+                    outstring = outstring + _string;
+                    outstring = outstring + returns[ i ];
+                    ++i;
                 }
             }
         }
@@ -305,7 +290,7 @@ public static class GTool
         float temp_count = default(float);
         skillRand =  UnityEngine.Random.Range(0, 99) ;
         int i = default(int);
-        for ( i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array)(target)); i++ )
+        for ( i = 0; i < target.Length; i++ )
         {
             if ( skillRand < (temp_count + target[ i ]) )
             {
@@ -322,7 +307,7 @@ public static class GTool
         float temp_count = default(float);
         skillRand =  UnityEngine.Random.Range(0, 99) ;
         int i = default(int);
-        for ( i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array)(target)); i++ )
+        for ( i = 0; i < target.Length; i++ )
         {
             // A roll equal to a running total falls in the next range; a roll past all of them
             // gives -1.
