@@ -36,7 +36,7 @@ public class Panel_BG : Panel
             Music.PlayMusic("drop");
             itween.tweenFactor = 0;
             itween.PlayForward();
-            dorpuisprite.spriteName = RuntimeServices.op_Addition("ren", nowid);
+            dorpuisprite.spriteName = "ren" + nowid;
             nowid++;
             if (nowid == 4)
                 nowid = 1;

@@ -10,8 +10,8 @@ public class Panel_GameMain : Panel
     {
         EventDelegate.Add(HUB.GetHUB("GameStart").myUIButton.onClick, new EventDelegate.Callback(this.Btn_GameStart));
         EventDelegate.Add(HUB.GetHUB("设置").myUIButton.onClick, new EventDelegate.Callback(this.Btn_Options));
-        HUB.GetHUB("成就入口").SetActive(GameValue.GetChengJiu() || RuntimeServices.UnboxBoolean(GameValue.GetIsIOS()));
-        HUB.GetHUB("排行榜入口").SetActive(GameValue.GetPaiHang() || RuntimeServices.UnboxBoolean(GameValue.GetIsIOS()));
+        HUB.GetHUB("成就入口").SetActive(GameValue.GetChengJiu() || GameValue.GetIsIOS());
+        HUB.GetHUB("排行榜入口").SetActive(GameValue.GetPaiHang() || GameValue.GetIsIOS());
         EventDelegate.Add(HUB.GetHUB("成就入口").myUIButton.onClick, new EventDelegate.Callback(this.Btn_ChengJiu));
         EventDelegate.Add(HUB.GetHUB("排行榜入口").myUIButton.onClick, new EventDelegate.Callback(this.Btn_PangHangBang));
         EventDelegate.Add(HUB.GetHUB("龙店").myUIButton.onClick, new EventDelegate.Callback(this.Btn_ShopBird));
@@ -67,7 +67,7 @@ public class Panel_GameMain : Panel
     public virtual void Btn_ShopGun()
     {
         PhpManage.SetValueData("枪店按钮");
-        if ((bool) GetUI().Panel_Pop)
+        if (GetUI().Panel_Pop)
             GetUI().Panel_Pop.Close();
         Music.Play_BtnClick();
         GetUI().IniPanel_Pop("Panel_ShopPlayer");
@@ -78,7 +78,7 @@ public class Panel_GameMain : Panel
     
     public virtual void Btn_FenXiang()
     {
-        if ((bool) GetUI().Panel_Pop)
+        if (GetUI().Panel_Pop)
             GetUI().Panel_Pop.Close();
         else
             GetUI().IniPanel_Pop("Panel_LIBAO");
@@ -93,7 +93,7 @@ public class Panel_GameMain : Panel
     public virtual void Btn_ShopBird()
     {
         PhpManage.SetValueData("图鉴按钮");
-        if ((bool) GetUI().Panel_Pop)
+        if (GetUI().Panel_Pop)
             GetUI().Panel_Pop.Close();
         Music.Play_BtnClick();
         GetUI().IniPanel_Pop("Panel_ShopBird");
@@ -103,7 +103,7 @@ public class Panel_GameMain : Panel
     
     public virtual void Btn_Options()
     {
-        if ((bool) GetUI().Panel_Pop)
+        if (GetUI().Panel_Pop)
             GetUI().Panel_Pop.Close();
         else
             GetUI().IniPanel_Pop("Panel_GameOptions");
@@ -125,8 +125,6 @@ public class Panel_GameMain : Panel
     
     public virtual BattleUI GetBtnUI()
     {
-        BattleUI result = null;
-        result = GetUI() as BattleUI;
-        return result;
+        return GetUI() as BattleUI;
     }
 }

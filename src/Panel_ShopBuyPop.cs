@@ -25,16 +25,11 @@ public class Panel_ShopBuyPop : Panel
 
     public float timesave;
 
-    public Panel_ShopBuyPop()
-        : base()
-    {
-    }
-
     public override void Open()
     {
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("Btn_No").myUIButton.onClick, new EventDelegate.Callback(Btn_No));
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("Btn_Yes").myUIButton.onClick, new EventDelegate.Callback(Btn_Yes));
-        this.uilabel = ((Panel)this).HUB.GetHUB("等待购买遮罩").myUILabel;
+        EventDelegate.Add(HUB.GetHUB("Btn_No").myUIButton.onClick, new EventDelegate.Callback(Btn_No));
+        EventDelegate.Add(HUB.GetHUB("Btn_Yes").myUIButton.onClick, new EventDelegate.Callback(Btn_Yes));
+        this.uilabel = HUB.GetHUB("等待购买遮罩").myUILabel;
         IOSInAppPurchaseManager.instance.addEventListener("product_bought", new DataEventHandlerFunction(this.onProductBought));
         IOSInAppPurchaseManager.instance.addEventListener("transaction_failed", new DataEventHandlerFunction(this.onTransactionFailed));
         IOSInAppPurchaseManager.instance.addEventListener("restore_transaction_failed", new DataEventHandlerFunction(this.onRestoreTransactionFailed));
@@ -50,21 +45,20 @@ public class Panel_ShopBuyPop : Panel
         this.dataBird = _dataBird;
         this.gold = this.dataBird.GetSell();
         this.canBuy = this.gold <= GAMEDATA.GetGold();
-        ((Panel)this).HUB.GetHUB("enough").SetActive(this.canBuy);
-        ((Panel)this).HUB.GetHUB("no_enough").SetActive(!this.canBuy);
+        HUB.GetHUB("enough").SetActive(this.canBuy);
+        HUB.GetHUB("no_enough").SetActive(!this.canBuy);
         if (!this.canBuy)
         {
             this.needgold = this.gold - GAMEDATA.GetGold();
             if (this.needgold > 10000)
-                ((Panel)this).HUB.GetHUB("现金价格").SetUILabel("你没有足够的钱,是否花费12元购买35000金币？");
+                HUB.GetHUB("现金价格").SetUILabel("你没有足够的钱,是否花费12元购买35000金币？");
             else
-                ((Panel)this).HUB.GetHUB("现金价格").SetUILabel("你没有足够的钱,是否花费6元购买10000金币？");
-            ((LanguageLab)((Panel)this).HUB.GetHUB("现金价格").myUILabel.GetComponent(typeof(LanguageLab))).Set();
+                HUB.GetHUB("现金价格").SetUILabel("你没有足够的钱,是否花费6元购买10000金币？");
+            ((LanguageLab)HUB.GetHUB("现金价格").myUILabel.GetComponent(typeof(LanguageLab))).Set();
         }
-        ((Panel)this).HUB.GetHUB("价格").SetUILabel(this.gold);
-        this.SellObj = GTool.addChild(GamePath.Path_Dragon, (string)this.dataBird.GetSpriteName(), ((Panel)this).HUB.GetHUB("ModelTR").gameObject.transform, 0f, this.GetBUI().GetPoolTR()).gameObject;
-        Animation animation = null;
-        animation = (Animation)this.SellObj.transform.Find("Ani/GameObject").GetComponent(typeof(Animation));
+        HUB.GetHUB("价格").SetUILabel(this.gold);
+        this.SellObj = GTool.addChild(GamePath.Path_Dragon, (string)this.dataBird.GetSpriteName(), HUB.GetHUB("ModelTR").gameObject.transform, 0f, this.GetBUI().GetPoolTR()).gameObject;
+        Animation animation = (Animation)this.SellObj.transform.Find("Ani/GameObject").GetComponent(typeof(Animation));
         animation.enabled = false;
         this.SellObj.transform.Find("Buff").gameObject.SetActive(false);
     }
@@ -74,7 +68,7 @@ public class Panel_ShopBuyPop : Panel
         this.buyCB = _buyCB;
         this.gold = _gold;
         this.SellObj = obj;
-        GTool.RT(this.SellObj.transform, ((Panel)this).HUB.GetHUB("ModelTR").gameObject.transform);
+        GTool.RT(this.SellObj.transform, HUB.GetHUB("ModelTR").gameObject.transform);
     }
 
     public override void Close()
@@ -106,7 +100,7 @@ public class Panel_ShopBuyPop : Panel
 
     public virtual BattleUI GetBUI()
     {
-        return ((Panel)this).GetUI() as BattleUI;
+        return GetUI() as BattleUI;
     }
 
     public virtual void onProductBought(CEvent e)
