@@ -254,7 +254,7 @@ public class SkillClip  {
         Transform _ParentTransform = null; 
 
 		//特效生成数据
-		int QQQ;
+		int i;
 		GameObject Effectobj = null;
       
 		Transform[] PathList = new Transform[3];	
@@ -291,19 +291,19 @@ public class SkillClip  {
 				//击中方发射
 				case 1:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
-					startpos = GetDirPos (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), stastpos);
-					endpos = GetDirPos (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), end);
-					Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRoat);
-                    RestEffect (Effectobj, targetPlaySkillData.Hiter [QQQ].transform, targetPlaySkillData.BFhiter [QQQ]);
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
+					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), stastpos);
+					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), end);
+					Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRoat);
+                    RestEffect (Effectobj, targetPlaySkillData.Hiter [i].transform, targetPlaySkillData.BFhiter [i]);
 				}
 				break;
 				//攻击方向击中方
 				case 2:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
 					startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), stastpos);
-					endpos = GetDirPos (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), end);
+					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), end);
 					
 				
 					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetAttackPos (effectOnFather).transform, EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,false);
@@ -313,14 +313,14 @@ public class SkillClip  {
 				//击中方向攻击方
 				case 3:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
                    
                     
-						startpos = GetDirPos (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), stastpos);
+						startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), stastpos);
 						endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather).transform, end);
 						
-						Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,false);
-                        RestEffect (Effectobj, targetPlaySkillData.Hiter [QQQ].transform, targetPlaySkillData.BFhiter [QQQ]);
+						Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,false);
+                        RestEffect (Effectobj, targetPlaySkillData.Hiter [i].transform, targetPlaySkillData.BFhiter [i]);
 
 
                 }
@@ -328,14 +328,14 @@ public class SkillClip  {
 				//点对点飘动
 				case 4:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
 					PathList [0] = targetPlaySkillData.GetAttackPos (effectOnFather);
 					// A temporary middle waypoint under the attacker. It is destroyed one second
 					// after the clip's duration, so it outlives the effect's movement.
 					PathList [1] = GTool.addChildNull (targetPlaySkillData.Attack.transform).transform;
 					PathList [1].name = "movepath1";
 					GameObject.Destroy (PathList [1].gameObject, GetChiXuShiJian () + 1);
-					PathList [2] = targetPlaySkillData.GetHitPos (QQQ, effectOnFather);
+					PathList [2] = targetPlaySkillData.GetHitPos (i, effectOnFather);
 					Effectobj = PlayMoveRand (PathList);
                     RestEffect (Effectobj, targetPlaySkillData.GetAttackPos (effectOnFather), targetPlaySkillData.attacker);
 				}
@@ -343,8 +343,8 @@ public class SkillClip  {
 				//反向点对点飘动
 				case 5:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
-					PathList [0] = targetPlaySkillData.GetHitPos (QQQ, effectOnFather);
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
+					PathList [0] = targetPlaySkillData.GetHitPos (i, effectOnFather);
 					PathList [2] = targetPlaySkillData.GetAttackPos (effectOnFather);
 					// Same waypoint as case 4, but the path runs from target to attacker. PathList
 					// is reused for each target, so each iteration overwrites the previous
@@ -353,7 +353,7 @@ public class SkillClip  {
 					PathList [1].name = "movepath1";
 					GameObject.Destroy (PathList [1].gameObject, GetChiXuShiJian () + 1);
 					Effectobj = PlayMoveRand (PathList);
-                    RestEffect (Effectobj, targetPlaySkillData.GetHitPos (QQQ, effectOnFather), targetPlaySkillData.BFhiter [QQQ]);
+                    RestEffect (Effectobj, targetPlaySkillData.GetHitPos (i, effectOnFather), targetPlaySkillData.BFhiter [i]);
 				}
 				break;
 				
@@ -383,19 +383,19 @@ public class SkillClip  {
 				//击中方发射
 				case 1:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
-					startpos = GetDirPos (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), EffectStartOffest);
-					endpos = GetDirPos (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), EffectEndOffest);
-					Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRoat);
-                    RestEffect (Effectobj, targetPlaySkillData.Hiter [QQQ].transform, targetPlaySkillData.BFhiter [QQQ]);
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
+					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectStartOffest);
+					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectEndOffest);
+					Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRoat);
+                    RestEffect (Effectobj, targetPlaySkillData.Hiter [i].transform, targetPlaySkillData.BFhiter [i]);
 				}
 				break;
 				//攻击方向击中方
 				case 2:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
 					startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), EffectStartOffest);
-					endpos = GetDirPos (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), EffectEndOffest);
+					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectEndOffest);
 					
 					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetAttackPos (effectOnFather).transform, EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,!EffectRoat);
                     RestEffect (Effectobj, targetPlaySkillData.Attack.transform, targetPlaySkillData.attacker);
@@ -404,24 +404,24 @@ public class SkillClip  {
 				//击中方向攻击方
 				case 3:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
 				
-					startpos = GetDirPos (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), EffectStartOffest);
+					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectStartOffest);
 					endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather).transform, EffectEndOffest);
 						
-					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetHitPos (QQQ, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,!EffectRoat);
-                    RestEffect (Effectobj, targetPlaySkillData.Hiter [QQQ].transform, targetPlaySkillData.BFhiter [QQQ]);
+					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,!EffectRoat);
+                    RestEffect (Effectobj, targetPlaySkillData.Hiter [i].transform, targetPlaySkillData.BFhiter [i]);
 				}
 				break;
 				//点对点飘动
 				case 4:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
 					PathList [0] = targetPlaySkillData.GetAttackPos (effectOnFather);
 					PathList [1] = GTool.addChildNull (targetPlaySkillData.Attack.transform).transform;
 					PathList [1].name = "movepath1";
 					GameObject.Destroy (PathList [1].gameObject, GetChiXuShiJian () + 1);
-					PathList [2] = targetPlaySkillData.GetHitPos (QQQ, effectOnFather);
+					PathList [2] = targetPlaySkillData.GetHitPos (i, effectOnFather);
 					Effectobj = PlayMoveRand (PathList);
                     RestEffect (Effectobj, targetPlaySkillData.GetAttackPos (effectOnFather), targetPlaySkillData.attacker);
 				}
@@ -429,14 +429,14 @@ public class SkillClip  {
 				//反向点对点飘动
 				case 5:
 				
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
-					PathList [0] = targetPlaySkillData.GetHitPos (QQQ, effectOnFather);
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
+					PathList [0] = targetPlaySkillData.GetHitPos (i, effectOnFather);
 					PathList [2] = targetPlaySkillData.GetAttackPos (effectOnFather);
 					PathList [1] = GTool.addChildNull (targetPlaySkillData.Attack.transform).transform;
 					PathList [1].name = "movepath1";
 					GameObject.Destroy (PathList [1].gameObject, GetChiXuShiJian () + 1);
 					Effectobj = PlayMoveRand (PathList);
-                    RestEffect (Effectobj, targetPlaySkillData.GetHitPos (QQQ, effectOnFather), targetPlaySkillData.BFhiter [QQQ]);
+                    RestEffect (Effectobj, targetPlaySkillData.GetHitPos (i, effectOnFather), targetPlaySkillData.BFhiter [i]);
 				}
 				break;
 				
@@ -490,13 +490,13 @@ public class SkillClip  {
 					break;
 				}
 				//多方特效跟着非攻击者
-				for (QQQ=0; QQQ<PathList.Length; QQQ++) {
+				for (i=0; i<PathList.Length; i++) {
 					// An explicit EffectPrefab takes priority. Otherwise a prefab is loaded by
 					// path, using the EffectWithMesh number as a suffix.
 					if (EffectPrefab)
-						_objPrefab = GTool.addChild (EffectPrefab, PathList [QQQ]);
+						_objPrefab = GTool.addChild (EffectPrefab, PathList [i]);
 					else			
-						_objPrefab = GTool.addChild (GamePath.Path_Battle_Effect + "Other/BESkillAttackRand_" + EffectWithMesh, PathList [QQQ]);
+						_objPrefab = GTool.addChild (GamePath.Path_Battle_Effect + "Other/BESkillAttackRand_" + EffectWithMesh, PathList [i]);
 					
 					skillEffect = (BESkillAttackRand)_objPrefab.GetComponentInChildren (typeof(BESkillAttackRand));
 					// Mesh type 1 scales the spawned root per axis. Every other type scales the
@@ -518,7 +518,7 @@ public class SkillClip  {
 				
 			}
             //att上面的UI特效
-            if (UIEffect && ((Object)targetPlaySkillData.GetUIEffectFather()))
+            if (UIEffect && targetPlaySkillData.GetUIEffectFather())
                 GTool.RT(Effectobj.transform, targetPlaySkillData.GetUIEffectFather());
         }
 	}
@@ -528,10 +528,8 @@ public class SkillClip  {
 	/// </summary>
 	public virtual  GameObject  PlayMoveRand (Transform[] hiter)
 	{
-		GameObject  Effectobj = null;	
-		Effectobj = GTool.addChild (EffectObjPrefab, hiter [0]);
-		MoveRandPath  pathmove = null;
-		pathmove = (MoveRandPath)(((Component)targetPlaySkillData.beClip).gameObject.AddComponent (typeof(MoveRandPath)));
+		GameObject  Effectobj = GTool.addChild (EffectObjPrefab, hiter [0]);
+		MoveRandPath  pathmove = (MoveRandPath)targetPlaySkillData.beClip.gameObject.AddComponent (typeof(MoveRandPath));
 		pathmove.Ini (Effectobj, hiter, ClipEndTime - ClipStartTime, EffectRandOffest);
 		pathmove.Play ();
 		GameObject.Destroy (Effectobj, ClipEndTime - ClipStartTime + 0.1f);																
@@ -555,20 +553,20 @@ public class SkillClip  {
 
 		BESEGtool.SkillDebug ("开始生成动画" + (Time.time - DebugTime));
 		
-		int QQQ;
+		int i;
 		//动画
 		if (CanPlayAni) {
 			if (AniAttacker)
 				BESEGtool.PlayAni (targetPlaySkillData.Attack, AniPlayName,AniSpeed);
 			if (AniHiter) {
-				for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {
-					BESEGtool.PlayAni (targetPlaySkillData.Hiter [QQQ], AniPlayName,AniSpeed);
+				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
+					BESEGtool.PlayAni (targetPlaySkillData.Hiter [i], AniPlayName,AniSpeed);
 				}
 			}
 		}
 		//动作 0 无 1冲刺 2撞击 3顿帧
 		if ((AniAttacker && !AniHiter) || (!AniAttacker && AniHiter)) {
-			for (QQQ=0; QQQ<targetPlaySkillData.Hiter.Length; QQQ++) {	
+			for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {	
 				Vector3 movepos = new Vector3();
 				Vector3 dir = new Vector3();
 				
@@ -578,18 +576,18 @@ public class SkillClip  {
 				GameObject target2 = null ;
 				if (AniAttacker) {
 					target = targetPlaySkillData.Attack;	
-					target2 = targetPlaySkillData.Hiter [QQQ];	
+					target2 = targetPlaySkillData.Hiter [i];	
 				} else {
-					target = targetPlaySkillData.Hiter [QQQ];
+					target = targetPlaySkillData.Hiter [i];
 					target2 = targetPlaySkillData.Attack;  
 				}
 				movepos = target.transform.position; 
 				
-				int mfck=0;
+				int roll=0;
 				// Range(0,99) on ints returns 0..98, and only values above 50 act. That gives
 				// roughly a 48 percent chance per target of moving.
-				mfck=UnityEngine.Random.Range(0,99);
-				if (mfck>50) {
+				roll=UnityEngine.Random.Range(0,99);
+				if (roll>50) {
 					switch (ActionTpye) {
 					case 0:
 						continue;
@@ -616,7 +614,7 @@ public class SkillClip  {
     public virtual void AniEnd()
     {
 
-        int QQQ;
+        int i;
         ISPlayIng = false;
         // The idle reset only happens in debug mode.
         if (BESEGtool.debug)
@@ -628,9 +626,9 @@ public class SkillClip  {
                 BESEGtool.SetAniSpeed(targetPlaySkillData.Attack, 1);
             if (AniHiter)
             {
-                for (QQQ = 0; QQQ < targetPlaySkillData.Hiter.Length; QQQ++)
+                for (i = 0; i < targetPlaySkillData.Hiter.Length; i++)
                 {
-                    BESEGtool.SetAniSpeed(targetPlaySkillData.Hiter[QQQ], 1);
+                    BESEGtool.SetAniSpeed(targetPlaySkillData.Hiter[i], 1);
                 }
             }
         }
@@ -655,16 +653,16 @@ public class SkillClip  {
 			var  dj = new Vector3 ();
 			var  cplayer = 0;
 			
-			var tran = ((Component)targetPlaySkillData.CameraTargetFollow).transform.localPosition;
+			var tran = targetPlaySkillData.CameraTargetFollow.transform.localPosition;
 		
 
 			// The follow target's local x is reset to 0 before the camera moves.
 			tran.x=cplayer;
-			((Component)targetPlaySkillData.CameraTargetFollow).transform.localPosition=tran ;
+			targetPlaySkillData.CameraTargetFollow.transform.localPosition=tran ;
 			switch (CameraMoveType) {
 				
 			case 0:
-				iTween.MoveTo (((Component)targetPlaySkillData.CameraTarget).gameObject, iTween.Hash ("position", targetPlaySkillData.AttackModelEffect.GetCameraPos ().position, "time", ClipEndTime - ClipStartTime));
+				iTween.MoveTo (targetPlaySkillData.CameraTarget.gameObject, iTween.Hash ("position", targetPlaySkillData.AttackModelEffect.GetCameraPos ().position, "time", ClipEndTime - ClipStartTime));
 				break;
 			case 1:
 					
@@ -679,7 +677,7 @@ public class SkillClip  {
 				} else {
 					dj = targetPlaySkillData.HiterModelEffect [0].GetCameraPos ().position;
 				}
-                iTween.MoveTo(((Component)targetPlaySkillData.CameraTarget).gameObject, iTween.Hash("position", dj, "time", ClipEndTime - ClipStartTime));
+                iTween.MoveTo(targetPlaySkillData.CameraTarget.gameObject, iTween.Hash("position", dj, "time", ClipEndTime - ClipStartTime));
 				break;
 				
 			}
