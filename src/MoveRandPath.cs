@@ -112,7 +112,7 @@ using UnityScript.Lang;
                 end=GTool.addChildNull(movepath[movepath.Length-1]).transform;
             // The helper arrays are sized from the first otherobj passed in, and later calls reuse
             // them, so otherobj must not grow between calls.
-            if (RuntimeServices.op_Equality(othertarget , null) && otherobj!=null && otherobj.Length>0)
+            if (othertarget == null && otherobj!=null && otherobj.Length>0)
             {
 				othertarget=new Transform[otherobj.Length];
 				modeleffect=new ModelEffect[otherobj.Length];
@@ -159,7 +159,7 @@ using UnityScript.Lang;
 
         public virtual void Update()
         {
-            if ((bool) MoveObj && playing)
+            if (MoveObj && playing)
             {
                 if (CheckmovePathbool)
                     CheckmovePath();
@@ -195,38 +195,38 @@ using UnityScript.Lang;
 						modeleffect[i].ItweenShow(0.2f);
 					if (temppercentage>0.8f && modeleffect[i].mystate!=state.hideing)
 						modeleffect[i].ItweenHide(0.2f);
-					float  jankimage=GetScaleX(temppercentage);
-					Vector3 neweq=Otherobj[i].transform.localScale;
-					neweq.x =(jankimage);
-					Otherobj[i].transform.localScale =(neweq);
-					float  jankimage2=GetScaleY(temppercentage);
-					Vector3 neweq2=Otherobj[i].transform.localScale;
-					neweq2.y =(jankimage2);
-					Otherobj[i].transform.localScale =(neweq2);
-					float  jankimage3=GetScaleZ(temppercentage);
-					Vector3 neweq3=Otherobj[i].transform.localScale;
-					neweq3.z =(jankimage3);
-					Otherobj[i].transform.localScale =(neweq3);
+					float  scaleX=GetScaleX(temppercentage);
+					Vector3 scaleWithX=Otherobj[i].transform.localScale;
+					scaleWithX.x =(scaleX);
+					Otherobj[i].transform.localScale =(scaleWithX);
+					float  scaleY=GetScaleY(temppercentage);
+					Vector3 scaleWithY=Otherobj[i].transform.localScale;
+					scaleWithY.y =(scaleY);
+					Otherobj[i].transform.localScale =(scaleWithY);
+					float  scaleZ=GetScaleZ(temppercentage);
+					Vector3 scaleWithZ=Otherobj[i].transform.localScale;
+					scaleWithZ.z =(scaleZ);
+					Otherobj[i].transform.localScale =(scaleWithZ);
 					
 					}
 				if (percentage<0.2f && objmodeleffect!=null && objmodeleffect.mystate!=state.showing)
 							objmodeleffect.ItweenShow(0.2f);
 				if (percentage>0.8f && objmodeleffect!=null && objmodeleffect.mystate!=state.hideing)
 							objmodeleffect.ItweenHide(0.2f);
-				float  jankimage4=GetScaleX(percentage);
-				Vector3 neweq4=MoveObj.transform.localScale;
-				neweq4.x =(jankimage4);
-				MoveObj.transform.localScale =(neweq4);
+				float  objScaleX=GetScaleX(percentage);
+				Vector3 objScaleWithX=MoveObj.transform.localScale;
+				objScaleWithX.x =(objScaleX);
+				MoveObj.transform.localScale =(objScaleWithX);
 				
-				float  jankimage5=GetScaleY(percentage);
-				Vector3 neweq5=MoveObj.transform.localScale;
-				neweq5.y =(jankimage5);
-				MoveObj.transform.localScale =(neweq5);
+				float  objScaleY=GetScaleY(percentage);
+				Vector3 objScaleWithY=MoveObj.transform.localScale;
+				objScaleWithY.y =(objScaleY);
+				MoveObj.transform.localScale =(objScaleWithY);
 				
-				float  jankimage6=GetScaleZ(percentage);
-				Vector3 neweq6=MoveObj.transform.localScale;
-				neweq6.z =(jankimage6);
-				MoveObj.transform.localScale =(neweq6);
+				float  objScaleZ=GetScaleZ(percentage);
+				Vector3 objScaleWithZ=MoveObj.transform.localScale;
+				objScaleWithZ.z =(objScaleZ);
+				MoveObj.transform.localScale =(objScaleWithZ);
 			}
         }
 		
@@ -264,10 +264,10 @@ using UnityScript.Lang;
         public virtual void CheckmovePath()
         {
             movePath[1].position = Vector3.Normalize(movePath[2].position - movePath[0].position)*bili + movePath[0].position;
-            float q = (movePath[1].position.y + h);
-			Vector3 neweq7=movePath[1].position;
-	        neweq7.y =(q);
-			movePath[1].position =(neweq7);
+            float raisedY = (movePath[1].position.y + h);
+			Vector3 middlePos=movePath[1].position;
+	        middlePos.y =(raisedY);
+			movePath[1].position =(middlePos);
         }
 
         public virtual void OnDrawGizmos()
