@@ -84,8 +84,7 @@ public static class GameLanguage
 			
 		
 		
-			UILabel uilabel;
-				uilabel=target.uilabel ;
+			UILabel uilabel=target.uilabel ;
 				if(uilabel){
 					
 				if (GameJson.GetJson_Language ()[target.key] [0]["字体"] != null) {
@@ -100,8 +99,7 @@ public static class GameLanguage
 				
 				}else{
 					
-					UISprite uisprite;
-					uisprite=target.uisprite;
+					UISprite uisprite=target.uisprite;
 					if(uisprite){
 					uisprite.spriteName=GetString(target.key)  ;
 					}

@@ -18,8 +18,7 @@ public class IADFull : AdmobVNTIS_Interstitial
     {
         if (iad == null)
         {
-            GameObject temp = null;
-            temp = GameObject.Find("IADFull");
+            GameObject temp = GameObject.Find("IADFull");
             if (temp)
                 iad = temp.GetComponent(typeof(IADFull)) as IADFull;
 

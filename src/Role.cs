@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Role : MonoBehaviour
 {
-	public Role()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}

@@ -29,10 +29,6 @@ public class birdData{
 	
 	public float DropFirevalue = 0;
 
-	public birdData(){
-
-	}
-
 	public virtual int GetLife(){
 		return Life;
 	}
@@ -174,10 +170,6 @@ public class birdData{
 	/// </summary>
 	public virtual float GetMoveSpeed(){
 		
-		float m = 0;
-		
-		m = BuffSpeed * MoveSpeed * GameValue.GetGameBuffSpeed ();
-		
-		return m;
+		return BuffSpeed * MoveSpeed * GameValue.GetGameBuffSpeed ();
 	}
 }
