@@ -650,7 +650,7 @@ public class SkillClip  {
 			BESEGtool.PlayAni (targetPlaySkillData.cameraMain, _CameraType [CameraAniType], 1);	
 		}
 		if (CameraType == 1) {
-			var  dj = new Vector3 ();
+			var  cameraPos = new Vector3 ();
 			var  cplayer = 0;
 			
 			var tran = targetPlaySkillData.CameraTargetFollow.transform.localPosition;
@@ -669,15 +669,15 @@ public class SkillClip  {
 				if (cameraHiter) {
 					var  HitCount = targetPlaySkillData.HiterModelEffect.Length;
 					for (int i=0; i<HitCount; i++) {
-						dj += targetPlaySkillData.HiterModelEffect [i].GetCameraPos ().position;	
+						cameraPos += targetPlaySkillData.HiterModelEffect [i].GetCameraPos ().position;	
 					}
 					
 					// Averages the camera points of all targets. HitCount of 0 divides by zero.
-					dj /= HitCount;
+					cameraPos /= HitCount;
 				} else {
-					dj = targetPlaySkillData.HiterModelEffect [0].GetCameraPos ().position;
+					cameraPos = targetPlaySkillData.HiterModelEffect [0].GetCameraPos ().position;
 				}
-                iTween.MoveTo(targetPlaySkillData.CameraTarget.gameObject, iTween.Hash("position", dj, "time", ClipEndTime - ClipStartTime));
+                iTween.MoveTo(targetPlaySkillData.CameraTarget.gameObject, iTween.Hash("position", cameraPos, "time", ClipEndTime - ClipStartTime));
 				break;
 				
 			}
