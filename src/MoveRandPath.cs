@@ -167,11 +167,11 @@ using UnityScript.Lang;
                 iTween.PutOnPath(MoveObj, movePath, percentage);
                 iTween.PutOnPath(Target, movePath, percentageTareget);
                 MoveObj.transform.LookAt(Target.transform);
-                chcekotherobj();
+                checkOtherObj();
             }
         }
 
-        public virtual void chcekotherobj()
+        public virtual void checkOtherObj()
         {
 			float temp=0;
 			if (Otherobj!=null){

@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 [Serializable]
 public class Panel_BG : Panel
 {
-    public UISprite dorpuisprite;
+    public UISprite dropuisprite;
 
     public UITweener itween;
 
@@ -21,8 +21,8 @@ public class Panel_BG : Panel
     
     public override void Open()
     {
-        dorpuisprite = HUB.GetHUB("Drop").myUISprite;
-        itween = (UITweener) dorpuisprite.GetComponent(typeof(UITweener));
+        dropuisprite = HUB.GetHUB("Drop").myUISprite;
+        itween = (UITweener) dropuisprite.GetComponent(typeof(UITweener));
         itween.enabled = false;
     }
 
@@ -36,7 +36,7 @@ public class Panel_BG : Panel
             Music.PlayMusic("drop");
             itween.tweenFactor = 0;
             itween.PlayForward();
-            dorpuisprite.spriteName = "ren" + nowid;
+            dropuisprite.spriteName = "ren" + nowid;
             nowid++;
             if (nowid == 4)
                 nowid = 1;

@@ -6,7 +6,7 @@ using Boo.Lang;
 public class ParticleTimeEffect : MonoBehaviour {
 	
 	public float particleLastTime;
-	public float delaTime;
+	public float deltaTime;
 	public float timeR;
 	public ParticleSystem par;
 	public float starttime ;
@@ -25,10 +25,10 @@ public class ParticleTimeEffect : MonoBehaviour {
 	public virtual void Play() {
 		timeR = Time.realtimeSinceStartup-starttime;
 		// Real elapsed time since the last step. For example, 3.2 minus 3.0 simulates 0.2 seconds.
-		delaTime =timeR-particleLastTime ;
+		deltaTime =timeR-particleLastTime ;
 		particleLastTime = timeR;
 		// Restart false continues from the current state instead of resetting.
-		par.Simulate(delaTime,true,false);
+		par.Simulate(deltaTime,true,false);
 		par.Play();
 	}
 	
