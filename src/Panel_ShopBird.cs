@@ -17,106 +17,92 @@ public class Panel_ShopBird : Panel
 
     public int selectType;
 
-    public Panel_ShopBird()
-        : base()
-    {
-    }
-
     public override void Open()
     {
         if (GameValue.GetIsAndiord_YIJIE())
             YiJiePay.GetYiJiePay().SetPayCB(new CompilerGenerated.StringCallable(this.BayCB_YIJIE));
         Music.Play_OpenBirdShop();
         this.StartCoroutine_Auto(this.IniList());
-        EventDelegate.Add(((Panel)this).HUB.GetHUB("返回").myUIButton.onClick, new EventDelegate.Callback(Close));
+        EventDelegate.Add(HUB.GetHUB("返回").myUIButton.onClick, new EventDelegate.Callback(Close));
         this.SetCombo();
     }
 
     public virtual IEnumerator IniList()
     {
-        ClassDataBird[] array = null;
-        array = GAMEDATA.GetPlayerData().AllDataBirdS;
-        int num = default(int);
-        int num2 = default(int);
-        num = array.Length;
-        GameObject gameObject = null;
-        UIGrid uIGrid = null;
+        ClassDataBird[] birdClasses = GAMEDATA.GetPlayerData().AllDataBirdS;
+        int classCount = default(int);
+        int birdCount = default(int);
+        classCount = birdClasses.Length;
+        GameObject dragonModel = null;
+        UIGrid classGrid = null;
         UIGrid grid = null;
-        uIGrid = ((Panel)this).HUB.GetHUB("List").myGrid;
-        Transform parent = null;
-        parent = this.GetBUI().GetPoolTR();
-        for (int i = 0; i < num; i++)
+        classGrid = HUB.GetHUB("List").myGrid;
+        Transform parent = this.GetBUI().GetPoolTR();
+        for (int i = 0; i < classCount; i++)
         {
-            Transform val = null;
-            val = GTool.addChild(GamePath.Path_2D_Item, "ClassBirdItem", uIGrid.transform, 0f, parent);
-            uIGrid.AddChild(val);
-            HomeUIButton component = null;
-            component = (HomeUIButton)val.GetComponent(typeof(HomeUIButton));
-            grid = component.GetHUB("List").myGrid;
-            this.List_1.Add(val);
-            num2 = array[i].DataBirdS.Length;
-            bool flag = default(bool);
-            flag = array[i].GetIsOwnAll();
-            component.GetHUB("Own").SetActive(flag);
-            component.GetHUB("UnOwn").SetActive(!flag);
-            component.GetHUB("bird_name").SetUILabel((string)array[i].GetName(i));
-            for (int j = 0; j < num2; j++)
+            Transform item = GTool.addChild(GamePath.Path_2D_Item, "ClassBirdItem", classGrid.transform, 0f, parent);
+            classGrid.AddChild(item);
+            HomeUIButton itemHUB = (HomeUIButton)item.GetComponent(typeof(HomeUIButton));
+            grid = itemHUB.GetHUB("List").myGrid;
+            this.List_1.Add(item);
+            birdCount = birdClasses[i].DataBirdS.Length;
+            bool ownsAll = birdClasses[i].GetIsOwnAll();
+            itemHUB.GetHUB("Own").SetActive(ownsAll);
+            itemHUB.GetHUB("UnOwn").SetActive(!ownsAll);
+            itemHUB.GetHUB("bird_name").SetUILabel((string)birdClasses[i].GetName(i));
+            for (int j = 0; j < birdCount; j++)
             {
-                string text = null;
-                text = (string)array[i].DataBirdS[j].GetName();
-                if (text != "冰冻龙")
+                string birdName = (string)birdClasses[i].DataBirdS[j].GetName();
+                if (birdName != "冰冻龙")
                 {
-                    val = GTool.addChild(GamePath.Path_2D_Item, "Bird_Item", grid.transform, 0f, this.GetBUI().GetPoolTR());
+                    item = GTool.addChild(GamePath.Path_2D_Item, "Bird_Item", grid.transform, 0f, this.GetBUI().GetPoolTR());
                     Btn_Item btnItem = null;
-                    component = (HomeUIButton)val.GetComponent(typeof(HomeUIButton));
-                    bool flag2 = default(bool);
-                    flag2 = array[i].DataBirdS[j].GetOwn();
-                    if (!flag2)
+                    itemHUB = (HomeUIButton)item.GetComponent(typeof(HomeUIButton));
+                    bool owned = birdClasses[i].DataBirdS[j].GetOwn();
+                    if (!owned)
                     {
-                        component.GetHUB("价格").SetUILabel(array[i].DataBirdS[j].GetSell().ToString());
-                        component.GetHUB("Own").SetUISprite("diban_4");
-                        component.GetHUB("Own").SetActive(true);
+                        itemHUB.GetHUB("价格").SetUILabel(birdClasses[i].DataBirdS[j].GetSell().ToString());
+                        itemHUB.GetHUB("Own").SetUISprite("diban_4");
+                        itemHUB.GetHUB("Own").SetActive(true);
                     }
                     else
                     {
-                        component.GetHUB("Own").SetUISprite("diban_12");
-                        component.GetHUB("Own").SetActive(false);
+                        itemHUB.GetHUB("Own").SetUISprite("diban_12");
+                        itemHUB.GetHUB("Own").SetActive(false);
                     }
-                    if (!flag2)
+                    if (!owned)
                     {
-                        btnItem = (Btn_Item)val.GetComponent(typeof(Btn_Item));
-                        btnItem.SetBtn(i, j, new CompilerGenerated.BtnItemDataCallable(this.BtnItem), val.gameObject);
+                        btnItem = (Btn_Item)item.GetComponent(typeof(Btn_Item));
+                        btnItem.SetBtn(i, j, new CompilerGenerated.BtnItemDataCallable(this.BtnItem), item.gameObject);
                     }
-                    grid.AddChild(val);
-                    gameObject = GTool.addChild("DragonUI/" + (string)array[i].DataBirdS[j].GetSpriteName(), val).gameObject;
-                    Transform val2 = null;
-                    val2 = gameObject.transform.Find("Buff/Sprite");
-                    if (val2)
+                    grid.AddChild(item);
+                    dragonModel = GTool.addChild("DragonUI/" + (string)birdClasses[i].DataBirdS[j].GetSpriteName(), item).gameObject;
+                    Transform buffSprite = dragonModel.transform.Find("Buff/Sprite");
+                    if (buffSprite)
                     {
-                        val2.gameObject.SetActive(false);
+                        buffSprite.gameObject.SetActive(false);
                     }
-                    BoxCollider val3 = null;
-                    val3 = (BoxCollider)gameObject.GetComponent(typeof(BoxCollider));
-                    UnityEngine.Object.Destroy(val3);
-                    this.List_2.Add(val);
+                    BoxCollider boxCollider = (BoxCollider)dragonModel.GetComponent(typeof(BoxCollider));
+                    UnityEngine.Object.Destroy(boxCollider);
+                    this.List_2.Add(item);
                 }
             }
             grid.repositionNow = true;
         }
-        uIGrid.repositionNow = true;
-        uIGrid.transform.gameObject.SetActive(false);
+        classGrid.repositionNow = true;
+        classGrid.transform.gameObject.SetActive(false);
         yield return null;
-        uIGrid.transform.gameObject.SetActive(true);
+        classGrid.transform.gameObject.SetActive(true);
     }
 
     public virtual void SetCombo()
     {
-        ((Panel)this).HUB.GetHUB("Commbi").SetUILabel(GAMEDATA.GetAddCombo().ToString());
+        HUB.GetHUB("Commbi").SetUILabel(GAMEDATA.GetAddCombo().ToString());
     }
 
     public virtual void BtnItem(BtnItemData data)
     {
-        Debug.Log((object)"aaaaaa");
+        Debug.Log("aaaaaa");
         Music.Play_BtnClick();
         int id = data.id;
         int type = data.type;
@@ -141,9 +127,9 @@ public class Panel_ShopBird : Panel
 
     public virtual IEnumerator coNoGold()
     {
-        ((Panel)this).HUB.GetHUB("购买金币不足").SetActive(true);
-        yield return new WaitForSeconds((float)2);
-        ((Panel)this).HUB.GetHUB("购买金币不足").SetActive(false);
+        HUB.GetHUB("购买金币不足").SetActive(true);
+        yield return new WaitForSeconds(2);
+        HUB.GetHUB("购买金币不足").SetActive(false);
     }
 
     public virtual void BayCB_YIJIE(string Str)
@@ -178,12 +164,12 @@ public class Panel_ShopBird : Panel
     public override void Close()
     {
         Music.Play_BtnClick();
-        ((Panel)this).GetUI().IniPanel_Middle("Panel_GameMain");
+        GetUI().IniPanel_Middle("Panel_GameMain");
         base.Close();
     }
 
     public virtual BattleUI GetBUI()
     {
-        return ((Panel)this).GetUI() as BattleUI;
+        return GetUI() as BattleUI;
     }
 }
