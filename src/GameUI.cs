@@ -10,19 +10,19 @@ public class GameUI : GameComponent {
 	
 	public GameObject Root;
 	
-	public new Panel Panel_BG;
+	public Panel Panel_BG;
 	
-	public new Panel Panel_Dowm;
+	public Panel Panel_Dowm;
 	
-	public new Panel Panel_Middle;
+	public Panel Panel_Middle;
 	
-	public new Panel Panel_Up ;
+	public Panel Panel_Up ;
 	
-	public new Panel Panel_Pop;
+	public Panel Panel_Pop;
 	
 	public Panel Panel_2DUP3D;
 	
-	public new Panel Panel_UpPop;
+	public Panel Panel_UpPop;
 	
 	public CallBack AnyPanelOpen;
 	

@@ -13,12 +13,12 @@ public class LanguageLab : MonoBehaviour
     public virtual void Start()
     {
         uilabel = (UILabel) GetComponent(typeof(UILabel));
-        if ((bool) uilabel)
+        if (uilabel)
             key = uilabel.text;
         else
         {
             uisprite = (UISprite) GetComponent(typeof(UISprite));
-            if ((bool) uisprite)
+            if (uisprite)
                 key = uisprite.spriteName;
         }
         GameLanguage.SetString(this);
@@ -32,7 +32,7 @@ public class LanguageLab : MonoBehaviour
     }
 
     
-    public new virtual void Main()
+    public virtual void Main()
     {
     }
 }

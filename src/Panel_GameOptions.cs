@@ -18,7 +18,7 @@ public class Panel_GameOptions : Panel
     }
 
     
-    public new virtual void RefreshUI()
+    public virtual void RefreshUI()
     {
         Bar_Music.scrollValue = GAMEDATA.GetMusicValue();
         Bar_BGM.scrollValue = GAMEDATA.GetBGMValue();
@@ -35,9 +35,7 @@ public class Panel_GameOptions : Panel
     
     public virtual BattleUI GetBUI()
     {
-        BattleUI result = null;
-        result = GetUI() as BattleUI;
-        return result;
+        return GetUI() as BattleUI;
     }
 
     

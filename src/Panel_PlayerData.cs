@@ -75,9 +75,7 @@ public class Panel_PlayerData : Panel
 
     public virtual BattleUI GetBtnUI()
     {
-        BattleUI tBUI = null;
-        tBUI = GetUI() as BattleUI;
-        return tBUI;
+        return GetUI() as BattleUI;
     }
 
     public virtual void Refresh()
