@@ -306,17 +306,15 @@ public static class GameValue {
 	{
 		// Weights are built once from the "效果" entries; GetSkillRand returns an index into them,
 		// and an out-of-range result falls back to 0.
-		if (Boo.Lang.Runtime.RuntimeServices.op_Equality (((System.Array)(GameValue.BirdEffect)), null) || ((System.Array)(GameValue.BirdEffect)).Length == 0) {
-			int Count = default(int);
-			Count = GameJson.GetJson_Hero ()["效果"].Count;
+		if (Boo.Lang.Runtime.RuntimeServices.op_Equality (GameValue.BirdEffect, null) || GameValue.BirdEffect.Length == 0) {
+			int Count = GameJson.GetJson_Hero ()["效果"].Count;
 			GameValue.BirdEffect = new float[Count];
 			for (int i = 0; i < Count; i++) {
 				GameValue.BirdEffect[i] = GameJson.GetJson_Hero ()["效果"][i]["概率"].AsFloat;
 			}
 		}		
-		int result = default(int);
-		result = GTool.GetSkillRand (GameValue.BirdEffect);
-		if (result >= ((System.Array)(GameValue.BirdEffect)).Length) {
+		int result = GTool.GetSkillRand (GameValue.BirdEffect);
+		if (result >= GameValue.BirdEffect.Length) {
 			result = 0;
 		}
 		return result;
@@ -324,9 +322,8 @@ public static class GameValue {
 	
 	public static int GetBirdIni (bool @bool)
 	{
-		if (Boo.Lang.Runtime.RuntimeServices.op_Equality (((System.Array)(GameValue.BirdIni)), null) || ((System.Array)(GameValue.BirdIni)).Length == 0) {
-			int Count = default(int);
-			Count = GameJson.GetJson_Hero ()["bird"].Count;
+		if (Boo.Lang.Runtime.RuntimeServices.op_Equality (GameValue.BirdIni, null) || GameValue.BirdIni.Length == 0) {
+			int Count = GameJson.GetJson_Hero ()["bird"].Count;
 			GameValue.BirdIni = new float[Count];
 			GameValue.BirdUnBoom = new float[Count];
 			for (int i = 0; i < Count; i++) {
@@ -340,11 +337,10 @@ public static class GameValue {
 				}
 			}
 		}		
-		int bid = default(int);
-		bid = GTool.GetSkillRand (GameValue.BirdIni);
+		int bid = GTool.GetSkillRand (GameValue.BirdIni);
 		// An out-of-range pick falls back to 1. Passing true also turns an id of 0 into 1, so 0 is
 		// never returned.
-		if (bid >= ((System.Array)(GameValue.BirdIni)).Length) {
+		if (bid >= GameValue.BirdIni.Length) {
 			bid = 1;
 		}
 		if (@bool && bid == 0) {
@@ -591,20 +587,17 @@ public static class GameValue {
 			gailv[2] = 0;
 		}
 		GameValue.isBoom++;
-		int r = default(int);
-		r = GTool.GetSkillRandEx (gailv);
-		switch (r) {
+		int slot = GTool.GetSkillRandEx (gailv);
+		switch (slot) {
 		case -1:
 			// Range(0,99) gives 0 to 98, so Bird_Defaut acts as a percent chance of using the
 			// default list.
 			if (UnityEngine.Random.Range(0,99) < GameValue.Bird_Defaut) {
-				int d = default(int);
-				d = UnityEngine.Random.Range (0, GameValue.DefaultBirdList.Count);
-				birdini = GameValue.DefaultBirdList[d];
+				int index = UnityEngine.Random.Range (0, GameValue.DefaultBirdList.Count);
+				birdini = GameValue.DefaultBirdList[index];
 			} else {
-				int d = default(int);
-				d = UnityEngine.Random.Range (0, GameValue.BirdIniList.Count);
-				birdini = GameValue.BirdIniList[d];
+				int index = UnityEngine.Random.Range (0, GameValue.BirdIniList.Count);
+				birdini = GameValue.BirdIniList[index];
 			}
 			break;
 		case 0:
@@ -663,7 +656,7 @@ public static class GameValue {
 	public static bool GetPlayInPC ()
 	{
 		// True only when the configured value is 2, on every call.
-		return ((GameValue.GetplayInPC () != 2) ? false : true);
+		return GameValue.GetplayInPC () == 2;
 	}
 	
 	public static void TimeScale (float value)
