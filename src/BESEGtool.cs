@@ -46,28 +46,27 @@ public static class BESEGtool
 	/// </summary>
 	public static GameObject addChild( GameObject obj, Transform father )
 	{
-		GameObject ob = null;
+		GameObject clone = null;
 		if ( obj )
 		{
-			ob = ( GameObject ) UnityEngine.Object.Instantiate( obj);
+			clone = UnityEngine.Object.Instantiate( obj);
 			if ( SetQueue )
 			{
-				NGUIEffect aa = null;
-				aa = ( NGUIEffect ) ob.AddComponent( typeof( NGUIEffect ) );
-				aa.Ini( (int)( SetQueueValue ) );
+				NGUIEffect effect = ( NGUIEffect ) clone.AddComponent( typeof( NGUIEffect ) );
+				effect.Ini( (int)SetQueueValue );
 			}
 			if ( father )
 			{
 				// Parenting resets local position, rotation and scale, so callers that need a
 				// world position must set it afterwards.
-				RT( ob.transform, father );
+				RT( clone.transform, father );
 			}
 		}
 		else
 		{
 			UnityEngine.Debug.LogWarning( "GTAddChild(),找不到预制" );
 		}
-		return ob;
+		return clone;
 	}
 	
 	/// <summary>
@@ -75,17 +74,16 @@ public static class BESEGtool
 	/// </summary>
 	public static void RT( Transform TR1, Transform TR2 )
 	{
-		( ( Component ) TR1 ).transform.parent = TR2;
-		( ( Component ) TR1 ).transform.localPosition = Vector3.zero;
-		( ( Component ) TR1 ).transform.localEulerAngles = Vector3.zero;
-		( ( Component ) TR1 ).transform.localScale = Vector3.one;
+		TR1.transform.parent = TR2;
+		TR1.transform.localPosition = Vector3.zero;
+		TR1.transform.localEulerAngles = Vector3.zero;
+		TR1.transform.localScale = Vector3.one;
 	}
 	
 	public static GameObject coPlayEffectItween( Transform model , iTween.EaseType EffectType,
 		Vector3 startPos, Vector3 endPos, GameObject EffectObj, float time, Transform EffectFollow, bool lookat
 	){
-		GameObject EffectRoot = null;
-		EffectRoot = addChild( EffectObj, EffectFollow );
+		GameObject EffectRoot = addChild( EffectObj, EffectFollow );
 		// Set after parenting, because RT has just placed the object at the parent's origin.
 		EffectRoot.transform.position = startPos;
 		iTween.MoveTo( EffectRoot, iTween.Hash( "position", endPos, "time", time, "orienttopath", lookat, "easetype", EffectType ) );
@@ -116,14 +114,10 @@ public static class BESEGtool
 	/// </summary>
 	public static Vector3[] GetRandPath( Vector3 start, Vector3 end, Vector3 offestPos, bool ran )
 	{
-		float x = default(float);
-		float y = default(float);
-		float z = default(float);
-		Vector3[] path = null;
-		path = new Vector3[ 3 ];
+		Vector3[] path = new Vector3[ 3 ];
 		Vector3 pos = default( Vector3 );
 		path[ 0 ] = start;
-		pos = ( start + end ) / (float)( 2 );
+		pos = ( start + end ) / 2f;
 		pos.y = pos.y + offestPos.y;
 		if ( ran )
 		{
@@ -142,31 +136,28 @@ public static class BESEGtool
 	
 	public static void PlayAni( GameObject obj, string aniname, float speed )
 	{
-		Animator ma = null;
-		ma = ( Animator ) obj.GetComponentInChildren( typeof( Animator ) );
+		Animator animator = ( Animator ) obj.GetComponentInChildren( typeof( Animator ) );
 		// Does nothing when no Animator exists on the object or its children.
-		if ( ma )
+		if ( animator )
 		{
-			ma.speed = speed;
-			ma.Play( aniname );
+			animator.speed = speed;
+			animator.Play( aniname );
 		}
 	}
 	
 	public static void SetAniSpeed( GameObject obj, float speed )
 	{
-		Animator ma = null;
-		ma = ( Animator ) obj.GetComponentInChildren( typeof( Animator ) );
-		if ( ma )
+		Animator animator = ( Animator ) obj.GetComponentInChildren( typeof( Animator ) );
+		if ( animator )
 		{
-			ma.speed = speed;
+			animator.speed = speed;
 		}
 	}
 	
 	public static void ModelMove( GameObject moveObj, Vector3 endPos, float time, Vector3 offestPos, bool _bool )
 	{
-		Vector3[] path = null;
 		// Always uses the fixed offset, never a random one, and the linear ease type.
-		path = GetRandPath( moveObj.transform.position, endPos, offestPos, false );
+		Vector3[] path = GetRandPath( moveObj.transform.position, endPos, offestPos, false );
 		iTween.MoveTo( moveObj, iTween.Hash( "path", path, "time", time, "easetype", iTween.EaseType.linear, "orienttopath",
 		_bool ) );
 	}
@@ -181,9 +172,8 @@ public static class BESEGtool
 		// Logs only when debug is set, prefixing the current time.
 		if ( debug )
 		{
-			string con = null;
-			con = RuntimeServices.op_Addition( RuntimeServices.op_Addition( System.DateTime.Now, ":" ), str );
-			UnityEngine.Debug.Log( con );
+			string message = RuntimeServices.op_Addition( RuntimeServices.op_Addition( System.DateTime.Now, ":" ), str );
+			UnityEngine.Debug.Log( message );
 		}
 	}
 	
@@ -197,10 +187,9 @@ public static class BESEGtool
 	
 	public static void AddHpLabel( Transform target )
 	{
-		GameObject bf = null;
-		// Needs an object named "DropFather" in the scene; without it bf is null and the call
-		// fails.
-		bf = GameObject.Find( "DropFather" );
+		// Needs an object named "DropFather" in the scene; without it dropFather is null and the
+		// call fails.
+		GameObject dropFather = GameObject.Find( "DropFather" );
 		GameObject Effect = null;
 		GameObject loadeffect = null;
 		
@@ -208,7 +197,7 @@ public static class BESEGtool
 		
 		loadeffect = ( GameObject ) Resources.Load( RuntimeServices.op_Addition( GamePath.Path_2D_Battle, "lost_blood" ),
 		typeof( GameObject ) );
-		Effect = addChild( loadeffect, bf.transform );
+		Effect = addChild( loadeffect, dropFather.transform );
 		Effect.transform.position = target.position;
 	}
 }
