@@ -18,10 +18,6 @@ public class BattleUI : GameUI
     public int FireNum;//剩余子弹数
     public int FireMax;//最大子弹
     public GameData gamedata;
-    public BattleUI()
-    {
-
-    }
     public override void IniEnd()
     {
         PhpManage.SetValueData("登陆游戏");
@@ -117,8 +113,7 @@ public class BattleUI : GameUI
             Player.CoBoomEffect();
             yield return new WaitForSeconds(1);
         }
-        Panel_FuHuo fuhuo = null;
-        fuhuo = (Panel_FuHuo)IniPanel_Pop("Panel_FuHuo");
+        Panel_FuHuo fuhuo = (Panel_FuHuo)IniPanel_Pop("Panel_FuHuo");
         fuhuo.SetOverPanel(id);
         MosterManage.Pause();
     }
@@ -154,11 +149,11 @@ public class BattleUI : GameUI
     }
     public virtual void GAMEEND()//游戏结束
     {
-        bool @bool = false;
+        bool passed = false;
         gamedata.SetFireShengxia(FireNum);
         // If the round fails the check, the score is set to zero before the game-over panel shows.
-        @bool = gamedata.GameEnd(GAME_Score);
-        if (!@bool)
+        passed = gamedata.GameEnd(GAME_Score);
+        if (!passed)
             GAME_Score = 0;
         IniPanel_Up("Panel_PlayerData");
         GAMEDATA.RefreshBGM();
@@ -267,8 +262,7 @@ public class BattleUI : GameUI
         bt = (BattleMoster)obj.transform.parent.GetComponent(typeof(BattleMoster));
         if (bt)
         {
-            string MusicName = null;
-            MusicName = bt.GetHitMusic();
+            string MusicName = bt.GetHitMusic();
             Music.PlayMusic(MusicName);
             bt.Hit();
             // Targets with effect id 4 give combo but no score.
@@ -330,8 +324,7 @@ public class BattleUI : GameUI
             /*子弹数不能超过上限*/
             FireNum = Mathf.Min(FireNum, FireMax);
             Panel_Up.HUB.GetHUB("子弹").SetUILabel(FireNum);
-            float percent;
-            percent = FireNum / (((float)FireMax) + 0);
+            float percent = FireNum / (float)FireMax;
             Panel_Up.HUB.GetHUB("子弹").myProBar.value = percent;
             Panel_Up.HUB.GetHUB("子弹").myUILabel.text = FireNum.ToString();
 
@@ -360,18 +353,18 @@ public class BattleUI : GameUI
             if (Panel_Up.HUB.GetHUB("分数") != null)
                 Panel_Up.HUB.GetHUB("分数").SetUILabel(GAME_Score);
 
-            int num = 0;
+            int shown = 0;
             // Once the score reaches the record, the label shows the score; before that it shows
             // the points still needed.
             if (GAME_Score >= HightScore)
             {
-                num = GAME_Score;
+                shown = GAME_Score;
                 (Panel_Up as Panel_GamePlayerIng).NewHightScore();
             }
             else
-                num = (HightScore - GAME_Score);
+                shown = (HightScore - GAME_Score);
             if (Panel_Up.HUB.GetHUB("最高分") != null)
-                Panel_Up.HUB.GetHUB("最高分").SetUILabel(num.ToString());
+                Panel_Up.HUB.GetHUB("最高分").SetUILabel(shown.ToString());
         }
     }
 
