@@ -4,8 +4,4 @@
 [System.Serializable]
 public class BattlePool : GamePool
 {
-	public BattlePool()
-	{
-		
-	}
 }

@@ -7,8 +7,6 @@ public class DataBird
     public int id;
     public bool own;
 
-    public DataBird() {
-	}
     public virtual void Check(JSON.JSONNode json) {
         if (json["初始拥有"].AsInt==1 && own == false) {
             own = true;
@@ -44,8 +42,7 @@ public class DataBird
         return own;
     }
     public virtual BirdIniData GetIniData() {
-        BirdIniData _ini = null;
-        _ini = new BirdIniData();
+        BirdIniData _ini = new BirdIniData();
         _ini.type = type;
         _ini.id = id;
         return _ini;

@@ -15,12 +15,10 @@ public class DataInt
     }
     public virtual void AddValue(int _value)
     {
-        int val;
-        val = 0;
         // The read goes through GetValue, so a tampered value restarts from zero before the
         // addition.
-        val = GetValue() + _value;
-        SetValue(val);
+        int sum = GetValue() + _value;
+        SetValue(sum);
     }
     public virtual void SetValue(int _value)
     {
