@@ -34,9 +34,9 @@ public class AniPlay : MonoBehaviour {
 		particle.Play();
 	}
 	
-	public virtual IEnumerator PlayAni(float startY, string playname, string nextaniname) {
+	public virtual IEnumerator PlayAni(float delay, string playname, string nextaniname) {
 		// A zero delay starts playback in the same frame, with no yield.
-		if(startY != 0) yield return new WaitForSeconds(startY);
+		if(delay != 0) yield return new WaitForSeconds(delay);
 		ani.Play(playname);
 		if(nextaniname != string.Empty) {
 			// Switches 0.01 s before the clip ends so the loop follows the start clip with no gap;

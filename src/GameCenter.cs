@@ -61,10 +61,7 @@ public static class GameCenter
 	
 	}
 	public static GCScore GetScre(int i){
-		GCScore gcScore=loadedLeaderBoard.GetScore(i,GCBoardTimeSpan.GCBoardTimeSpanAllTime,loadedCollection);
-		
-		
-		return gcScore;
+		return loadedLeaderBoard.GetScore(i,GCBoardTimeSpan.GCBoardTimeSpanAllTime,loadedCollection);
 	}
 	
 	private static bool renderFriendsList=false;

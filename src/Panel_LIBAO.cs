@@ -19,15 +19,13 @@ public class Panel_LIBAO : Panel
         EventDelegate.Add(HUB.GetHUB("Close").myUIButton.onClick, Close);
         EventDelegate.Add(HUB.GetHUB("跳转枪店").myUIButton.onClick, Btn_Gun);
 
-        bool bool1 = false;
+        // unclaimed is true when the reward has not been claimed, showing the unclaimed view and
+        // the close button.
+        bool unclaimed = !GAMEDATA.GetIsFenXiang();
 
-        // bool1 is true when the reward has not been claimed, showing the unclaimed view and the
-        // close button.
-        bool1 = !GAMEDATA.GetIsFenXiang();
-
-        HUB.GetHUB("分享了").SetActive(!bool1);
-        HUB.GetHUB("没有分享").SetActive(bool1);
-        HUB.GetHUB("Close").SetActive(bool1);
+        HUB.GetHUB("分享了").SetActive(!unclaimed);
+        HUB.GetHUB("没有分享").SetActive(unclaimed);
+        HUB.GetHUB("Close").SetActive(unclaimed);
 
         
     }
