@@ -6,9 +6,9 @@ using Boo.Lang;
 public class BEClip : MonoBehaviour
 {
 	public BESkill myBESkill;
-	public int NowPlayID = new int();
-	public bool IsStop = new bool();
-	public int MYID = new int();
+	public int NowPlayID;
+	public bool IsStop;
+	public int MYID;
 	public PlaySkillData attackData;
 	public ICallable EndCallBack;
 	

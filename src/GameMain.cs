@@ -17,7 +17,7 @@ public class GameMain : MonoBehaviour
 	
 	public LayerMask InputMask;
 	
-	public iTween.EaseType effectType = new iTween.EaseType();
+	public iTween.EaseType effectType;
 	/// <summary>
 	/// Nothing in this class reads or calls these entries.
 	/// </summary>

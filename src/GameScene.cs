@@ -5,7 +5,7 @@ public class GameScene : GameComponent
 {
 	public HomeUIButton HUB_3D;
 	
-	public iTween.EaseType effectType = new iTween.EaseType();
+	public iTween.EaseType effectType;
 	// Use this for initialization
 	public virtual void Start()
 	{
