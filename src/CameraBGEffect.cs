@@ -17,7 +17,7 @@ public virtual void Start()
 public virtual void Update()
 {
     if(Input.GetKeyDown("7"))
-        ss();
+        ShanPingEnd();
         
 }
 public virtual void SetCameraBack(Texture2D tex){
@@ -56,11 +56,11 @@ public virtual void MoveUVEnd(){
      // Stops every value tween on this object, so both scroll axes end together.
      iTween.Stop(gameObject,"value");
 }
-public int I;
+public int flashCount;
 public int ShanCishu ;
 public Color EndColor;
 public virtual void PlayShanPing(Color colStart,Color colEnd,int num,float time){
-     I = 0;
+     flashCount = 0;
      ShanCishu =num;
      EndColor = colEnd;
      GetMeshRender().material.color = colStart;
@@ -69,17 +69,17 @@ public virtual void PlayShanPing(Color colStart,Color colEnd,int num,float time)
      else
           iTween.ColorTo(GetMeshRender().gameObject,iTween.Hash("color",colEnd,"loopType","pingPong","time",(time)/(2*num),"oncomplete","ItweenEnd","oncompletetarget",GetMeshRender().gameObject));
 }
-public virtual	void SEND() {  ss();}
-public virtual void ss(){
+public virtual	void SEND() {  ShanPingEnd();}
+public virtual void ShanPingEnd(){
      setcolor();
 }   
 public virtual void setcolor(){
      GetMeshRender().material.color = EndColor;
 }   
 public virtual void ItweenEnd(){
-     I++;
+     flashCount++;
      // The loop stops after ShanCishu completions, but the colour is not reset to EndColor here.
-     if(I>=ShanCishu)
+     if(flashCount>=ShanCishu)
          iTween.Stop(GetMeshRender().gameObject);
 }
 

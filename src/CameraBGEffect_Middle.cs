@@ -11,9 +11,9 @@ public class CameraBGEffect_Middle : CameraBGEffect{
      base.PlayShanPing(colStart,colEnd,num,time);
 }
     public override void ItweenEnd(){
-         I++;
-         if(I>=ShanCishu)
+         flashCount++;
+         if(flashCount>=ShanCishu)
              iTween.Stop(GetMeshRender().gameObject);
     }
-    public override	void SEND() {  ss();}
+    public override	void SEND() {  ShanPingEnd();}
 }

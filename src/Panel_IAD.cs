@@ -12,12 +12,12 @@ public class Panel_IAD : Panel
     private bool IsInterstisialsAdReady;
 
     public GUILayoutOption w100;
-    public GUILayoutOption h200;
+    public GUILayoutOption h50;
 
     public Panel_IAD()
     {
         w100 = GUILayout.MinWidth(100);
-        h200 = GUILayout.MinHeight(50);
+        h50 = GUILayout.MinHeight(50);
     }
 
 	public override void Open()
@@ -45,32 +45,32 @@ public class Panel_IAD : Panel
 	{
 		GUILayout.BeginHorizontal();
 
-		if( GUILayout.Button( "Start Interstitial Ad", w100,h200) )
+		if( GUILayout.Button( "Start Interstitial Ad", w100,h50) )
 			iAdBannerController.instance.StartInterstitialAd();
 
-		if( GUILayout.Button( "Load Interstitial Ad", w100, h200 ) )
+		if( GUILayout.Button( "Load Interstitial Ad", w100, h50 ) )
 			iAdBannerController.instance.LoadInterstitialAd();
 
-		if( GUILayout.Button( "Show Interstitial Ad", w100, h200 ) )
+		if( GUILayout.Button( "Show Interstitial Ad", w100, h50 ) )
 			iAdBannerController.instance.ShowInterstitialAd();
 
 		GUILayout.EndHorizontal();
 
 		GUILayout.BeginHorizontal();
 
-		if( GUILayout.Button("Banner Custom Pos", w100, h200) )
+		if( GUILayout.Button("Banner Custom Pos", w100, h50) )
 			banner1 = iAdBannerController.instance.CreateAdBanner( 300, 100 );
 
-		if( GUILayout.Button("Banner Top Left", w100, h200) )
+		if( GUILayout.Button("Banner Top Left", w100, h50) )
 			banner1 = iAdBannerController.instance.CreateAdBanner( TextAnchor.UpperLeft );
 
-		if( GUILayout.Button("Banner Top Center", w100, h200) )
+		if( GUILayout.Button("Banner Top Center", w100, h50) )
 			banner1 = iAdBannerController.instance.CreateAdBanner( TextAnchor.UpperCenter );
 
-		if( GUILayout.Button("Banner Top Right", w100, h200) )
+		if( GUILayout.Button("Banner Top Right", w100, h50) )
 			banner1 = iAdBannerController.instance.CreateAdBanner( TextAnchor.UpperRight );
 
-		if( GUILayout.Button("Banner Bottom Left", w100, h200) )
+		if( GUILayout.Button("Banner Bottom Left", w100, h50) )
 			banner1 = iAdBannerController.instance.CreateAdBanner( TextAnchor.LowerLeft );
 
 		GUILayout.EndHorizontal();
@@ -78,20 +78,20 @@ public class Panel_IAD : Panel
 		GUILayout.BeginHorizontal();
 
 		// Hide, Show and Destroy act on banner1 and do nothing while no banner is created.
-		if( GUILayout.Button( "Hide", w100, h200 ) && banner1 != null )
+		if( GUILayout.Button( "Hide", w100, h50 ) && banner1 != null )
 			banner1.Hide();
 
-		if( GUILayout.Button( "Show", w100, h200 ) && banner1 != null )
+		if( GUILayout.Button( "Show", w100, h50 ) && banner1 != null )
 			banner1.Show();
 
-		if( GUILayout.Button( "Destroy", w100, h200 ) && banner1 != null )
+		if( GUILayout.Button( "Destroy", w100, h50 ) && banner1 != null )
 		{
 			// banner1 is cleared so the destroyed banner is not reused.
 			iAdBannerController.instance.DestroyBanner( banner1.id );
 			banner1 = null;
 		}
 
-        if( GUILayout.Button( "Close", w100, h200 ) )
+        if( GUILayout.Button( "Close", w100, h50 ) )
             Close();
 
 

@@ -13,12 +13,12 @@ public class Panel_IADEX : Panel
 
     public TextAnchor anchor =TextAnchor.LowerCenter;
     public GUILayoutOption w100;
-    public GUILayoutOption h200;
+    public GUILayoutOption h50;
 
     public Panel_IADEX()
     {
         w100 = GUILayout.MinWidth(100);
-        h200 = GUILayout.MinHeight(50);
+        h50 = GUILayout.MinHeight(50);
     }
 
 	public override void Open()
