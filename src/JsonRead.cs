@@ -1,6 +1,5 @@
 using UnityEngine;
 using JSON;
-using Boo.Lang.Runtime;
 [System.Serializable]
 public class JsonRead : MonoBehaviour {
     /// <summary>
