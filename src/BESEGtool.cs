@@ -93,14 +93,14 @@ public static class BESEGtool
 	}
 	
 	public static GameObject PlayRangePath( Transform model , iTween.EaseType EffectType,
-		Vector3 startPos, Vector3 endPos, GameObject EffectObj, float time, Transform EffectFollow, Vector3 offestPos, bool rand,
+		Vector3 startPos, Vector3 endPos, GameObject EffectObj, float time, Transform EffectFollow, Vector3 offsetPos, bool rand,
 		bool lookat
 	){
 		GameObject EffectRoot = null;
 		Vector3[] path = null;
 		EffectRoot = addChild( EffectObj, EffectFollow );
 		EffectRoot.transform.position = startPos;
-		path = GetRandPath( startPos, endPos, offestPos, rand );
+		path = GetRandPath( startPos, endPos, offsetPos, rand );
 		iTween.MoveTo( EffectRoot, iTween.Hash( "path", path, "time", time, "orienttopath", lookat, "easetype", EffectType ) );
 		UnityEngine.Object.Destroy( EffectRoot, time );
 		return EffectRoot;
@@ -108,26 +108,26 @@ public static class BESEGtool
 	
 	/// <summary>
 	/// Builds a three-point path: start, a middle point and end. The middle point is the midpoint
-	/// raised by offestPos.y; x and z are shifted by offestPos exactly, or by a random amount
-	/// within plus or minus offestPos when ran is true. Example: start (0,0,0), end (4,0,0), offset
+	/// raised by offsetPos.y; x and z are shifted by offsetPos exactly, or by a random amount
+	/// within plus or minus offsetPos when ran is true. Example: start (0,0,0), end (4,0,0), offset
 	/// (1,2,0), ran false gives the middle point (3,2,0).
 	/// </summary>
-	public static Vector3[] GetRandPath( Vector3 start, Vector3 end, Vector3 offestPos, bool ran )
+	public static Vector3[] GetRandPath( Vector3 start, Vector3 end, Vector3 offsetPos, bool ran )
 	{
 		Vector3[] path = new Vector3[ 3 ];
 		Vector3 pos = default( Vector3 );
 		path[ 0 ] = start;
 		pos = ( start + end ) / 2f;
-		pos.y = pos.y + offestPos.y;
+		pos.y = pos.y + offsetPos.y;
 		if ( ran )
 		{
-			pos.x = pos.x + UnityEngine.Random.Range( -offestPos.x, offestPos.x );
-			pos.z = pos.z + UnityEngine.Random.Range( -offestPos.z, offestPos.z );
+			pos.x = pos.x + UnityEngine.Random.Range( -offsetPos.x, offsetPos.x );
+			pos.z = pos.z + UnityEngine.Random.Range( -offsetPos.z, offsetPos.z );
 		}
 		else
 		{
-			pos.x = pos.x + offestPos.x;
-			pos.z = pos.z + offestPos.z;
+			pos.x = pos.x + offsetPos.x;
+			pos.z = pos.z + offsetPos.z;
 		}
 		path[ 1 ] = pos;
 		path[ 2 ] = end;
@@ -154,17 +154,17 @@ public static class BESEGtool
 		}
 	}
 	
-	public static void ModelMove( GameObject moveObj, Vector3 endPos, float time, Vector3 offestPos, bool _bool )
+	public static void ModelMove( GameObject moveObj, Vector3 endPos, float time, Vector3 offsetPos, bool _bool )
 	{
 		// Always uses the fixed offset, never a random one, and the linear ease type.
-		Vector3[] path = GetRandPath( moveObj.transform.position, endPos, offestPos, false );
+		Vector3[] path = GetRandPath( moveObj.transform.position, endPos, offsetPos, false );
 		iTween.MoveTo( moveObj, iTween.Hash( "path", path, "time", time, "easetype", iTween.EaseType.linear, "orienttopath",
 		_bool ) );
 	}
 	
-	public static void ModelMove( GameObject moveObj, Vector3 endPos, float time, Vector3 offestPos )
+	public static void ModelMove( GameObject moveObj, Vector3 endPos, float time, Vector3 offsetPos )
 	{
-		ModelMove(moveObj, endPos, time, offestPos, true);
+		ModelMove(moveObj, endPos, time, offsetPos, true);
 	}
 	
 	public static void SkillDebug( string str )

@@ -36,7 +36,7 @@ public class BESkill : BESkillC{
     public static string[] EffectMoveType = { "生成在我方", "生成在敌方", "我方移向敌方", "敌方移向我方", "我方移向敌方EX", "敌方移向我方EX" }; //出生点偏称值（方便策划配置） 
 
     [NonSerialized]
-    public static string[] ActionTpye = { "没有行为", "冲锋", "击退", "击飞", "浮空" };//主动移动行为
+    public static string[] ActionType = { "没有行为", "冲锋", "击退", "击飞", "浮空" };//主动移动行为
 
     [NonSerialized]
     public static string[] CameraJPGID = { "相机底下背景图", "相机中层", "相机上层特效" };
@@ -129,7 +129,7 @@ public class BESkill : BESkillC{
         return mySkill[skillid];
     }
     //粘贴技能
-    public override void PastSkill(Skill skill, int id)
+    public override void PasteSkill(Skill skill, int id)
     {
         // The slot gets a new Skill whose clips are copied from the source one at a time, so later
         // edits to the source do not reach it. Its myID is set to id, its index.
@@ -139,9 +139,9 @@ public class BESkill : BESkillC{
         int j;
         for (j = 0; j < skill.mySkillClip.Length; j++)
         {
-            // AddClip makes the empty slot at index j that PastClip then fills.
+            // AddClip makes the empty slot at index j that PasteClip then fills.
             mySkill[id].AddClip();
-            mySkill[id].PastClip(skill.mySkillClip[j], j);
+            mySkill[id].PasteClip(skill.mySkillClip[j], j);
         }
     }
 

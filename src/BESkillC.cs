@@ -11,7 +11,7 @@ public class BESkillC : MonoBehaviour
 	public virtual void restID() {}
 	public virtual Rect[] GetRectMySkills() { return new Rect[0]; }
 	public virtual Skill CopySkill(int skillid) { return null; }
-	public virtual void PastSkill(Skill skill, int id) {}
+	public virtual void PasteSkill(Skill skill, int id) {}
 	public virtual void Stop() {}
 	public virtual void Play(PlaySkillData Data) {}
 	public virtual void Play_GuangHuan(PlaySkillData Data) {}

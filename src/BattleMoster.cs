@@ -439,7 +439,7 @@ public class BattleMoster : GameComponent {
 	/// The speed passed here is 2, not 1. Freeze set the speed to 0.5, so doubling it restores the
 	/// normal pace.
 	/// </summary>
-	public virtual void SetMosterMoveRefesh(){
+	public virtual void SetMosterMoveRefresh(){
 		speedbuff = 1;
 
 		iTween.SetNewSpeed(this.gameObject,2);
@@ -461,7 +461,7 @@ public class BattleMoster : GameComponent {
 			if (Data.GetEffectID () == 1)
 				DropDanYaoXiang ();
 			
-			manage.SetEffectStaet (Data , this );
+			manage.SetEffectState (Data , this );
 			
 			SetDie ();
 			

@@ -39,7 +39,7 @@ public class BattleMosterManage : GameComponent {
 	/// <summary>
 	/// Effect 1 grants ammo, 2 freezes, 3 starts rage, and 4 ends the game.
 	/// </summary>
-	public virtual void SetEffectStaet(birdData Data , BattleMoster bf){
+	public virtual void SetEffectState(birdData Data , BattleMoster bf){
 			
 		BF = bf;
 
@@ -92,7 +92,7 @@ public class BattleMosterManage : GameComponent {
 	public virtual void EffectICE_End(){
 		if (State_ICE) {
 						GetBattleUI ().ICEEffectEnd ();
-						SetMosterMoveRefesh ();
+						SetMosterMoveRefresh ();
 		}
 		State_ICE = false;
 	}
@@ -108,9 +108,9 @@ public class BattleMosterManage : GameComponent {
 		GetBattleUI().ICEEffectStart();
 	}
 
-	public virtual void SetMosterMoveRefesh(){
+	public virtual void SetMosterMoveRefresh(){
 		for (int i = 0; i < FlyMosterList.Count; i ++) {
-			FlyMosterList[i].SetMosterMoveRefesh();
+			FlyMosterList[i].SetMosterMoveRefresh();
 		}
 	}
 

@@ -13,7 +13,7 @@ public class BattlePlayer : GameComponent
     public Animation PlayAni;//人物动画
     public bool isFight = false;
     public Transform firepos;
-    public Vector3 FireStatrpos;//发射位置
+    public Vector3 FireStartPos;//发射位置
     public Transform FireEndTr;//方向
     public Transform FireFirstTR;//发射节点
     public bool IsHappy;//开心状态
@@ -74,7 +74,7 @@ public class BattlePlayer : GameComponent
         firename = GAMEDATA.GetEquipGun().GetFireName();
         return firename;
     }
-    public virtual void SetHappyCommbo(int value)
+    public virtual void SetHappyCombo(int value)
     {
         // Happy plays on every tenth combo (10, 20, 30...); a combo of zero never triggers it.
         if (value != 0 && value%10==0)
@@ -222,7 +222,7 @@ public class BattlePlayer : GameComponent
             PlayAni.Play("sleep");
     }
     public bool playerCanFire = false;
-    public virtual bool PlayerGetGanFire()
+    public virtual bool PlayerGetCanFire()
     {
         return playerCanFire;
     }
@@ -281,7 +281,7 @@ public class BattlePlayer : GameComponent
         // The start position is copied once here; it does not follow the fire point if the model
         // moves later.
         if (FireFirstTR)
-            FireStatrpos = FireFirstTR.position;
+            FireStartPos = FireFirstTR.position;
 
         PlayerHub = (HomeUIButton)PlayerMode.GetComponent(typeof(HomeUIButton));
 
@@ -296,7 +296,7 @@ public class BattlePlayer : GameComponent
         EquipPlayerName = GAMEDATA.GetEquipPlayer().GetPrefabName();
     }
     /// <summary>
-    /// One shot: sound, attack pose, bullet from FireStatrpos to the end point, a muzzle effect and
+    /// One shot: sound, attack pose, bullet from FireStartPos to the end point, a muzzle effect and
     /// a shell sprite.
     /// </summary>
     public virtual void Btn_Fire()
@@ -313,7 +313,7 @@ public class BattlePlayer : GameComponent
 
         fireObject = GTool.addChild(GamePath.Path_2D_Battle, prefabName, GetUI().GetMiddleTransform(), 0, GetUI().GetMiddleTransform()).gameObject;
         fire = (BattleFire)fireObject.GetComponent(typeof(BattleFire));
-        fire.SetStartPos(FireStatrpos);
+        fire.SetStartPos(FireStartPos);
         if (FireEndTr)
             fire.SetEndPos(FireEndTr.position);
 

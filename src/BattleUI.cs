@@ -8,11 +8,11 @@ public class BattleUI : GameUI
     public GameState GAMESTATE;
     public BattlePlayer Player;
     public BattleMosterManage MosterManage;
-    public int GAME_Commbo;
+    public int GAME_Combo;
     /// <summary>
     /// Value the combo resets to on start, on a miss and on revive.
     /// </summary>
-    public int FirstCommbo;
+    public int FirstCombo;
     public int GAME_Score;
     public int HightScore;//最高分
     public int FireNum;//剩余子弹数
@@ -59,15 +59,15 @@ public class BattleUI : GameUI
         Player.GameStart();
         SetState(GameState.Playing);
         //连击次数
-        FirstCommbo = GAMEDATA.GetAddCombo();
-        GAME_Commbo = FirstCommbo;
+        FirstCombo = GAMEDATA.GetAddCombo();
+        GAME_Combo = FirstCombo;
         GAME_Score = 0;
 
         //子弹数
         FireNum = GAMEDATA.GetEquipGun().GetFireValue();
         FireMax = FireNum;
         Panel_Up.HUB.GetHUB("子弹").myUILabel.text = FireNum.ToString();
-        gamedata.SetFirestNum(FireMax);
+        gamedata.SetFirstFireNum(FireMax);
     }
     public virtual void GameBtnPause()
     {
@@ -139,7 +139,7 @@ public class BattleUI : GameUI
     {
         IniPanel_Up("Panel_GamePlayerIng");
         (Panel_Up as Panel_GamePlayerIng).Btn_GameStart(false);
-        GAME_Commbo = FirstCommbo;
+        GAME_Combo = FirstCombo;
         RefreshUI();
         GameResume();
         // Revive refills ammo to the maximum, and the refill is logged as awarded ammo so the ammo
@@ -219,7 +219,7 @@ public class BattleUI : GameUI
         // fire.
         if (GAMESTATE == GameState.Playing
             && GTool.GetUIInputObjName() != "Btn_Pause"
-            && Player.PlayerGetGanFire()
+            && Player.PlayerGetCanFire()
             )
         {
 
@@ -243,7 +243,7 @@ public class BattleUI : GameUI
             (Panel_Up as Panel_GamePlayerIng).PlayMiss();
             Player.PlayBad();
             // A miss resets the combo to its starting value, not to zero.
-            GAME_Commbo = FirstCommbo;
+            GAME_Combo = FirstCombo;
             RefreshUI();
             //dropball
             (this.Panel_BG as Panel_BG).PlayDrop();
@@ -254,9 +254,9 @@ public class BattleUI : GameUI
         gamedata.SetBirdKill();
         // The combo rises before scoring, so the first hit from a starting combo of 0 gives
         // (1+1)×1 = 2.
-        GAME_Commbo++;
+        GAME_Combo++;
         (Panel_Up as Panel_GamePlayerIng).PlayCombo();
-        Player.SetHappyCommbo(GAME_Commbo);
+        Player.SetHappyCombo(GAME_Combo);
         BattleMoster bt = null;
         int addscore;
         bt = (BattleMoster)obj.transform.parent.GetComponent(typeof(BattleMoster));
@@ -272,7 +272,7 @@ public class BattleUI : GameUI
                 // A target left with zero life scores five times: at combo 3 that is (3+1)×5 = 20.
                 if (bt.Data.GetLife() == 0)
                     times = 5;
-                addscore = (GAME_Commbo + 1) * times;
+                addscore = (GAME_Combo + 1) * times;
                 // Score is added both here and in GameData; GAMEEND rejects the round if the two
                 // differ.
                 GAME_Score += addscore;
@@ -349,7 +349,7 @@ public class BattleUI : GameUI
         if (Panel_Up)
         {
             if (Panel_Up.HUB.GetHUB("连击") != null)
-                Panel_Up.HUB.GetHUB("连击").SetUILabel(GAME_Commbo);
+                Panel_Up.HUB.GetHUB("连击").SetUILabel(GAME_Combo);
             if (Panel_Up.HUB.GetHUB("分数") != null)
                 Panel_Up.HUB.GetHUB("分数").SetUILabel(GAME_Score);
 

@@ -22,7 +22,7 @@ public class DataPlayer{
 	public virtual JSON.JSONNode GetPrefabName(){
 		return GetJson()["预制名"];
 	}
-	public virtual JSON.JSONNode GetSpriteNmae(){
+	public virtual JSON.JSONNode GetSpriteName(){
 		return GetJson()["图片"];
 	}
 

@@ -40,7 +40,7 @@ public static class GameCenter
     
 	private static bool LoadedScore=false;
 	private static GCCollectionType loadedCollection;
-	public static bool GetLoadEdScore(){
+	public static bool GetLoadedScore(){
 		return LoadedScore;
 	}
 
@@ -60,7 +60,7 @@ public static class GameCenter
 		
 	
 	}
-	public static GCScore GetScre(int i){
+	public static GCScore GetScore(int i){
 		return loadedLeaderBoard.GetScore(i,GCBoardTimeSpan.GCBoardTimeSpanAllTime,loadedCollection);
 	}
 	
@@ -75,7 +75,7 @@ public static class GameCenter
 	}
 	
 	
-	public static void ChalangeAchievement(int AchivementID ,string FriendId ){
+	public static void ChallengeAchievement(int AchivementID ,string FriendId ){
 		GameCenterManager.issueAchievementChallenge(TEST_ACHIEVEMENT_ID[AchivementID], "Your message here", FriendId);
 		}
 

@@ -15,7 +15,7 @@ public class GameData
     public float starttime;
     public float endtime;
     public float usetime;
-    public int FirstCommbo;
+    public int FirstCombo;
     public DataInt Score;
     public int gameendscore;
     public bool NoZuoBi;
@@ -31,7 +31,7 @@ public class GameData
     {
         return Score.GetValue();
     }
-    public virtual void SetFirestNum(int value)
+    public virtual void SetFirstFireNum(int value)
     {
         weaponfirenum = value;
     }
@@ -60,7 +60,7 @@ public class GameData
     }
     public virtual void SetFirstCommbo(int value)
     {
-        FirstCommbo = value;
+        FirstCombo = value;
     }
     public virtual void GameStart()
     {

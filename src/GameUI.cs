@@ -125,7 +125,7 @@ public class GameUI : GameComponent {
 	/// The target panel is skipped, so the caller's own panel stays visible. BG and Panel_2DUP3D
 	/// are never hidden here.
 	/// </summary>
-	public virtual void HidlPanelAll(Panel target) {
+	public virtual void HidePanelAll(Panel target) {
 		PanelAction(Panel_Dowm, target, false);
 		PanelAction(Panel_Middle, target, false);
 		PanelAction(Panel_Up, target, false);

@@ -89,7 +89,7 @@ public static class GameValue {
 	[System.NonSerialized]
 	public static int RageEndToBoom;
 	[System.NonSerialized]
-	public static float Bird_Defaut;
+	public static float Bird_Default;
 	[System.NonSerialized]
 	public static int isBoom;
 	[System.NonSerialized]
@@ -302,7 +302,7 @@ public static class GameValue {
 		return GameValue.FireMoveTime;
 	}
 	
-	public static int GetBirEffect ()
+	public static int GetBirdEffect ()
 	{
 		// Weights are built once from the "效果" entries; GetSkillRand returns an index into them,
 		// and an out-of-range result falls back to 0.
@@ -557,7 +557,7 @@ public static class GameValue {
 			GameValue.Bird_Gailv_Boom = bird[0]["概率"].AsFloat;
 			GameValue.Bird_Gailv_ICE = bird[1]["概率"].AsFloat;
 			GameValue.Bird_Gailv_Rage = bird[2]["概率"].AsFloat;
-			GameValue.Bird_Defaut = GameJson.GetJson_Hero ()["bird"][1]["生成概率"].AsFloat;
+			GameValue.Bird_Default = GameJson.GetJson_Hero ()["bird"][1]["生成概率"].AsFloat;
 		}
 		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator (GameValue.EffectIni, null)) {
 			GameValue.EffectIni = new List<BirdIniData> ();
@@ -590,9 +590,9 @@ public static class GameValue {
 		int slot = GTool.GetSkillRandEx (gailv);
 		switch (slot) {
 		case -1:
-			// Range(0,99) gives 0 to 98, so Bird_Defaut acts as a percent chance of using the
+			// Range(0,99) gives 0 to 98, so Bird_Default acts as a percent chance of using the
 			// default list.
-			if (UnityEngine.Random.Range(0,99) < GameValue.Bird_Defaut) {
+			if (UnityEngine.Random.Range(0,99) < GameValue.Bird_Default) {
 				int index = UnityEngine.Random.Range (0, GameValue.DefaultBirdList.Count);
 				birdini = GameValue.DefaultBirdList[index];
 			} else {

@@ -103,7 +103,7 @@ public class Link : MonoBehaviour
 
     public float kuan;
 
-    public bool DrarLink;
+    public bool DrawLinks;
 
     public List<Point> Points;
 
@@ -122,7 +122,7 @@ public class Link : MonoBehaviour
 
     public virtual void OnDrawGizmos()
     {
-        if (Points != null&&DrarLink)
+        if (Points != null&&DrawLinks)
         {
             Gizmos.color = Color.blue;
             // Each point links to its successor, so the points that Start made draw one segment

@@ -37,7 +37,7 @@ using UnityScript.Lang;
 
         public float percentage;
 
-        public float percentageTareget;
+        public float percentageTarget;
 
         private bool playing;
 
@@ -164,7 +164,7 @@ using UnityScript.Lang;
                     CheckmovePath();
                 // Both points are placed before LookAt, so the facing uses this frame's positions.
                 iTween.PutOnPath(MoveObj, movePath, percentage);
-                iTween.PutOnPath(Target, movePath, percentageTareget);
+                iTween.PutOnPath(Target, movePath, percentageTarget);
                 MoveObj.transform.LookAt(Target.transform);
                 checkOtherObj();
             }
@@ -283,7 +283,7 @@ using UnityScript.Lang;
             // Resets both percentages before the tween starts, so the first frame begins at
             // StartValue.
             percentage =StartValue;
-            percentageTareget = StartValue;
+            percentageTarget = StartValue;
             // The tween runs 0.1 s shorter than time. SlidePercentage is called by name each step,
             // so renaming it breaks the callback.
             iTween.ValueTo(gameObject, iTween.Hash(new object[] { "from", StartValue, "to",EndValue, "time", time-0.1f, "easetype", iTween.EaseType.linear, "onupdate", "SlidePercentage" ,"looptype",itweenLoopType}));
@@ -299,17 +299,17 @@ using UnityScript.Lang;
             percentage = p;
             // The lead is 1% of the range, clamped to [0,1]. With 0..1, p=0.995 gives 1.005, which
             // becomes 1.
-            percentageTareget = p + 0.01f*(EndValue-StartValue);
-            if (!(percentageTareget <= 1))
-                percentageTareget = 1;
-            if (!(percentageTareget >= 0))
-                percentageTareget = 0;
+            percentageTarget = p + 0.01f*(EndValue-StartValue);
+            if (!(percentageTarget <= 1))
+                percentageTarget = 1;
+            if (!(percentageTarget >= 0))
+                percentageTarget = 0;
         }
 		public virtual void checkAgg(float p){
 			if (LoopFormStart && p==1){
 				if (@bool){
 					percentage =0;
-		            percentageTareget = 0;
+		            percentageTarget = 0;
 					@bool=false;
 				}else @bool=true;
 			}
@@ -317,7 +317,7 @@ using UnityScript.Lang;
 
         public virtual void SlidePercentageTarget(float p)
         {
-            percentageTareget = p;
+            percentageTarget = p;
 			checkAgg(p);
         }
     }

@@ -54,7 +54,7 @@ public class Skill{
 
 
 
-    public virtual void coSkillCilpRestRect()
+    public virtual void coSkillClipResetRect()
     {
         int paishuspace = 150;
         int kuandu = 120;
@@ -156,7 +156,7 @@ public class Skill{
     /// Copies the fields one at a time into an existing clip and returns that clip. Object fields
     /// such as prefabs, textures and the play data are shared between the two clips, not cloned.
     /// </summary>
-    public virtual SkillClip PastClip(SkillClip skillClip, SkillClip target)
+    public virtual SkillClip PasteClip(SkillClip skillClip, SkillClip target)
     {
         target.SkillDataID=skillClip.SkillDataID;
         target.myID = skillClip.myID;
@@ -172,22 +172,22 @@ public class Skill{
 
         target.EffectObjPrefab = skillClip.EffectObjPrefab;
         target.EffectMoveType = skillClip.EffectMoveType;
-        target.EffectStartOffest = skillClip.EffectStartOffest;
-        target.EffectEndOffest = skillClip.EffectEndOffest;
-        target.EffectRandOffest = skillClip.EffectRandOffest;
+        target.EffectStartOffset = skillClip.EffectStartOffset;
+        target.EffectEndOffset = skillClip.EffectEndOffset;
+        target.EffectRandOffset = skillClip.EffectRandOffset;
         target.EffectFollow = skillClip.EffectFollow;
         target.EffectType = skillClip.EffectType;
 
 
         target.effectOnFather = skillClip.effectOnFather;
-        target.EffectRoat = skillClip.EffectRoat;
+        target.EffectRotate = skillClip.EffectRotate;
 
         target.CanPlayAni = skillClip.CanPlayAni;
         target.AniAttacker = skillClip.AniAttacker;
         target.AniHiter = skillClip.AniHiter;
         target.AniSpeed = skillClip.AniSpeed;
 
-        target.ActionTpye = skillClip.ActionTpye;
+        target.ActionType = skillClip.ActionType;
         target.ActionDirValue = skillClip.ActionDirValue;
         target.ActionRandValue = skillClip.ActionRandValue;
         target.AniPlayName = skillClip.AniPlayName;
@@ -236,10 +236,10 @@ public class Skill{
         return target;
     }
 
-    public virtual void PastClip(SkillClip skillClip,int id)
+    public virtual void PasteClip(SkillClip skillClip,int id)
     {
         Debug.Log("aa");
-        PastClip(skillClip, mySkillClip[id]);
+        PasteClip(skillClip, mySkillClip[id]);
     }
 
     public virtual Rect[] GetRectMyClips()

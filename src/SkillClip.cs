@@ -16,13 +16,13 @@ public class SkillClip  {
 	public bool LockEffectPosY;
 	public GameObject EffectObjPrefab;
 	public int EffectMoveType;
-	public Vector3 EffectStartOffest;
-	public Vector3 EffectEndOffest;
-	public Vector3 EffectRandOffest;
+	public Vector3 EffectStartOffset;
+	public Vector3 EffectEndOffset;
+	public Vector3 EffectRandOffset;
 	public bool EffectFollow=false;
 	public iTween.EaseType  EffectType;
 	public int effectOnFather=0;
-	public bool EffectRoat=false;
+	public bool EffectRotate=false;
 	public bool UIEffect =false;
 	public bool EffectWithAttack;
 	public GameObject EffectPrefab;
@@ -34,7 +34,7 @@ public class SkillClip  {
 	public bool AniAttacker;
 	public bool AniHiter;
 	public float AniSpeed;
-	public int ActionTpye;
+	public int ActionType;
 	public float ActionDirValue =0;
 	public Vector3 ActionRandValue;
 	
@@ -261,7 +261,7 @@ public class SkillClip  {
 		if (UIEffect) {
             Debug.Log("qqq");
             _ParentTransform=targetPlaySkillData.GetUIEffectFather();
-			EffectRoat = false;
+			EffectRotate = false;
 			
 			//判断方向反向
 			
@@ -273,8 +273,8 @@ public class SkillClip  {
 			// is false, the x offsets are mirrored so that the same clip data works from either
 			// side.
 			isf = targetPlaySkillData.GetAttackPos (effectOnFather).position.x - targetPlaySkillData.GetHitPos (0, effectOnFather).position.x > 0;
-			stastpos = EffectStartOffest;
-			end = EffectEndOffest;
+			stastpos = EffectStartOffset;
+			end = EffectEndOffset;
 			if (!isf) {
 				stastpos.x = -stastpos.x;
 				end.x = -end.x;
@@ -285,7 +285,7 @@ public class SkillClip  {
 				case 0:
 				startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), stastpos);
 				endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), end);
-				Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetAttackPos (effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRoat);
+				Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetAttackPos (effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRotate);
                 RestEffect (Effectobj, targetPlaySkillData.Attack.transform, targetPlaySkillData.attacker);
 				break;
 				//击中方发射
@@ -294,7 +294,7 @@ public class SkillClip  {
 				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
 					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), stastpos);
 					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), end);
-					Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRoat);
+					Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRotate);
                     RestEffect (Effectobj, targetPlaySkillData.Hiter [i].transform, targetPlaySkillData.BFhiter [i]);
 				}
 				break;
@@ -306,7 +306,7 @@ public class SkillClip  {
 					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), end);
 					
 				
-					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetAttackPos (effectOnFather).transform, EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,false);
+					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetAttackPos (effectOnFather).transform, EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffset,true,false);
                     RestEffect (Effectobj, targetPlaySkillData.Attack.transform, targetPlaySkillData.attacker);
 				}
 				break;
@@ -319,7 +319,7 @@ public class SkillClip  {
 						startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), stastpos);
 						endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather).transform, end);
 						
-						Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,false);
+						Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffset,true,false);
                         RestEffect (Effectobj, targetPlaySkillData.Hiter [i].transform, targetPlaySkillData.BFhiter [i]);
 
 
@@ -375,18 +375,18 @@ public class SkillClip  {
 			switch (EffectMoveType) {
 				//攻击方发射
 				case 0:
-				startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), EffectStartOffest);
-				endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), EffectEndOffest);
-				Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetAttackPos (effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, !EffectRoat);
+				startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), EffectStartOffset);
+				endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), EffectEndOffset);
+				Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetAttackPos (effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, !EffectRotate);
                 RestEffect (Effectobj, targetPlaySkillData.Attack.transform, targetPlaySkillData.attacker);
 				break;
 				//击中方发射
 				case 1:
 				
 				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
-					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectStartOffest);
-					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectEndOffest);
-					Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRoat);
+					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectStartOffset);
+					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectEndOffset);
+					Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRotate);
                     RestEffect (Effectobj, targetPlaySkillData.Hiter [i].transform, targetPlaySkillData.BFhiter [i]);
 				}
 				break;
@@ -394,10 +394,10 @@ public class SkillClip  {
 				case 2:
 				
 				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
-					startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), EffectStartOffest);
-					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectEndOffest);
+					startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), EffectStartOffset);
+					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectEndOffset);
 					
-					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetAttackPos (effectOnFather).transform, EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,!EffectRoat);
+					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetAttackPos (effectOnFather).transform, EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffset,true,!EffectRotate);
                     RestEffect (Effectobj, targetPlaySkillData.Attack.transform, targetPlaySkillData.attacker);
 				}
 				break;
@@ -406,10 +406,10 @@ public class SkillClip  {
 				
 				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
 				
-					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectStartOffest);
-					endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather).transform, EffectEndOffest);
+					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectStartOffset);
+					endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather).transform, EffectEndOffset);
 						
-					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffest,true,!EffectRoat);
+					Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffset,true,!EffectRotate);
                     RestEffect (Effectobj, targetPlaySkillData.Hiter [i].transform, targetPlaySkillData.BFhiter [i]);
 				}
 				break;
@@ -530,7 +530,7 @@ public class SkillClip  {
 	{
 		GameObject  Effectobj = GTool.addChild (EffectObjPrefab, hiter [0]);
 		MoveRandPath  pathmove = (MoveRandPath)targetPlaySkillData.beClip.gameObject.AddComponent (typeof(MoveRandPath));
-		pathmove.Ini (Effectobj, hiter, ClipEndTime - ClipStartTime, EffectRandOffest);
+		pathmove.Ini (Effectobj, hiter, ClipEndTime - ClipStartTime, EffectRandOffset);
 		pathmove.Play ();
 		GameObject.Destroy (Effectobj, ClipEndTime - ClipStartTime + 0.1f);																
 		return Effectobj;
@@ -588,7 +588,7 @@ public class SkillClip  {
 				// roughly a 48 percent chance per target of moving.
 				roll=UnityEngine.Random.Range(0,99);
 				if (roll>50) {
-					switch (ActionTpye) {
+					switch (ActionType) {
 					case 0:
 						continue;
 					case 1:

@@ -3,7 +3,7 @@ using UnityEngine;
 
 	
 	/// <summary>
-	/// Eases toward the target plus offest each LateUpdate, after targets have moved, and forwards
+	/// Eases toward the target plus offset each LateUpdate, after targets have moved, and forwards
 	/// screen effects to the CameraEffect slot chosen by id.
 	/// </summary>
 	[Serializable]
@@ -17,7 +17,7 @@ using UnityEngine;
 
         public Transform CameraDirTr;
 
-        public Vector3 offest;
+        public Vector3 offset;
 
         public MeshRenderer HeiPing;
 
@@ -47,9 +47,9 @@ using UnityEngine;
         {
         }
 
-        public virtual void SetOffest(Vector3 value)
+        public virtual void SetOffset(Vector3 value)
         {
-            offest = value;
+            offset = value;
         }
 
         public virtual void SetSpeed(float value)
@@ -75,8 +75,8 @@ using UnityEngine;
             {
                 
                 end = target.position;
-                if (offest != Vector3.zero)
-                    end = end + offest;
+                if (offset != Vector3.zero)
+                    end = end + offset;
                 // Covers smooth*deltaTime of the remaining gap each frame. At 60 fps with smooth 5
                 // that is about 8%. Lerp clamps the factor at 1, which snaps straight to the end.
                 gameObject.transform.position = Vector3.Lerp(gameObject.transform.position,end,

@@ -17,7 +17,7 @@ using UnityEngine;
 
         public Vector3 ViewPos;
 
-        public Vector2 Offest;
+        public Vector2 Offset;
 
         public bool useScreen;
 
@@ -42,8 +42,8 @@ using UnityEngine;
 					ViewPos.z=0;
                     // The offset is added after ViewPos has been taken, so it moves the element
                     // only when useScreen is true.
-                    screenPos.x = screenPos.x + Offest.x;
-                    screenPos.y = screenPos.y + Offest.y;
+                    screenPos.x = screenPos.x + Offset.x;
+                    screenPos.y = screenPos.y + Offset.y;
 					
                     if (useScreen)
                         transform.position = screenPos;
@@ -62,8 +62,8 @@ using UnityEngine;
 					ViewPos.z=0;
 					if (!useScreen)
 					screenPos =ViewPos;
-                    screenPos.x = screenPos.x + Offest.x;
-                    screenPos.y = screenPos.y + Offest.y;
+                    screenPos.x = screenPos.x + Offset.x;
+                    screenPos.y = screenPos.y + Offset.y;
 					transform.position = screenPos;
                 }
             }
@@ -80,15 +80,15 @@ using UnityEngine;
         /// </summary>
         public virtual void SetTarget(Transform _target, float h)
         {
-            Vector2 offest = new Vector2(0, h);
-            SetTarget(_target, offest);
+            Vector2 offset = new Vector2(0, h);
+            SetTarget(_target, offset);
         }
 
 
-        public virtual void SetTarget(Transform _target, Vector2 offest)
+        public virtual void SetTarget(Transform _target, Vector2 offset)
         {
             target = _target;
-            Offest = offest;
+            Offset = offset;
         }
 
 

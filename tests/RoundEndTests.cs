@@ -27,7 +27,7 @@ public class RoundEndTests
 	/// <summary>Taps when the bullet will meet the dragon on its path from the gun to the end point.</summary>
 	static void TapOn(Game game, BattleMoster m)
 	{
-		Vector3 a = Ui.Player.FireStatrpos, b = Ui.Player.FireEndTr.position, at = m.transform.localPosition;
+		Vector3 a = Ui.Player.FireStartPos, b = Ui.Player.FireEndTr.position, at = m.transform.localPosition;
 		float f = (at.y - a.y) / (b.y - a.y), x = a.x + (b.x - a.x) * f;
 		float wait = (at.x - x) / m.FlySpeed - GameValue.GetFireMoveTime() * f;
 		game.Run("wait " + wait.ToString(CultureInfo.InvariantCulture), "tap", "wait 0.5");
@@ -229,7 +229,7 @@ public class RoundEndTests
 	public void ARoundThatFailsTheCheckScoresNothing()
 	{
 		var d = new GameData();
-		d.SetFirestNum(129);
+		d.SetFirstFireNum(129);
 		for (int i = 0; i < 30; i++) d.SetFireUse();
 		d.AddScore(40);
 		Assert.True(d.GameEnd(40));

@@ -25,7 +25,7 @@ public class RoundTests
 	/// (30 x 30) against the dragon's (120 x 90), frame by frame along the flight, widened by margin.</summary>
 	static bool Meets(Vector3 p, float v, float margin)
 	{
-		Vector3 s = UI.Player.FireStatrpos, e = UI.Player.FireEndTr.position;
+		Vector3 s = UI.Player.FireStartPos, e = UI.Player.FireEndTr.position;
 		int n = Mathf.RoundToInt(GameValue.GetFireMoveTime() * 30);
 		for (int k = 0; k < n; k++)
 		{

@@ -99,7 +99,7 @@ public class ServicesTests
 	public void AnAchievementChallengeIsSentAsOne()
 	{
 		using var game = Game.AtMenu();
-		GameCenter.ChalangeAchievement(0, "friend1");
+		GameCenter.ChallengeAchievement(0, "friend1");
 		Assert.Equal("issueAchievementChallenge com.mineto.lielonggaoshou.100Score friend1 Your message here", GameCenterManager.Record.Last());
 	}
 
