@@ -25,22 +25,22 @@ public class Point
         
         float a1Y = point.A1.transform.position.y+kuan;
 
-        var tempv3 = point.A1.transform.position;
-        tempv3.y = a1Y;
-        point.A1.transform.position = tempv3;
+        var position = point.A1.transform.position;
+        position.y = a1Y;
+        point.A1.transform.position = position;
 
         point.A2 = GTool.addChild(a2, point.P.transform);
         float a2Y = point.A2.transform.position.y+kuan*-1;
-        tempv3 = point.A2.transform.position;
-        tempv3.y = a2Y;
-        point.A2.transform.position = tempv3;
+        position = point.A2.transform.position;
+        position.y = a2Y;
+        point.A2.transform.position = position;
 
         point.ID = id;
         // Points are spaced 10 units apart along x, so id 3 sits at x = 30.
         int x = id * 10;
-        tempv3 = point.P.transform.position;
-        tempv3.x = x;
-        point.P.transform.position = tempv3;
+        position = point.P.transform.position;
+        position.x = x;
+        point.P.transform.position = position;
 
         return point;
     }

@@ -265,25 +265,25 @@ public class SkillClip  {
 			
 			//判断方向反向
 			
-			var  isf = false;
+			var  attackerOnRight = false;
 			var  end = new Vector3 ();
-			var  stastpos = new Vector3 ();
+			var  start = new Vector3 ();
 			
-			// isf is true when the attacker stands to the right of the first target on x. When it
+			// attackerOnRight is true when the attacker stands to the right of the first target on x. When it
 			// is false, the x offsets are mirrored so that the same clip data works from either
 			// side.
-			isf = targetPlaySkillData.GetAttackPos (effectOnFather).position.x - targetPlaySkillData.GetHitPos (0, effectOnFather).position.x > 0;
-			stastpos = EffectStartOffset;
+			attackerOnRight = targetPlaySkillData.GetAttackPos (effectOnFather).position.x - targetPlaySkillData.GetHitPos (0, effectOnFather).position.x > 0;
+			start = EffectStartOffset;
 			end = EffectEndOffset;
-			if (!isf) {
-				stastpos.x = -stastpos.x;
+			if (!attackerOnRight) {
+				start.x = -start.x;
 				end.x = -end.x;
 			}
 
 			switch (EffectMoveType) {
 				//攻击方发射
 				case 0:
-				startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), stastpos);
+				startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), start);
 				endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), end);
 				Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetAttackPos (effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRotate);
                 RestEffect (Effectobj, targetPlaySkillData.Attack.transform, targetPlaySkillData.attacker);
@@ -292,7 +292,7 @@ public class SkillClip  {
 				case 1:
 				
 				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
-					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), stastpos);
+					startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), start);
 					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), end);
 					Effectobj = BESEGtool.coPlayEffectItween (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform,!EffectRotate);
                     RestEffect (Effectobj, targetPlaySkillData.Hiter [i].transform, targetPlaySkillData.BFhiter [i]);
@@ -302,7 +302,7 @@ public class SkillClip  {
 				case 2:
 				
 				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
-					startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), stastpos);
+					startpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather), start);
 					endpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), end);
 					
 				
@@ -316,7 +316,7 @@ public class SkillClip  {
 				for (i=0; i<targetPlaySkillData.Hiter.Length; i++) {
                    
                     
-						startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), stastpos);
+						startpos = GetDirPos (targetPlaySkillData.GetHitPos (i, effectOnFather), start);
 						endpos = GetDirPos (targetPlaySkillData.GetAttackPos (effectOnFather).transform, end);
 						
 						Effectobj = BESEGtool.PlayRangePath (targetPlaySkillData.GetHitPos (i, effectOnFather), EffectType, startpos, endpos, EffectObjPrefab, ClipEndTime - ClipStartTime, _ParentTransform, EffectRandOffset,true,false);
@@ -362,7 +362,7 @@ public class SkillClip  {
 			// last switch case that ran, so an EffectMoveType outside 0..5 leaves it null here.
 			var _UISprite = (UISprite)Effectobj.GetComponentInChildren (typeof(UISprite));
             
-			if (isf) {
+			if (attackerOnRight) {
 				_UISprite.flip = UIBasicSprite.Flip.Nothing;
 			
 			}
@@ -653,12 +653,12 @@ public class SkillClip  {
 			var  cameraPos = new Vector3 ();
 			var  cplayer = 0;
 			
-			var tran = targetPlaySkillData.CameraTargetFollow.transform.localPosition;
+			var followPos = targetPlaySkillData.CameraTargetFollow.transform.localPosition;
 		
 
 			// The follow target's local x is reset to 0 before the camera moves.
-			tran.x=cplayer;
-			targetPlaySkillData.CameraTargetFollow.transform.localPosition=tran ;
+			followPos.x=cplayer;
+			targetPlaySkillData.CameraTargetFollow.transform.localPosition=followPos ;
 			switch (CameraMoveType) {
 				
 			case 0:

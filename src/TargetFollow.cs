@@ -137,10 +137,10 @@ using UnityEngine;
         public virtual void TargetSetRand(Vector3 end, float time, iTween.EaseType CameraRandType)
         {
             // Subtracts end from the current local angles: (10,0,0) minus (5,0,0) gives (5,0,0).
-            Vector3 geq = gameObject.transform.localEulerAngles;
-            geq -= end;
+            Vector3 rotation = gameObject.transform.localEulerAngles;
+            rotation -= end;
             iTween.RotateTo(gameObject,
-                            iTween.Hash(new object[] {"rotation", geq, "time", time, "easetype", CameraRandType}));
+                            iTween.Hash(new object[] {"rotation", rotation, "time", time, "easetype", CameraRandType}));
         }
 
         public virtual void TargetRest(float time)
@@ -157,9 +157,9 @@ using UnityEngine;
 
         public virtual void ItweenTargetRest(float value)
         {
-            Vector3 neweq = target.gameObject.transform.localPosition;
-		neweq.y = value;
-		target.gameObject.transform.localPosition =(neweq);
+            Vector3 position = target.gameObject.transform.localPosition;
+		position.y = value;
+		target.gameObject.transform.localPosition =(position);
         }
 
         public virtual void SetDir(float value, float time)
@@ -176,9 +176,9 @@ using UnityEngine;
             if (CameraDirTr)
             {
 			// Sets y and z to the same value, moving CameraDirTr along the diagonal.
-			Vector3 neweq = CameraDirTr.transform.localPosition;
-			neweq.y = value;
-			CameraDirTr.transform.localPosition =(neweq);
+			Vector3 position = CameraDirTr.transform.localPosition;
+			position.y = value;
+			CameraDirTr.transform.localPosition =(position);
 			
 			Vector3 neweq2 = CameraDirTr.transform.localPosition;
 			neweq2.z = value;
