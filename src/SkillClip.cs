@@ -269,9 +269,9 @@ public class SkillClip  {
 			var  end = new Vector3 ();
 			var  start = new Vector3 ();
 			
-			// attackerOnRight is true when the attacker stands to the right of the first target on x. When it
-			// is false, the x offsets are mirrored so that the same clip data works from either
-			// side.
+			// attackerOnRight is true when the attacker stands to the right of the first target on x.
+			// When it is false, the x offsets are mirrored so that the same clip data works from
+			// either side.
 			attackerOnRight = targetPlaySkillData.GetAttackPos (effectOnFather).position.x - targetPlaySkillData.GetHitPos (0, effectOnFather).position.x > 0;
 			start = EffectStartOffset;
 			end = EffectEndOffset;

@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript runtime library (UnityScript.Lang) that the converted scripts use: the growable JavaScript-style Array and the length helpers.
+// Stand-in for the UnityScript runtime library (UnityScript.Lang) that the converted scripts use: the growable JavaScript-style Array.
 using System;
 using System.Collections.Generic;
 
@@ -50,13 +50,5 @@ namespace UnityScript.Lang
             for (int i = 0; i < items.Count; i++) result.SetValue(items[i], i);
             return result;
         }
-    }
-
-    /// <summary>The length helpers the compiler emits for string and built-in array lengths.</summary>
-    public static class Extensions
-    {
-        public static int get_length(string value) => value.Length;
-
-        public static int get_length(System.Array value) => value.Length;
     }
 }
